@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts inactive; once enabled, fades alpha down by one unit per second until it reaches minimum.
+/// </summary>
+public class buttonFader : MonoBehaviour {
+	
+	public float minimum = 0.075f;
+	public float maximum = 0.25f;
+	
+	// Use this for initialization
+	void  Start (){
+		gameObject.SetActive(false);
+	}
+	
+	// Update is called once per frame
+	void  Update (){
+		if(guiTexture.color.a > minimum)
+		{
+			var a = guiTexture.color.a - (Time.deltaTime);
+			Color fadeColor = guiTexture.color;
+			fadeColor.a = a;
+			guiTexture.color = fadeColor;
+		}
+	}
+}

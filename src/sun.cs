@@ -1,0 +1,136 @@
+using System.Collections;
+using UnityEngine;
+
+public class sun : MonoBehaviour {
+
+	public bool invert = false;
+	public bool changeSize = true;
+	public float speed = 12000f;
+	public float maxHeight = 20f;
+	
+	private bool doingDay = false;
+	private bool doingNight = false;
+	
+	private float goTime = 0.0f;
+	private float posCounter = 0.0f;
+
+	private int saveNum;
+
+	void Start () {
+		saveNum = PlayerPrefs.GetInt("saveNum");
+		string doDay = null;
+		string doNight = null;
+		if(invert == false) {
+			var load = PlayerPrefs.GetFloat("sunPos" + saveNum);
+			// A stored 0 is treated as "nothing saved", so a body saved at exactly y = 0 keeps its
+			// scene position.
+			if(load != 0) {
+				var lY = load;
+				var l = transform.localPosition;
+				l.y = lY;
+				transform.localPosition = l;
+			}
+			goTime = PlayerPrefs.GetFloat("sunGoTime" + saveNum);
+			doDay = PlayerPrefs.GetString("sunDay" + saveNum);
+			doNight = PlayerPrefs.GetString("sunNight" + saveNum);
+		}
+		else {
+			var load1 = PlayerPrefs.GetFloat("moonPos" + saveNum);
+			if(load1 != 0) {
+				var lY1 = load1;
+				var l1 = transform.localPosition;
+				l1.y = lY1;
+				transform.localPosition = l1;
+			}
+			goTime = PlayerPrefs.GetFloat("moonGoTime" + saveNum);
+			doDay = PlayerPrefs.GetString("moonDay" + saveNum);
+			doNight = PlayerPrefs.GetString("moonNight" + saveNum);
+		}
+		// Only the exact strings "True" and "False" from bool.ToString() change the flags; an
+		// empty or unknown value leaves them false.
+		if(doDay == "True") doingDay = true;
+		if(doDay == "False") doingDay = false;
+		if(doNight == "True") doingNight = true;
+		if(doNight == "False") doingNight = false;
+	}
+	
+	void Update () {
+		if(doingDay == true && Time.timeScale > 0) {
+			// Rising advances goTime three times faster than setting, and Lerp eases from the
+			// current y toward maxHeight, so motion slows near the top.
+			goTime += Time.deltaTime / (speed/3);
+			var l = Mathf.Lerp(transform.localPosition.y, maxHeight, goTime);
+			var p = transform.localPosition;
+			p.y = l;
+			transform.localPosition = p;
+		}
+		if(doingNight == true && Time.timeScale > 0) {
+			goTime -= Time.deltaTime / speed;
+			// Setting lerps from -20 toward the current y while goTime counts down from 1, so the
+			// body sinks toward -20 as goTime nears 0.
+			var l1 = Mathf.Lerp(-20, transform.localPosition.y, goTime);
+			var p1 = transform.localPosition;
+			p1.y = l1;
+			transform.localPosition = p1;
+		}
+		
+		if(changeSize == true) {
+			// Lower bodies draw larger: y = 0 gives scale 20, y = 20 gives 17.5.
+			var scaleAmt = -(transform.localPosition.y/8) + 20;
+			transform.localScale = new Vector3(scaleAmt, scaleAmt, 1);
+		}
+		posCounter += Time.deltaTime;
+		// Position and state are written to PlayerPrefs about once a second, under keys suffixed
+		// with the save slot.
+		if(posCounter > 1) {
+			if(invert == false) {
+				PlayerPrefs.SetFloat("sunPos" + saveNum, transform.localPosition.y);
+				PlayerPrefs.SetFloat("sunGoTime" + saveNum, goTime);
+				PlayerPrefs.SetString("sunDay" + saveNum, doingDay.ToString());
+				PlayerPrefs.SetString("sunNight" + saveNum, doingNight.ToString());
+			}
+			else {
+				PlayerPrefs.SetFloat("moonPos" + saveNum, transform.localPosition.y);
+				PlayerPrefs.SetFloat("moonGoTime" + saveNum, goTime);
+				PlayerPrefs.SetString("moonDay" + saveNum, doingDay.ToString());
+				PlayerPrefs.SetString("moonNight" + saveNum, doingNight.ToString());
+			}
+			posCounter = 0;
+		}
+	}
+
+	/// <summary>
+	/// A non-inverted body (sun) waits 10 seconds before rising; an inverted one (moon) starts
+	/// setting at once.
+	/// </summary>
+	public IEnumerator doDay () {
+		if(invert == false) {
+			yield return new WaitForSeconds(10);
+			doingDay = true;
+			doingNight = false;
+			goTime = 0;
+		}
+		if(invert == true) {
+			doingNight = true;
+			doingDay = false;
+			goTime = 1;
+		}
+	}
+	/// <summary>
+	/// Mirror of doDay: the sun sets at once, the moon rises after 10 seconds.
+	/// </summary>
+	public IEnumerator doNight () {
+		if(invert == false) {
+			doingNight = true;
+			doingDay = false;
+			goTime = 1;
+		}
+		if(invert == true) {
+			yield return new WaitForSeconds(10);
+			doingDay = true;
+			doingNight = false;
+			goTime = 0;
+		}
+	}
+
+}

@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class tutorialTrigger : MonoBehaviour
+{
+	public int tutorialType;
+
+	public float delay;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if (other.tag == "Player" || other.tag == "invisible")
+		{
+			GameObject gameObject = GameObject.Find("tutorialBox");
+			if (gameObject != null)
+			{
+				gameObject.SendMessage("setTutorial", new Vector2(this.tutorialType, this.delay), SendMessageOptions.DontRequireReceiver);
+				// Destroyed only when the hint box exists, so the zone stays armed if the box is
+				// missing.
+				UnityEngine.Object.Destroy(this.gameObject);
+			}
+		}
+	}
+}
