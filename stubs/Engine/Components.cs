@@ -1,0 +1,157 @@
+// Stand-in for the engine (not the engine): components that only hold what a renderer, a mixer or
+// a particle system would show, so that a test or a run reads the values back.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		public Texture() { name = "blank"; }
+	}
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { }
+	}
+
+	public class Material : Object
+	{
+		public Texture mainTexture;
+		public Color color = Color.white;
+		public Vector2 mainTextureOffset, mainTextureScale = new Vector2(1, 1);
+		readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		internal Material Copy() { Material m = (Material)MemberwiseClone(); return m; }
+		public void SetColor(string property, Color value) { if (property == "_Color") color = value; else values[property] = value; }
+		public Color GetColor(string property) { return property == "_Color" ? color : values.TryGetValue(property, out object v) ? (Color)v : Color.clear; }
+		public void SetFloat(string property, float value) { values[property] = value; }
+		public float GetFloat(string property) { return values.TryGetValue(property, out object v) ? (float)v : 0; }
+		public void SetTextureOffset(string property, Vector2 offset) { mainTextureOffset = offset; }
+		public void SetTextureScale(string property, Vector2 scale) { mainTextureScale = scale; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material material = new Material();
+	}
+	public class MeshRenderer : Renderer { }
+
+	public class Light : Behaviour
+	{
+		public float intensity = 1, range = 10;
+		public Color color = Color.white;
+	}
+
+	public class Camera : Behaviour
+	{
+		public static Camera main { get { GameObject g = GameObject.FindWithTag("MainCamera"); return g ? g.camera : null; } }
+		public float fieldOfView = 60;
+		/// <summary>A plain perspective view down +z from the camera, 60 degrees high.</summary>
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 d = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			float half = d.z * Mathf.Sin(fieldOfView * Mathf.PI / 360) / Mathf.Cos(fieldOfView * Mathf.PI / 360);
+			if (half == 0) half = 1e-5f;
+			return new Vector3(Screen.width / 2f + d.x / half * Screen.height / 2f, Screen.height / 2f + d.y / half * Screen.height / 2f, d.z);
+		}
+	}
+
+	public class AudioClip : Object
+	{
+		public float length = 1;
+		public AudioClip() { name = "blank"; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1, pitch = 1;
+		public bool loop, playOnAwake = true;
+		float endsAt = -1;
+		bool paused;
+		public bool isPlaying { get { return endsAt >= 0 && !paused && (loop || Time.time < endsAt); } }
+		public void Play() { paused = false; endsAt = clip == null ? -1 : Time.time + clip.length; }
+		public void Stop() { endsAt = -1; paused = false; }
+		public void Pause() { paused = true; }
+		/// <summary>Clips played once, in order, as a mixer would have heard them.</summary>
+		public readonly List<AudioClip> played = new List<AudioClip>();
+		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
+	}
+
+	public class Animation : Behaviour
+	{
+		string playing;
+		public bool Play() { playing = "default"; return true; }
+		public bool Play(string clip) { playing = clip; return true; }
+		public void Stop() { playing = null; }
+		public bool IsPlaying(string clip) { return playing == clip; }
+		public bool isPlaying { get { return playing != null; } }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		public bool isPaused { get; private set; }
+		/// <summary>Particles emitted by Emit, as a renderer would have drawn them.</summary>
+		public int emitted;
+		public bool enableEmission = true;
+		public void Play() { isPlaying = true; isPaused = false; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPaused = true; }
+		public void Emit(int count) { emitted += count; }
+	}
+
+	public class GUIElement : Behaviour
+	{
+		static GUIElement hover, pressed;
+		/// <summary>The element's box on the screen in pixels.</summary>
+		internal virtual Rect Box()
+		{
+			Vector3 p = transform.position;
+			return new Rect(p.x * Screen.width, p.y * Screen.height, 0, 0);
+		}
+		public bool HitTest(Vector3 screenPosition) { return Box().Contains(screenPosition); }
+
+		/// <summary>Sends OnMouseEnter / Over / Exit / Down / Up to the element under the mouse, the nearest in z first.</summary>
+		internal static void MouseEvents()
+		{
+			GUIElement under = Engine.Live().SelectMany(g => g.components).OfType<GUIElement>()
+				.Where(e => e.enabled && e.HitTest(Input.mousePosition)).OrderByDescending(e => e.transform.position.z).FirstOrDefault();
+			if (hover != under)
+			{
+				if (hover) hover.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
+				hover = under;
+				if (under) under.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+			}
+			if (under) under.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
+			if (Input.GetMouseButtonDown(0) && under) { pressed = under; under.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver); }
+			if (Input.GetMouseButtonUp(0) && pressed) { pressed.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver); pressed = null; }
+		}
+	}
+
+	public class GUITexture : GUIElement
+	{
+		public Texture texture;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		public Rect pixelInset;
+		internal override Rect Box()
+		{
+			Vector3 p = transform.position;
+			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
+		}
+	}
+
+	public class GUIText : GUIElement
+	{
+		public string text = "";
+		public Color color = Color.white;
+		public int fontSize = 16;
+		/// <summary>A line of text from its position: half a font size wide a letter.</summary>
+		internal override Rect Box()
+		{
+			Vector3 p = transform.position;
+			return new Rect(p.x * Screen.width, p.y * Screen.height - fontSize / 2f, text.Length * fontSize / 2f, fontSize);
+		}
+	}
+}
