@@ -109,8 +109,9 @@ public class baseActions : MonoBehaviour {
 				doJump();
 			}
 			
-			// Every attack needs 3 energy, as the animals' does.
-			if((Input.GetButtonDown("key1skill") || Input.GetButtonDown("p1skill")) && PlayerPrefs.GetFloat("energy" + saveNum) >= 3) {
+			// Every attack needs skillEnergy (3, as the animals' attacks); a dash or a razor hoof
+			// spends it.
+			if((Input.GetButtonDown("key1skill") || Input.GetButtonDown("p1skill")) && PlayerPrefs.GetFloat("energy" + saveNum) >= skillEnergy) {
 				if(razorPower && !controller.isGrounded) {
 					stamp();
 				} else if(dir != 0) {
@@ -174,7 +175,7 @@ public class baseActions : MonoBehaviour {
 		audio.PlayOneShot(attackSound);
 		
 		float speed = attackSpeed;
-		if(dashPower && PlayerPrefs.GetFloat("energy" + saveNum) >= skillEnergy) {
+		if(dashPower) {
 			speed = dashSpeed;
 			BroadcastMessage("dashed", SendMessageOptions.DontRequireReceiver);
 			BroadcastMessage("doEnergy", skillEnergy, SendMessageOptions.DontRequireReceiver);
@@ -309,5 +310,6 @@ public class baseActions : MonoBehaviour {
 		canControl = false;
 		transform.tag = "invisible";
 		run(0);
+		BroadcastMessage("stopLight", SendMessageOptions.DontRequireReceiver);
 	}
 }
