@@ -188,7 +188,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
 		public Coroutine StartCoroutine(string method, object value)
 		{
-			object r = Engine.Invoke(this, Engine.Method(GetType(), method, value != null), value, value != null);
+			object r = Engine.Invoke(this, Engine.Method(GetType(), method, value != null), value, value != null, false);
 			return r is IEnumerator e ? Engine.StartCoroutine(this, e, method) : null;
 		}
 		public void StopCoroutine(string method) { Engine.coroutines.ForEach(c => { if (c.owner == this && c.method == method) c.done = true; }); }

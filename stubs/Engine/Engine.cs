@@ -68,7 +68,7 @@ namespace UnityEngine
 			}
 			GUIElement.MouseEvents();
 			Each("Update");
-			Resume(c => c.wait == null ? c.frame < Time.frameCount : c.wait is WaitForSeconds && Time.time >= c.until);
+			Resume(c => c.wait == null ? c.frame < Time.frameCount : c.wait is WaitForSeconds && c.frame < Time.frameCount && Time.time >= c.until);
 			foreach (Invocation i in invokes.ToList())
 			{
 				if (!invokes.Contains(i) || Time.time < i.at || i.owner.destroyed || !i.owner.gameObject.live) continue;
@@ -185,7 +185,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the best of the methods for the value; an IEnumerator result runs as a coroutine.</summary>
-		internal static object Invoke(Component c, MethodInfo[] found, object value, bool withArg)
+		internal static object Invoke(Component c, MethodInfo[] found, object value, bool withArg, bool start = true)
 		{
 			if (found.Length == 0) return null;
 			MethodInfo m = null;
@@ -213,7 +213,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(c, args);
-				if (r is IEnumerator e && c is MonoBehaviour mb) return StartCoroutine(mb, e, null);
+				if (start && r is IEnumerator e && c is MonoBehaviour mb) return StartCoroutine(mb, e, null);
 				return r;
 			}
 			catch (TargetInvocationException ex) { Fault(ex.InnerException); }
@@ -339,7 +339,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Behaviour)) continue;
-					if (script && type.IsSubclassOf(typeof(MonoBehaviour)) && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
+					if (script && type.IsSubclassOf(typeof(MonoBehaviour)) && !f.IsPublic && !f.IsDefined(typeof(SerializeField)) || f.IsInitOnly) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
