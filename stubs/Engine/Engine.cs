@@ -32,6 +32,7 @@ namespace UnityEngine
 			objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); pendingAwake.Clear(); errors.Clear();
 			levelLoaded = null; levelToLoad = null; building = true;
 			Time.Reset(); Input.Reset(); Application.Reset(); Physics.Reset(); Random.InitState(0);
+			QualitySettings.SetQualityLevel(3); AudioListener.volume = 1;
 		}
 
 		/// <summary>Makes an object and its children a prefab: outside the scene, never updated or found.</summary>
