@@ -151,7 +151,7 @@ namespace UnityEngine
 		internal override Rect Box()
 		{
 			Vector3 p = transform.position;
-			return new Rect(p.x * Screen.width, p.y * Screen.height - fontSize / 2f, text.Length * fontSize / 2f, fontSize);
+			return new Rect(p.x * Screen.width, p.y * Screen.height - fontSize / 2f, (text ?? "").Length * fontSize / 2f, fontSize);
 		}
 	}
 }
