@@ -631,17 +631,15 @@ public class menuManager : MonoBehaviour {
 		string filePath = Application.persistentDataPath;
 		string loadFileName = "SaveData"+num+".xml";
 			
-		// A missing file is first created as an empty XML document; the FileInfo below then
-		// deletes and rewrites it either way, so the slot file always ends up holding only the
-		// three starting entries.
+		// A missing file is first created as an empty file (an XmlDocument with no root element
+		// cannot be saved); the FileInfo below then deletes and rewrites it either way, so the
+		// slot file always ends up holding only the three starting entries.
 		if(File.Exists(Application.persistentDataPath + "/SaveData" + num + ".xml")) {
 		    print("file found");
 		} else {
 			print("file not found");
 			
-			XmlDocument xmlDocument;
-			xmlDocument = new XmlDocument();
-			xmlDocument.Save(Application.persistentDataPath + "/SaveData" + num + ".xml");
+			File.WriteAllText(Application.persistentDataPath + "/SaveData" + num + ".xml", "");
 		}
 		
 		StreamWriter sw = null;
