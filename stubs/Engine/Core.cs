@@ -12,7 +12,7 @@ namespace UnityEngine
 
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		public static bool operator ==(Object a, Object b)
@@ -71,7 +71,6 @@ namespace UnityEngine
 		internal T Attach<T>(T c) where T : Component
 		{
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			return c;
 		}
@@ -133,6 +132,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+		public override string name { get { return gameObject?.name; } set { if (gameObject != null) gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
