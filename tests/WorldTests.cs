@@ -1,0 +1,99 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WorldTests : Scene
+{
+	GameObject terrain;
+
+	// A chunk: ground from its Start Point (raised 2) to its End Point (raised 3), the way blocks are laid out.
+	static GameObject Block(string name, float length)
+	{
+		GameObject b = Make(name, null, typeof(blockId));
+		GameObject ground = Make("Ground", b.transform, typeof(BoxCollider));
+		ground.transform.localPosition = new Vector3(length / 2, 1.5f, 0);
+		ground.transform.localScale = new Vector3(length, 1, 4);
+		Make("Start Point", b.transform).transform.localPosition = new Vector3(0, 2, 0);
+		Make("End Point", b.transform).transform.localPosition = new Vector3(length, 3, 0);
+		return b;
+	}
+
+	// The level: the generator, the terrain with the three fixed starting blocks, and the deer.
+	GameObject Level(GameObject[] orchard)
+	{
+		GameObject main = Make("MainTerrain", Make("Generators").transform);
+		mainTerrain m = main.AddComponent<mainTerrain>();
+		main.AddComponent<xmlManager>();
+		m.orchardTerrain = orchard;
+		m.cliffTerrain = m.swampTerrain = m.snowTerrain = m.caveTerrain = m.desertTerrain = new GameObject[0];
+		m.terrain = terrain = Make("Terrain");
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject b = Block("orchard-start", 37);
+			b.transform.parent = terrain.transform;
+			b.transform.position = new Vector3(37 * i, 0, 0);
+			b.GetComponent<blockId>().id = i;
+		}
+		GameObject deer = Make("Deer", null, typeof(playerLocation));
+		deer.tag = "Player";
+		deer.transform.position = new Vector3(2, 60, 0);
+		return deer;
+	}
+
+	blockId[] Chunks() { return terrain.GetComponentsInChildren<blockId>().Where(b => b.id > 2).OrderBy(b => b.id).ToArray(); }
+
+	[Fact]
+	public void WalkingForwardSpawnsSavedChunksThatALoadRebuilds()
+	{
+		// A fresh slot 1, written as menuManager.newGame writes it.
+		PlayerPrefs.SetInt("saveNum", 1);
+		PlayerPrefs.SetInt("playerBlock1", -1);
+		string file = folder + "/SaveData1.xml";
+		File.WriteAllText(file, "<0><type>orchard-save-large01(Clone)</type><x>0</x><y>0</y><z>0</z></0>\n"
+			+ "<1><type>orchard-uncommon-large01(Clone)</type><x>37</x><y>0</y><z>0</z></1>\n"
+			+ "<2><type>orchard-common-large02(Clone)</type><x>74</x><y>0</y><z>0</z></2>\n");
+		GameObject[] orchard = new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-common-b01", 25), Block("orchard-exit01", 20) }.Select(Engine.Prefab).ToArray();
+		GameObject deer = Level(orchard);
+
+		for (float x = 2; x < 300; x += 3)
+		{
+			deer.transform.position = new Vector3(x, 60, 0);
+			Run(0.2f);
+		}
+		int p = PlayerPrefs.GetInt("playerBlock1");
+		Assert.True(p > 8);
+		string[] lines = File.ReadAllLines(file);
+		Assert.Equal(p + 4, lines.Length);
+		blockId[] chunks = Chunks();
+		Assert.Equal(Enumerable.Range(p - 3, 7), chunks.Select(c => c.id));
+		Assert.Equal("<3><type>orchard-entrance01(Clone)</type><x>111.5</x><y>-2</y><z>0</z></3>", lines[3]);
+		Vector3 end = Vector3.zero;
+		for (int i = 0; i < chunks.Length; i++)
+		{
+			Transform c = chunks[i].transform;
+			if (i > 0) Assert.Equal(end, c.Find("Start Point").position);
+			end = c.Find("End Point").position;
+			Assert.Equal("<" + chunks[i].id + "><type>" + c.name + "</type><x>" + c.position.x + "</x><y>" + c.position.y + "</y><z>0</z></" + chunks[i].id + ">", lines[chunks[i].id]);
+		}
+
+		string[] saved = chunks.Select(c => c.id + c.name + c.transform.position).ToArray();
+		Engine.levelLoaded += level => Level(orchard);
+		Application.LoadLevel("mainLevel");
+		Run(1);
+		Assert.Equal(saved, Chunks().Select(c => c.id + c.name + c.transform.position));
+	}
+
+	[Fact]
+	public void AnObjectWithNothingBelowIsRemoved()
+	{
+		Block("orchard-common-a01", 10);
+		GameObject standing = Make("Apple", null, typeof(BoxCollider), typeof(checkForDestroy));
+		standing.transform.position = new Vector3(5, 3, 0);
+		GameObject loose = Make("Apple", null, typeof(BoxCollider), typeof(checkForDestroy));
+		loose.transform.position = new Vector3(12, 3, 0);
+		Run(3.1f);
+		Assert.True(standing != null);
+		Assert.True(loose == null);
+	}
+}
