@@ -12,7 +12,7 @@ namespace UnityEngine
 
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		public static bool operator ==(Object a, Object b)
@@ -71,7 +71,6 @@ namespace UnityEngine
 		internal T Attach<T>(T c) where T : Component
 		{
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			return c;
 		}
@@ -133,6 +132,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+		public override string name { get { return gameObject?.name; } set { if (gameObject != null) gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
@@ -188,7 +188,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
 		public Coroutine StartCoroutine(string method, object value)
 		{
-			object r = Engine.Invoke(this, Engine.Method(GetType(), method, value != null), value, value != null);
+			object r = Engine.Invoke(this, Engine.Method(GetType(), method, value != null), value, value != null, false);
 			return r is IEnumerator e ? Engine.StartCoroutine(this, e, method) : null;
 		}
 		public void StopCoroutine(string method) { Engine.coroutines.ForEach(c => { if (c.owner == this && c.method == method) c.done = true; }); }
