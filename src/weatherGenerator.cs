@@ -43,6 +43,7 @@ public class weatherGenerator : MonoBehaviour {
 		}
 		
 		 target = GameObject.FindGameObjectWithTag("Player");
+		setSavedWeather();
 		float randomNum = Random.Range(0f, 100f);
 			// Roughly one time in three weather starts immediately; otherwise it waits 2 to 3
 			// minutes.
@@ -52,9 +53,6 @@ public class weatherGenerator : MonoBehaviour {
 				forceStartWeather();
 			}
 			
-		// Runs after weather has already been started, so forceStartWeather sees every area flag
-		// still false and starts no particles; the delayed path is unaffected.
-		setSavedWeather();
 	}
 	public virtual void findPlayer  (){
 		target = GameObject.FindGameObjectWithTag("Player");
