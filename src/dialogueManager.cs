@@ -173,6 +173,7 @@ public class dialogueManager : MonoBehaviour {
 			step += 1;
 				// step is 1-based here: step 1 shows page 0, and step past Count ends the talk.
 				if (step <= dialogueArray.Count){
+					dialogueText.text = "";
 					StartCoroutine(typeText(dialogueArray[step-1]));
 				}
 				else{
@@ -278,8 +279,7 @@ public class dialogueManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Appends to the text already on screen; callers clear it only when the talk ends, not between
-	/// pages.
+	/// Types onto the box, which proceed clears for each page.
 	/// </summary>
 	public IEnumerator typeText(string txt){
 	    foreach (char character in txt.ToCharArray()) {

@@ -1,0 +1,78 @@
+using UnityEngine;
+using Xunit;
+
+public class NpcTests : Scene
+{
+	GameObject deer, cam;
+	dialogueManager box;
+
+	// The main level's deer on a floor, the gameplay camera, the GUI and its dialogue box, and the generators.
+	public NpcTests()
+	{
+		PlayerPrefs.SetInt("saveNum", 2);
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		cam = Make("Gameplay Camera", Make("001 - Camera").transform, typeof(Camera));
+		Make("essenceFader", Make("GUI").transform);
+		Make("Generators");
+		box = Make("dialogueBox", null, typeof(GUITexture), typeof(AudioSource), typeof(dialogueManager)).GetComponent<dialogueManager>();
+		box.dialogueText = Make("text", box.transform, typeof(GUIText)).guiText;
+		box.downArrow = Make("arrow", box.transform, typeof(GUITexture)).guiTexture;
+		box.okButton = Make("ok", box.transform, typeof(GUITexture)).guiTexture;
+		deer = Make("Player", null, typeof(CharacterController), typeof(AudioSource), typeof(baseActions));
+		deer.tag = "Player";
+		deer.transform.position = new Vector3(0, 2.5f, 0.5f);
+	}
+
+	static GameObject Trigger(string name, float x, System.Type script)
+	{
+		GameObject go = Make(name, null, typeof(MeshRenderer), typeof(BoxCollider), script);
+		go.collider.isTrigger = true;
+		go.transform.position = new Vector3(x, 1.5f, 0.5f);
+		return go;
+	}
+
+	static void Press(string key, float seconds = 0.3f)
+	{
+		Input.SetButton(key, true);
+		Run(0.05f);
+		Input.SetButton(key, false);
+		Run(seconds);
+	}
+
+	[Fact]
+	public void DeerTalksGetsTheQuestItemAndTakesADoor()
+	{
+		dialogueOnly npc = Trigger("Hermit", 0.5f, typeof(dialogueOnly)).GetComponent<dialogueOnly>();
+		npc.questId = 3; npc.questStage = 1;
+		npc.itemString = npc.messageAfterTalking = "";
+		npc.dialogue = new[] { "a", "b", "c", "d", "e", "f", "g" };
+		npc.postDialogue = new string[0];
+		npc.itemAfterTalking = Engine.Prefab(new GameObject("Feather"));
+		doorTeleporter door = Trigger("Door", 8, typeof(doorTeleporter)).GetComponent<doorTeleporter>();
+		door.transform.localScale = new Vector3(3, 1, 1);
+		door.arrow = Make("arrow", door.transform, typeof(MeshRenderer));
+		door.destination = Make("inside");
+		door.destination.transform.position = new Vector3(50, 20, 0.5f);
+		Make("insideFloor", null, typeof(BoxCollider)).transform.position = new Vector3(50, 19, 0);
+
+		Run(4.5f);
+		Press("key1down", 0.9f);
+		Assert.Equal(3, PlayerPrefs.GetInt("questNum2"));
+		Assert.Equal("a\nb\nc\nd\ne\nf", box.dialogueText.text);
+		Input.SetButton("key1right", true);
+		Press("key1down");
+		Assert.Equal("g", box.dialogueText.text);
+		Assert.True(box.okButton.enabled);
+		Assert.Equal(0, deer.transform.position.x, 1);
+		Press("key1down");
+		Assert.True(GameObject.Find("Feather(Clone)").transform.position.x == 0.5f);
+		Run(0.2f);
+		Input.SetButton("key1right", false);
+		Run(0.3f);
+		Assert.True(door.arrow.renderer.enabled);
+
+		Press("key1down", 0.5f);
+		Assert.Equal(new Vector3(50, 20.5f, 0.5f), deer.transform.position);
+		Assert.Equal(new Vector2(50, 21), (Vector2)cam.transform.position);
+	}
+}
