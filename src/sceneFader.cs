@@ -71,6 +71,8 @@ public class sceneFader : MonoBehaviour {
 	
 	public void doFade(){
 		fadingIn = true;
+		// The deer is reborn as the last creature it killed (0 keeps the deer).
+		PlayerPrefs.SetInt("reincarnationType" + saveNum, PlayerPrefs.GetInt("lastKill" + saveNum));
 	}
 	
 	public void doEndFade(){
