@@ -26,6 +26,8 @@ public class playerStats : MonoBehaviour {
 		// The defaults are the values a new game writes.
 		saveNum = PlayerPrefs.GetInt("saveNum");
 		health = PlayerPrefs.GetInt("health" + saveNum, 10);
+		// A life after death starts with the health of a new game.
+		if(health == 0) health = 10;
 		hunger = PlayerPrefs.GetFloat("hunger" + saveNum, 10f);
 		energy = PlayerPrefs.GetFloat("energy" + saveNum, 10f);
 		experience = PlayerPrefs.GetInt("experience" + saveNum);
