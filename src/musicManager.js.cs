@@ -99,6 +99,7 @@ public class musicManager : MonoBehaviour
 
     public virtual void startBossSong()
     {
+        fadeIn = false;
         fadeOut = true;
         usingBossMusic = true;
     }
@@ -119,6 +120,7 @@ public class musicManager : MonoBehaviour
         // Fades only when the boss clip is playing, so calls outside a boss do nothing.
         if (this.audio.clip == bossSong)
         {
+            fadeIn = false;
             fadeOut = true;
             usingBossMusic = false;
         }
