@@ -1,0 +1,36 @@
+using UnityEngine;
+using Xunit;
+
+public class CreatureTests : Scene
+{
+	[Fact]
+	public void SpiderWebHoldsTheDeerUntilItBreaksFree()
+	{
+		GameObject deer = EnemyTests.Deer();
+		GameObject spider = Make("Spider(Clone)", null, typeof(CharacterController), typeof(AudioSource), typeof(MeshRenderer), typeof(spiderBehavior), typeof(spiderAnimator));
+		spider.tag = "Enemy";
+		spider.transform.position = new Vector3(5, 1.5f, 0.5f);
+		spider.transform.localScale = new Vector3(2, 1, 1);
+		spider.GetComponent<spiderAnimator>().textures = EnemyTests.Frames(46);
+		EnemyTests.Trigger("aggroCollider", spider.transform, new Vector3(6, 4, 4)).AddComponent<aggroTarget>().player = true;
+		spiderBehavior s = spider.GetComponent<spiderBehavior>();
+		s.straightShot = true;
+		GameObject web = Make("web", null, typeof(Rigidbody), typeof(spiderSpit));
+		web.rigidbody.useGravity = false;
+		web.AddComponent<BoxCollider>().isTrigger = true;
+		s.spiderSpit = Engine.Prefab(web);
+		spider.SetActive(false);
+		Run(4.3f);
+		spider.SetActive(true);
+
+		Run(1.5f);
+		Assert.NotNull(GameObject.Find("Player/web(Clone)"));
+		Input.SetButton("key1left", true);
+		Run(1);
+		Assert.Equal(0, deer.transform.position.x, 3);
+
+		Run(1.4f);
+		Assert.Null(GameObject.Find("Player/web(Clone)"));
+		Assert.True(deer.transform.position.x < -1);
+	}
+}
