@@ -65,6 +65,8 @@ public class BossTests : Scene
 	[Fact]
 	public void EagleCarriesTheDeerToItsChicksThenDivesUntilTheDeerKillsIt()
 	{
+		// The eagle with its area (it flies through the deer), the perch where it grabs, the two points of its flight
+		// to the nest, and the nest's three chicks and water blockers.
 		GameObject eagle = Make("eagle", null, typeof(CharacterController), typeof(AudioSource), typeof(MeshRenderer), typeof(eagleBehavior), typeof(eagleAnimator));
 		eagle.AddComponent<BoxCollider>().size = new Vector3(2, 4, 1);
 		eagle.GetComponent<BoxCollider>().isTrigger = true;
@@ -81,7 +83,7 @@ public class BossTests : Scene
 		e.nestPointTwo.position = new Vector3(40, 4, 0.5f);
 		eagle.GetComponent<eagleAnimator>().idle = new Texture();
 		eagle.GetComponent<eagleAnimator>().textures = new[] { new Texture(), new Texture() };
-		Area("aggro", eagle.transform, Vector3.zero, new Vector3(30, 30, 10), typeof(bossAggro));
+		Area("aggro", eagle.transform, Vector3.zero, new Vector3(30, 30, 10), typeof(bossAggro)).GetComponent<bossAggro>().ignorePhysics = true;
 		Area("grab", null, new Vector3(15, 2, 0), new Vector3(2, 4, 10), typeof(eagleGrabTrigger)).GetComponent<eagleGrabTrigger>().eagle = eagle;
 		babyManager nest = Make("nest", null, typeof(babyManager)).GetComponent<babyManager>();
 		nest.eagleBoss = eagle;
