@@ -131,9 +131,9 @@ namespace UnityEngine
 		{
 			CollisionFlags flags = CollisionFlags.None;
 			List<Collider> solids = All().Where(c => !c.isTrigger && c.gameObject != self.gameObject && !Ignored(self, c)).ToList();
-			// A solid that moved up into the collider from below lifts it on top, as a platform does.
+			// A solid that moved up into the collider from below lifts it on top, as a platform does; one it carries does not.
 			foreach (Collider c in solids)
-				if (Overlap(self.Min, self.Max, c.Min, c.Max, -1) && self.transform.position.y > c.transform.TransformPoint(c.center).y)
+				if (Overlap(self.Min, self.Max, c.Min, c.Max, -1) && self.transform.position.y > c.transform.TransformPoint(c.center).y && !self.transform.Tree().Contains(c.transform))
 				{ Vector3 p = self.transform.position; p.y += c.Max.y - self.Min.y; self.transform.position = p; }
 			for (int axis = 0; axis < 3; axis++)
 			{
