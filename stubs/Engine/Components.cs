@@ -9,10 +9,6 @@ namespace UnityEngine
 	{
 		public Texture() { name = "blank"; }
 	}
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { }
-	}
 
 	public class Material : Object
 	{
@@ -22,7 +18,6 @@ namespace UnityEngine
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		internal Material Copy() { Material m = (Material)MemberwiseClone(); return m; }
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; else values[property] = value; }
-		public Color GetColor(string property) { return property == "_Color" ? color : values.TryGetValue(property, out object v) ? (Color)v : Color.clear; }
 		public void SetFloat(string property, float value) { values[property] = value; }
 		public float GetFloat(string property) { return values.TryGetValue(property, out object v) ? (float)v : 0; }
 		public void SetTextureOffset(string property, Vector2 offset) { mainTextureOffset = offset; }
@@ -44,7 +39,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main { get { GameObject g = GameObject.FindWithTag("MainCamera"); return g ? g.camera : null; } }
 		public float fieldOfView = 60;
 		/// <summary>A plain perspective view down +z from the camera, 60 degrees high.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p)
@@ -65,8 +59,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, playOnAwake = true;
+		public float volume = 1;
+		public bool loop;
 		float endsAt = -1;
 		bool paused;
 		public bool isPlaying { get { return endsAt >= 0 && !paused && (loop || Time.time < endsAt); } }
@@ -85,20 +79,17 @@ namespace UnityEngine
 		public bool Play() { playing = "default"; return true; }
 		public bool Play(string clip) { playing = clip; return true; }
 		public void Stop() { playing = null; }
-		public bool IsPlaying(string clip) { return playing == clip; }
 		public bool isPlaying { get { return playing != null; } }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public bool isPaused { get; private set; }
 		/// <summary>Particles emitted by Emit, as a renderer would have drawn them.</summary>
 		public int emitted;
-		public bool enableEmission = true;
-		public void Play() { isPlaying = true; isPaused = false; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPaused = true; }
+		public void Pause() { isPlaying = false; }
 		public void Emit(int count) { emitted += count; }
 	}
 

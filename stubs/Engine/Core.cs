@@ -57,7 +57,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelf_; } }
 		public bool activeInHierarchy { get { return !destroyed && activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		internal bool live { get { return !prefab && activeInHierarchy; } }
 
 		public void SetActive(bool value)
@@ -191,15 +190,7 @@ namespace UnityEngine
 			object r = Engine.Invoke(this, Engine.Method(GetType(), method, value != null), value, value != null, false);
 			return r is IEnumerator e ? Engine.StartCoroutine(this, e, method) : null;
 		}
-		public void StopCoroutine(string method) { Engine.coroutines.ForEach(c => { if (c.owner == this && c.method == method) c.done = true; }); }
-		public void StopCoroutine(IEnumerator routine) { Engine.coroutines.ForEach(c => { if (c.owner == this && c.stack.Contains(routine)) c.done = true; }); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { Engine.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
-		public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + time, rate = -1 }); }
-		public void InvokeRepeating(string method, float time, float rate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = method, at = Time.time + time, rate = rate }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == method); }
-		public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.owner == this && i.method == method); }
 	}
 
 	public class Coroutine
@@ -250,8 +241,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
 		public Transform root { get { return parent_ == null ? this : parent_.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		internal IEnumerable<Transform> Tree() { yield return this; foreach (Transform c in children.ToList()) foreach (Transform t in c.Tree()) yield return t; }
 		public Transform Find(string path)
@@ -277,18 +266,14 @@ namespace UnityEngine
 			set { localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
-		public void Translate(Vector3 v) { position += rotation * v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}

@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Behaviour> pendingAwake = new List<Behaviour>();
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static bool building = true;
@@ -24,12 +23,10 @@ namespace UnityEngine
 		/// <summary>Raised after a level loads, with its name: the host or a test builds the level's objects there.</summary>
 		public static event Action<string> levelLoaded;
 
-		internal class Invocation { public MonoBehaviour owner; public string method; public float at, rate; }
-
 		/// <summary>Clears the scene, time, input and errors, for a new run.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); pendingAwake.Clear(); errors.Clear();
+			objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); pendingAwake.Clear(); errors.Clear();
 			levelLoaded = null; levelToLoad = null; building = true;
 			Time.Reset(); Input.Reset(); Application.Reset(); Physics.Reset(); Random.InitState(0);
 			QualitySettings.SetQualityLevel(3); AudioListener.volume = 1;
@@ -70,17 +67,10 @@ namespace UnityEngine
 			GUIElement.MouseEvents();
 			Each("Update");
 			Resume(c => c.wait == null ? c.frame < Time.frameCount : c.wait is WaitForSeconds && c.frame < Time.frameCount && Time.time >= c.until);
-			foreach (Invocation i in invokes.ToList())
-			{
-				if (!invokes.Contains(i) || Time.time < i.at || i.owner.destroyed || !i.owner.gameObject.live) continue;
-				if (i.rate < 0) invokes.Remove(i); else i.at += Math.Max(i.rate, 1e-4f);
-				Invoke(i.owner, Method(i.owner.GetType(), i.method, false), null, false);
-			}
 			Each("LateUpdate");
 			Resume(c => c.wait is WaitForEndOfFrame);
 			foreach (var d in destroyQueue.ToList()) if (Time.time >= d.at) { destroyQueue.Remove(d); DestroyNow(d.obj); }
 			if (levelToLoad != null) LoadNow();
-			Input.EndFrame();
 			building = true;
 		}
 
@@ -161,7 +151,6 @@ namespace UnityEngine
 			c.destroyed = true;
 			c.gameObject.components.Remove(c);
 			coroutines.ForEach(k => { if (k.owner == c) k.done = true; });
-			invokes.RemoveAll(i => i.owner == c);
 			pendingAwake.Remove(c as Behaviour);
 		}
 

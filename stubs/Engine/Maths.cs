@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
@@ -28,11 +27,8 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
@@ -49,15 +45,8 @@ namespace UnityEngine
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float step)
-		{
-			Vector3 d = b - a;
-			float m = d.magnitude;
-			return m <= step || m == 0 ? b : a + d / m * step;
-		}
 		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
@@ -133,11 +122,7 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-		public static Color red { get { return new Color(1, 0, 0, 1); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-		public static Color Lerp(Color a, Color b, float t) { return Vector4.Lerp(a, b, t); }
 		public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
 		public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
 		public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
@@ -158,10 +143,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
-		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float LerpAngle(float a, float b, float t)
 		{
@@ -170,25 +152,17 @@ namespace UnityEngine
 			return a + d * Clamp01(t);
 		}
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Math.Abs(t - length); }
-		public static float MoveTowards(float a, float b, float step) { return Math.Abs(b - a) <= step ? b : a + Math.Sign(b - a) * step; }
 		public static float Abs(float v) { return Math.Abs(v); }
 		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Sin(float v) { return (float)Math.Sin(v); }
 		public static float Cos(float v) { return (float)Math.Cos(v); }
-		public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
-		public static float Pow(float a, float b) { return (float)Math.Pow(a, b); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Round(float v) { return (float)Math.Round(v, MidpointRounding.ToEven); }
 		public static float Floor(float v) { return (float)Math.Floor(v); }
-		public static float Ceil(float v) { return (float)Math.Ceiling(v); }
 		public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
 		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
-		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
-		public static float Sign(float v) { return v >= 0 ? 1 : -1; }
 	}
 
 	public static class Random
@@ -198,6 +172,5 @@ namespace UnityEngine
 		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)Math.Min(1.0, rng.NextDouble() * 1.0000001) * (max - min); }
-		public static float value { get { return Range(0f, 1f); } }
 	}
 }

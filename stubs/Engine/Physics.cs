@@ -13,18 +13,13 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point, normal;
 		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
 
 	public class ControllerColliderHit
 	{
 		public Collider collider;
-		public CharacterController controller;
-		public Vector3 moveDirection, point, normal;
-		public float moveLength;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
+		public Vector3 moveDirection;
 	}
 
 	public class Collider : Component
@@ -82,7 +77,7 @@ namespace UnityEngine
 			collisionFlags = Physics.Sweep(this, motion, hits);
 			velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
 			foreach (Collider c in hits)
-				SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = c, controller = this, moveDirection = motion.normalized, moveLength = motion.magnitude, point = transform.position }, SendMessageOptions.DontRequireReceiver);
+				SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = c, moveDirection = motion.normalized }, SendMessageOptions.DontRequireReceiver);
 			return collisionFlags;
 		}
 	}
@@ -91,12 +86,12 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic, useGravity = true;
-		public float drag, mass = 1;
+		public float drag;
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -199,18 +194,16 @@ namespace UnityEngine
 			if (p.a.live && p.b.live) p.b.SendMessage(message, p.a, SendMessageOptions.DontRequireReceiver);
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out RaycastHit _, Mathf.Infinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, ~4); }
-		/// <summary>The nearest collider along the ray, triggers too, leaving out any that holds the origin.</summary>
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
+		/// <summary>The nearest collider along the ray, of any length, triggers too, leaving out any that holds the origin
+		/// and the Ignore Raycast layer (2).</summary>
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit)
 		{
 			hit = new RaycastHit();
 			Vector3 dir = direction.normalized;
-			float best = distance;
+			float best = float.MaxValue;
 			foreach (Collider c in All())
 			{
-				if ((layerMask & 1 << c.gameObject.layer) == 0) continue;
+				if (c.gameObject.layer == 2) continue;
 				Vector3 min = c.Min, max = c.Max;
 				if ((origin.x >= min.x && origin.x <= max.x && origin.y >= min.y && origin.y <= max.y && origin.z >= min.z && origin.z <= max.z)) continue;
 				float near = 0, far = float.MaxValue;
@@ -225,7 +218,7 @@ namespace UnityEngine
 				}
 				if (miss || near > best) continue;
 				best = near;
-				hit = new RaycastHit { collider = c, distance = near, point = origin + dir * near, normal = -dir };
+				hit = new RaycastHit { collider = c, distance = near };
 			}
 			return hit.collider != null;
 		}

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public const float frame = 1f / 60;
 		public static float timeScale = 1;
 		public static float deltaTime { get; private set; }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get { return frame; } }
 		public static float time { get; private set; }
@@ -27,7 +26,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Return, Escape, Space, Tab, LeftShift, P, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6 }
+	public enum KeyCode { None, Return, Escape, Tab }
 
 	public static class Input
 	{
@@ -37,18 +36,8 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 
 		internal static void Reset() { states.Clear(); mousePosition = Vector3.zero; }
-		internal static void EndFrame() { }
 
-		static string Name(KeyCode k)
-		{
-			switch (k)
-			{
-				case KeyCode.LeftShift: return "left shift";
-				case KeyCode.Alpha1: case KeyCode.Alpha2: case KeyCode.Alpha3: case KeyCode.Alpha4: case KeyCode.Alpha5: case KeyCode.Alpha6:
-					return k.ToString().Substring(5);
-				default: return k.ToString().ToLowerInvariant();
-			}
-		}
+		static string Name(KeyCode k) { return k.ToString().ToLowerInvariant(); }
 		static State Get(string name) { return states.TryGetValue(name, out State s) ? s : new State(); }
 		static void Set(string name, bool down)
 		{
@@ -69,8 +58,6 @@ namespace UnityEngine
 		static bool Held(string name) { return Get(name).down; }
 		static bool Down(string name) { State s = Get(name); return s.down && s.changed == Time.frameCount; }
 		static bool Up(string name) { State s = Get(name); return !s.down && s.changed == Time.frameCount; }
-		public static bool GetKey(string key) { return Held("key:" + key); }
-		public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
 		public static bool GetKeyDown(string key) { return Down("key:" + key); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(Name(key)); }
 		public static bool GetKeyUp(string key) { return Up("key:" + key); }
@@ -79,7 +66,6 @@ namespace UnityEngine
 		public static bool GetButtonDown(string button) { return Down("button:" + button); }
 		public static bool GetButtonUp(string button) { return Up("button:" + button); }
 		public static float GetAxis(string axis) { return Get("axis:" + axis).axis; }
-		public static bool GetMouseButton(int button) { return Held("mouse:" + button); }
 		public static bool GetMouseButtonDown(int button) { return Down("mouse:" + button); }
 		public static bool GetMouseButtonUp(int button) { return Up("mouse:" + button); }
 	}
@@ -144,9 +130,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float fallback) { return All.TryGetValue(key, out object v) && v is float f ? f : fallback; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string fallback) { return All.TryGetValue(key, out object v) && v is string s ? s : fallback; }
-		public static bool HasKey(string key) { return All.ContainsKey(key); }
-		public static void DeleteKey(string key) { All.Remove(key); }
-		public static void DeleteAll() { All.Clear(); }
 	}
 
 	public static class Screen
@@ -166,9 +149,7 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog;
-		public static Color fogColor;
-		public static float fogDensity, fogStartDistance, fogEndDistance = 300;
-		public static Color ambientLight;
+		public static float fogEndDistance = 300;
 	}
 
 	public static class AudioListener
@@ -179,7 +160,5 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Engine.errors.Add(Convert.ToString(message)); Console.Error.WriteLine(message); }
 	}
 }
