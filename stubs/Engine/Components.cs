@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public Texture() { name = "blank"; }
 	}
 
 	public class Material : Object
@@ -18,8 +17,6 @@ namespace UnityEngine
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		internal Material Copy() { Material m = (Material)MemberwiseClone(); return m; }
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; else values[property] = value; }
-		public void SetFloat(string property, float value) { values[property] = value; }
-		public float GetFloat(string property) { return values.TryGetValue(property, out object v) ? (float)v : 0; }
 		public void SetTextureOffset(string property, Vector2 offset) { mainTextureOffset = offset; }
 		public void SetTextureScale(string property, Vector2 scale) { mainTextureScale = scale; }
 	}
@@ -39,12 +36,11 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
 		/// <summary>A plain perspective view down +z from the camera, 60 degrees high.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 d = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-			float half = d.z * Mathf.Sin(fieldOfView * Mathf.PI / 360) / Mathf.Cos(fieldOfView * Mathf.PI / 360);
+			float half = d.z * Mathf.Sin(Mathf.PI / 6) / Mathf.Cos(Mathf.PI / 6);
 			if (half == 0) half = 1e-5f;
 			return new Vector3(Screen.width / 2f + d.x / half * Screen.height / 2f, Screen.height / 2f + d.y / half * Screen.height / 2f, d.z);
 		}
@@ -53,7 +49,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length = 1;
-		public AudioClip() { name = "blank"; }
 	}
 
 	public class AudioSource : Behaviour
@@ -67,30 +62,24 @@ namespace UnityEngine
 		public void Play() { paused = false; endsAt = clip == null ? -1 : Time.time + clip.length; }
 		public void Stop() { endsAt = -1; paused = false; }
 		public void Pause() { paused = true; }
-		/// <summary>Clips played once, in order, as a mixer would have heard them.</summary>
-		public readonly List<AudioClip> played = new List<AudioClip>();
-		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
+		/// <summary>No sound: a clip played once leaves nothing to hold.</summary>
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class Animation : Behaviour
 	{
-		string playing;
-		public bool Play() { playing = "default"; return true; }
-		public bool Play(string clip) { playing = clip; return true; }
-		public void Stop() { playing = null; }
-		public bool isPlaying { get { return playing != null; } }
+		/// <summary>No renderer: nothing to play or to hold.</summary>
+		public bool Play() { return true; }
+		public void Stop() { }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		/// <summary>Particles emitted by Emit, as a renderer would have drawn them.</summary>
-		public int emitted;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
 	public class GUIElement : Behaviour
@@ -137,12 +126,11 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize = 16;
-		/// <summary>A line of text from its position: half a font size wide a letter.</summary>
+		/// <summary>A line of text from its position, 16 pixels high and 8 wide a letter.</summary>
 		internal override Rect Box()
 		{
 			Vector3 p = transform.position;
-			return new Rect(p.x * Screen.width, p.y * Screen.height - fontSize / 2f, (text ?? "").Length * fontSize / 2f, fontSize);
+			return new Rect(p.x * Screen.width, p.y * Screen.height - 8, (text ?? "").Length * 8, 16);
 		}
 	}
 }

@@ -27,7 +27,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.destroyQueue.Add((obj, Time.time + t)); }
@@ -45,7 +44,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -137,14 +135,12 @@ namespace UnityEngine
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public Component[] GetComponentsInChildren(Type t) { return gameObject.GetComponentsInChildren(t); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Light light { get { return gameObject.light; } }
-		public Camera camera { get { return gameObject.camera; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 		public GUIText guiText { get { return gameObject.guiText; } }
 		public Animation animation { get { return gameObject.animation; } }
@@ -275,6 +271,5 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 }

@@ -329,7 +329,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Behaviour)) continue;
-					if (script && type.IsSubclassOf(typeof(MonoBehaviour)) && !f.IsPublic && !f.IsDefined(typeof(SerializeField)) || f.IsInitOnly) continue;
+					if (script && type.IsSubclassOf(typeof(MonoBehaviour)) && !f.IsPublic || f.IsInitOnly) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
@@ -349,7 +349,4 @@ namespace UnityEngine
 			return value;
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 }

@@ -7,14 +7,10 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static bool operator ==(Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector2 v && v == this; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
@@ -23,7 +19,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
@@ -37,7 +32,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -120,12 +114,10 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
 		public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
-		public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
 		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Color c && c == this; }
@@ -153,14 +145,12 @@ namespace UnityEngine
 		}
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Sin(float v) { return (float)Math.Sin(v); }
 		public static float Cos(float v) { return (float)Math.Cos(v); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Floor(float v) { return (float)Math.Floor(v); }
 		public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
 		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
 	}
