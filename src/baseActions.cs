@@ -20,6 +20,12 @@ public class baseActions : MonoBehaviour {
 	public AudioClip jumpSound;
 	public AudioClip attackSound;
 	public GameObject dust;
+	public int moonflowerId; //the bar ids of the items with an effect of their own, set by the scene
+	public int toadId;
+	public int beesId;
+	public int luckId;
+	public float moonflowerTime = 30; //how long a moonflower keeps the deer invisible
+	public GameObject bees; //the friendly swarm the bees item lets out
 	
 	private CharacterController controller;
 	private Vector3 vel;
@@ -237,12 +243,40 @@ public class baseActions : MonoBehaviour {
 	}
 	
 	// slot.x is the bar slot (1-6) and slot.y the item id in it. The power button on an empty slot
-	// lights the antlers (antlerLight puts them out when the button is let go); items are not
-	// handled here yet.
+	// lights the antlers (antlerLight puts them out when the button is let go); on an item it
+	// uses one.
 	public virtual void checkAssignType (Vector2 slot) {
 		if(slot.y == 0 && antlerPower && canControl && PlayerPrefs.GetFloat("energy" + saveNum) > 2) {
 			BroadcastMessage("usedLight", SendMessageOptions.DontRequireReceiver);
+		} else if(slot.y != 0 && canControl) {
+			useItem((int)slot.x, (int)slot.y);
 		}
+	}
+	
+	//the journal takes the item off its bar slot, its buff shows and its effect runs
+	public virtual void useItem (int slot, int id) {
+		GameObject gui = GameObject.Find("GUI");
+		gui.BroadcastMessage("useAssign", slot, SendMessageOptions.DontRequireReceiver);
+		gui.BroadcastMessage("addBuff", id, SendMessageOptions.DontRequireReceiver);
+		if(id == moonflowerId) {
+			StartCoroutine(moonflower());
+		}
+		if(id == toadId) {
+			BroadcastMessage("useToadTextures", SendMessageOptions.DontRequireReceiver);
+			gui.BroadcastMessage("playerIsToad", SendMessageOptions.DontRequireReceiver);
+		}
+		if(id == beesId) {
+			Instantiate(bees, transform.position, Quaternion.Euler(0, 0, 0));
+		}
+		if(id == luckId) {
+			PlayerPrefs.SetInt("luck" + saveNum, PlayerPrefs.GetInt("luck" + saveNum) + 1);
+		}
+	}
+	
+	public virtual IEnumerator moonflower () {
+		BroadcastMessage("usedMoonflower", SendMessageOptions.DontRequireReceiver);
+		yield return new WaitForSeconds(moonflowerTime);
+		BroadcastMessage("removeMoonflower", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	public virtual void startedTalking () {

@@ -203,7 +203,13 @@ public class inventoryManager : MonoBehaviour {
 		updateSlots();
 	}
 	
-	//a power dragged from the bar and let go over the powers leaves the bar
+	//one item of a bar slot (1-6) is used up; an emptied slot is empty
+	public void useAssign (int slot) {
+		if(--assignAmount[slot - 1] == 0) assignId[slot - 1] = 0;
+		updateSlots();
+	}
+	
+		//a power dragged from the bar and let go over the powers leaves the bar
 	public void removePower (string name) {
 		if(held.StartsWith("assign") && assignAmount[number(held)] == 0) assignId[number(held)] = 0;
 		held = "";

@@ -3,9 +3,6 @@ using Xunit;
 
 public class ItemTests : Scene
 {
-	/// <summary>Stands in for the deer's controller, which takes the bar's power button.</summary>
-	class Deer : MonoBehaviour { public Vector2 used; void checkAssignType(Vector2 slot) { used = slot; } }
-
 	static GUITexture X(string name, Transform parent, float x, System.Type script = null)
 	{
 		GUITexture t = Make(name, parent, script == null ? new[] { typeof(GUITexture) } : new[] { typeof(GUITexture), script }).guiTexture;
@@ -30,23 +27,39 @@ public class ItemTests : Scene
 		Run(0.05f);
 	}
 
-	[Fact]
-	public void PickedItemIsAssignedSelectedAndUsed()
+	static GameObject Pickup(float x)
 	{
-		PlayerPrefs.SetInt("saveNum", 2);
-		Make("Gameplay Camera", Make("001 - Camera").transform, typeof(Camera));
-		GameObject player = Make("Player", null, typeof(CharacterController), typeof(Deer));
-		player.tag = "Player";
-		player.transform.position = new Vector3(10, 0, 0);
 		GameObject item = Make("item", null, typeof(BoxCollider));
 		item.tag = "pickup";
 		item.AddComponent<BoxCollider>().isTrigger = true;
+		item.transform.position = new Vector3(x, 1.5f, 0.5f);
 		itemPickup pickup = item.AddComponent<itemPickup>();
 		pickup.itemId = 3;
 		pickup.guiAnimation = Engine.Prefab(Make("Icon", null, typeof(GUITexture), typeof(addItemGUI)));
 		pickup.takeParticle = Engine.Prefab(new GameObject("Take"));
+		return item;
+	}
 
-		GameObject gui = Make("GUI");
+	[Fact]
+	public void PickedItemsAreAssignedSelectedAndUsed()
+	{
+		GameObject player = EnemyTests.Deer();
+		player.AddComponent<MeshRenderer>();
+		playerAnimator anim = player.AddComponent<playerAnimator>();
+		anim.youngIdle = anim.youngWalk = anim.youngPush = anim.youngRun = anim.youngJump = anim.youngMisc = EnemyTests.Frames(8);
+		anim.waterSplash = anim.sandSplash = anim.movableObjects = Make("splash", player.transform, typeof(ParticleSystem));
+		anim.moonMat = new Material();
+		anim.normalMat = new Material();
+		baseActions deer = player.GetComponent<baseActions>();
+		deer.moonflowerId = 3;
+		deer.moonflowerTime = 2;
+		GameObject item = Pickup(4), second = Pickup(6);
+
+		GameObject gui = GameObject.Find("GUI");
+		buffManager buffs = gui.AddComponent<buffManager>();
+		buffs.icons = new GUITexture[8];
+		for (int i = 0; i < 8; i++) buffs.icons[i] = Make("buff", gui.transform, typeof(GUITexture)).guiTexture;
+		buffs.textures = EnemyTests.Frames(9);
 		inventoryManager inv = Make("journal", gui.transform, typeof(GUITexture), typeof(inventoryManager)).GetComponent<inventoryManager>();
 		gameplaySelector bar = Make("bar", gui.transform, typeof(gameplaySelector)).GetComponent<gameplaySelector>();
 		inv.slots = new GUITexture[15]; inv.assigns = new GUITexture[6]; bar.slots = new GUITexture[6]; bar.amounts = new GUIText[6];
@@ -65,12 +78,14 @@ public class ItemTests : Scene
 		bar.selector = X("selector", bar.transform, 0);
 		bar.mobilePowerButton = X("power", bar.transform, 0.95f);
 
+		Run(4.4f);
+		Input.SetButton("key1right", true);
 		Run(0.6f);
-		player.transform.position = Vector3.zero;
-		Run(0.1f);
-		Assert.True(item == null);
+		Input.SetButton("key1right", false);
+		Run(0.3f);
+		Assert.True(item == null && second == null);
 		Assert.Equal(3, PlayerPrefs.GetInt("slot1Id2"));
-		Assert.Equal(1, PlayerPrefs.GetInt("slot1Amount2"));
+		Assert.Equal(2, PlayerPrefs.GetInt("slot1Amount2"));
 
 		Key("tab");
 		Assert.Equal(0, Time.timeScale);
@@ -80,6 +95,7 @@ public class ItemTests : Scene
 		Assert.Equal(0, PlayerPrefs.GetInt("slot1Id2"));
 		Assert.Equal(3, PlayerPrefs.GetInt("assign2Id2"));
 		Assert.Same(inv.textures[3], bar.slots[1].texture);
+		Assert.Equal("2", bar.amounts[1].text);
 		Assert.Equal(bar.slots[1].transform.position.x, bar.selector.transform.position.x);
 
 		Mouse(close, true);
@@ -89,6 +105,17 @@ public class ItemTests : Scene
 		Key("1");
 		Key("key1barright", true);
 		Key("key1power", true);
-		Assert.Equal(new Vector2(2, 3), player.GetComponent<Deer>().used);
+		Assert.Equal(1, PlayerPrefs.GetInt("assign2Amount2"));
+		Assert.Null(bar.amounts[1].text);
+		Assert.Same(buffs.textures[5], buffs.icons[0].texture);
+		Assert.Equal("invisible", player.tag);
+		Assert.Same(anim.moonMat, player.renderer.material);
+
+		// The last one empties the slot; the moonflower wears off.
+		Key("key1power", true);
+		Assert.Equal(0, PlayerPrefs.GetInt("assign2Id2"));
+		Assert.Equal(0, PlayerPrefs.GetInt("assign2Amount2"));
+		Run(2);
+		Assert.Equal("Player", player.tag);
 	}
 }
