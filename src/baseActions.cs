@@ -26,6 +26,10 @@ public class baseActions : MonoBehaviour {
 	public int luckId;
 	public float moonflowerTime = 30; //how long a moonflower keeps the deer invisible
 	public GameObject bees; //the friendly swarm the bees item lets out
+	public int[] powerIds = new int[0]; //the bar ids of fire, ice, hailstorm, fireshield, lightning, light, vine, teleport, divine and tame, as the journal shows them
+	public GameObject[] powerEffects = new GameObject[0]; //what each power spawns at the deer, in the same order (a light ray, a vine)
+	public float frozenTime = 5; //how long ice holds what it reaches
+	public float teleportDistance = 10;
 	
 	private CharacterController controller;
 	private Vector3 vel;
@@ -44,6 +48,7 @@ public class baseActions : MonoBehaviour {
 	private bool isTalking;
 	private bool isHeld; //in an eagle's claws or a web
 	private bool isDead;
+	private int power = -1; //the power cast, which reaches what the deer touches for one physics step
 	
 	private bool jumpPower;
 	private bool dashPower;
@@ -224,6 +229,26 @@ public class baseActions : MonoBehaviour {
 		if(razorLanded) {
 			other.BroadcastMessage("razorHit", 1, SendMessageOptions.DontRequireReceiver);
 		}
+		// Fire and the fire shield light urns; the dark powers but ice hurt enemies and break what a
+		// projectile breaks; ice and hail freeze; divine heals friends and tame tames.
+		if(power == 0 || power == 3) {
+			other.BroadcastMessage("lightFire", SendMessageOptions.DontRequireReceiver);
+		}
+		if(power == 0 || (power >= 2 && power <= 4)) {
+			other.BroadcastMessage("projectileHit", 1, SendMessageOptions.DontRequireReceiver);
+			if(other.tag == "Enemy") {
+				other.BroadcastMessage("gotHit", 1, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+		if(power == 1 || power == 2) {
+			other.BroadcastMessage("gotFrozen", frozenTime, SendMessageOptions.DontRequireReceiver);
+		}
+		if(power == 8) {
+			other.BroadcastMessage("gotHealed", SendMessageOptions.DontRequireReceiver);
+		}
+		if(power == 9) {
+			other.BroadcastMessage("gotTamed", SendMessageOptions.DontRequireReceiver);
+		}
 	}
 	
 	//the hit lands half way through the attack (objectHealth breaks only once dash is learned)
@@ -244,13 +269,30 @@ public class baseActions : MonoBehaviour {
 	
 	// slot.x is the bar slot (1-6) and slot.y the item id in it. The power button on an empty slot
 	// lights the antlers (antlerLight puts them out when the button is let go); on an item it
-	// uses one.
+	// uses one, and on a power it casts it with the energy of a skill.
 	public virtual void checkAssignType (Vector2 slot) {
+		int barPower = System.Array.IndexOf(powerIds, (int)slot.y);
 		if(slot.y == 0 && antlerPower && canControl && PlayerPrefs.GetFloat("energy" + saveNum) > 2) {
 			BroadcastMessage("usedLight", SendMessageOptions.DontRequireReceiver);
-		} else if(slot.y != 0 && canControl) {
+		} else if(slot.y != 0 && canControl && barPower < 0) {
 			useItem((int)slot.x, (int)slot.y);
+		} else if(slot.y != 0 && canControl && PlayerPrefs.GetFloat("energy" + saveNum) >= skillEnergy) {
+			StartCoroutine(castPower(barPower));
 		}
+	}
+	
+	//spends the energy, spawns the power's effect, and the teleport moves the deer the way it faces
+	public virtual IEnumerator castPower (int barPower) {
+		BroadcastMessage("doEnergy", skillEnergy, SendMessageOptions.DontRequireReceiver);
+		if(barPower < powerEffects.Length && powerEffects[barPower] != null) {
+			Instantiate(powerEffects[barPower], transform.position, Quaternion.Euler(0, 0, 0));
+		}
+		if(barPower == 7) {
+			controller.Move(new Vector3(teleportDistance * Mathf.Sign(transform.localScale.x), 0, 0));
+		}
+		power = barPower;
+		yield return new WaitForFixedUpdate();
+		power = -1;
 	}
 	
 	//the journal takes the item off its bar slot, its buff shows and its effect runs

@@ -11,7 +11,7 @@ public class ItemTests : Scene
 		return t;
 	}
 
-	static void Key(string key, bool button = false)
+	internal static void Key(string key, bool button = false)
 	{
 		if (button) Input.SetButton(key, true); else Input.SetKey(key, true);
 		Run(0.05f);
@@ -25,6 +25,29 @@ public class ItemTests : Scene
 		Run(0.05f);
 		Input.SetMouseButton(0, down);
 		Run(0.05f);
+	}
+
+	/// <summary>The journal (with its close button) and the item bar under the GUI, with a blank texture for ids 0-3.</summary>
+	internal static inventoryManager Journal(GameObject gui)
+	{
+		inventoryManager inv = Make("journal", gui.transform, typeof(GUITexture), typeof(inventoryManager)).GetComponent<inventoryManager>();
+		gameplaySelector bar = Make("bar", gui.transform, typeof(gameplaySelector)).GetComponent<gameplaySelector>();
+		inv.slots = new GUITexture[15]; inv.assigns = new GUITexture[6]; bar.slots = new GUITexture[6]; bar.amounts = new GUIText[6];
+		for (int i = 0; i < 15; i++) inv.slots[i] = X("slot" + (i + 1), inv.transform, 0.02f + i * 0.03f, typeof(assign));
+		for (int i = 0; i < 6; i++)
+		{
+			inv.assigns[i] = X("assign" + (i + 1), inv.transform, 0.6f + i * 0.03f, typeof(assign));
+			bar.slots[i] = X("barSlot", bar.transform, 0.3f + i * 0.05f);
+			bar.amounts[i] = Make("amount", bar.transform, typeof(GUIText)).guiText;
+		}
+		inv.barSlots = bar.slots; inv.powers = inv.skills = new GUITexture[0];
+		inv.textures = EnemyTests.Frames(4);
+		inv.info = new string[4];
+		inv.infoText = Make("info", inv.transform, typeof(GUIText)).guiText;
+		X("close", inv.transform, 0.9f, typeof(closeJournal));
+		bar.selector = X("selector", bar.transform, 0);
+		bar.mobilePowerButton = X("power", bar.transform, 0.95f);
+		return inv;
 	}
 
 	static GameObject Pickup(float x)
@@ -60,23 +83,10 @@ public class ItemTests : Scene
 		buffs.icons = new GUITexture[8];
 		for (int i = 0; i < 8; i++) buffs.icons[i] = Make("buff", gui.transform, typeof(GUITexture)).guiTexture;
 		buffs.textures = EnemyTests.Frames(9);
-		inventoryManager inv = Make("journal", gui.transform, typeof(GUITexture), typeof(inventoryManager)).GetComponent<inventoryManager>();
-		gameplaySelector bar = Make("bar", gui.transform, typeof(gameplaySelector)).GetComponent<gameplaySelector>();
-		inv.slots = new GUITexture[15]; inv.assigns = new GUITexture[6]; bar.slots = new GUITexture[6]; bar.amounts = new GUIText[6];
-		for (int i = 0; i < 15; i++) inv.slots[i] = X("slot" + (i + 1), inv.transform, 0.02f + i * 0.03f, typeof(assign));
-		for (int i = 0; i < 6; i++)
-		{
-			inv.assigns[i] = X("assign" + (i + 1), inv.transform, 0.6f + i * 0.03f, typeof(assign));
-			bar.slots[i] = X("barSlot", bar.transform, 0.3f + i * 0.05f);
-			bar.amounts[i] = Make("amount", bar.transform, typeof(GUIText)).guiText;
-		}
-		inv.barSlots = bar.slots; inv.powers = inv.skills = new GUITexture[0];
-		inv.textures = new[] { new Texture(), new Texture(), new Texture(), new Texture() };
-		inv.info = new[] { "", "", "", "Moonflower" };
-		inv.infoText = Make("info", inv.transform, typeof(GUIText)).guiText;
-		GUITexture close = X("close", inv.transform, 0.9f, typeof(closeJournal));
-		bar.selector = X("selector", bar.transform, 0);
-		bar.mobilePowerButton = X("power", bar.transform, 0.95f);
+		inventoryManager inv = Journal(gui);
+		gameplaySelector bar = GameObject.Find("GUI/bar").GetComponent<gameplaySelector>();
+		inv.info[3] = "Moonflower";
+		GUITexture close = GameObject.Find("GUI/journal/close").guiTexture;
 
 		Run(4.4f);
 		Input.SetButton("key1right", true);

@@ -87,4 +87,57 @@ public class PowerTests : Scene
 		Assert.Equal("Learned Double Jump", GameObject.Find("Learned(Clone)").guiText.text);
 		Assert.True(DoubleJump() > 8);
 	}
+
+	[Fact]
+	public void BarPowersFreezeHurtAndTameAWolfAndFireLightsAnUrn()
+	{
+		deer.AddComponent<playerStats>();
+		deer.GetComponent<baseActions>().powerIds = new[] { 1, 2, 0, 0, 0, 0, 0, 0, 0, 3 };
+		for (int i = 1; i <= 3; i++) PlayerPrefs.SetInt("assign" + i + "Id2", i);
+		ItemTests.Journal(GameObject.Find("GUI"));
+		GameObject fire = new GameObject("fire");
+		fire.SetActive(false);
+		urnFire urn = Make("urn", null, typeof(CapsuleCollider), typeof(urnFire)).GetComponent<urnFire>();
+		urn.collider.isTrigger = true;
+		urn.transform.position = deer.transform.position;
+		urn.fire = fire;
+
+		GameObject wolf = Make("Wolf", null, typeof(CharacterController), typeof(BoxCollider), typeof(AudioSource), typeof(MeshRenderer),
+			typeof(groundEnemyBehavior), typeof(groundEnemyAnimator), typeof(enemyHealth));
+		wolf.tag = "Enemy";
+		wolf.GetComponent<BoxCollider>().isTrigger = true;
+		wolf.GetComponent<BoxCollider>().size = new Vector3(12, 1, 1);
+		wolf.transform.position = deer.transform.position + new Vector3(2, 0, 0);
+		groundEnemyAnimator a = wolf.GetComponent<groundEnemyAnimator>();
+		a.walkTextures = a.runTextures = a.jumpTextures = a.attackTextures = a.idleTextures = Frames(6);
+		a.frozenTexture = new Texture();
+		enemyHealth h = wolf.GetComponent<enemyHealth>();
+		h.canHurt = true;
+		h.healthAmount = 3;
+		h.hurtMaterial = new Material();
+		groundEnemyBehavior b = wolf.GetComponent<groundEnemyBehavior>();
+		b.tameParticle = Make("tamed", wolf.transform);
+		b.biteObject = Make("bite", wolf.transform);
+		wolf.SetActive(false);
+		Run(4.5f);
+		wolf.SetActive(true);
+
+		ItemTests.Key("2");
+		ItemTests.Key("key1power", true);
+		Assert.Same(a.frozenTexture, wolf.renderer.material.mainTexture);
+		ItemTests.Key("1");
+		ItemTests.Key("key1power", true);
+		Assert.True(fire.activeSelf);
+		Assert.Equal(2, h.healthAmount);
+		Run(0.5f);
+		ItemTests.Key("3");
+		ItemTests.Key("key1power", true);
+		Assert.Equal("Friendly", wolf.tag);
+		Assert.InRange(PlayerPrefs.GetFloat("energy2"), 1, 2);
+
+		// Too little energy left: nothing is cast.
+		ItemTests.Key("1");
+		ItemTests.Key("key1power", true);
+		Assert.Equal(2, h.healthAmount);
+	}
 }

@@ -145,6 +145,7 @@ namespace UnityEngine
 		}
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 		public static float Abs(float v) { return Math.Abs(v); }
+		public static float Sign(float v) { return v < 0 ? -1 : 1; }
 		public static float Sin(float v) { return (float)Math.Sin(v); }
 		public static float Cos(float v) { return (float)Math.Cos(v); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
