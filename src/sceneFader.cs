@@ -71,8 +71,14 @@ public class sceneFader : MonoBehaviour {
 	
 	public void doFade(){
 		fadingIn = true;
-		// The deer is reborn as the last creature it killed (0 keeps the deer).
-		PlayerPrefs.SetInt("reincarnationType" + saveNum, PlayerPrefs.GetInt("lastKill" + saveNum));
+		// The deer is reborn as its fawn, at the fawn's place and growth, when one lives; else as
+		// the last creature it killed (0 keeps the deer).
+		GameObject fawn = GameObject.Find("babyDeer");
+		if(fawn){
+			fawn.SendMessage("setBlock");
+			PlayerPrefs.SetInt("deerType" + saveNum, PlayerPrefs.GetInt("babyType" + saveNum));
+		}
+		PlayerPrefs.SetInt("reincarnationType" + saveNum, fawn ? 0 : PlayerPrefs.GetInt("lastKill" + saveNum));
 	}
 	
 	public void doEndFade(){

@@ -32,7 +32,7 @@ public class RebirthTests : Scene
 		karma.alignmentStatus = Make("status", gui.transform, typeof(GUIText)).guiText;
 		Make("fader", gui.transform, typeof(GUITexture), typeof(sceneFader));
 		Make("Gameplay Camera", Make("001 - Camera").transform, typeof(Camera), typeof(gameplayCamera));
-		Make("Floor", Make("Block").transform, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		Make("Floor", Make("Block", null, typeof(blockId)).transform, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
 		GameObject deer = Make("Player", null, typeof(CharacterController), typeof(AudioSource), typeof(baseActions), typeof(playerStats), typeof(playerLocation));
 		deer.tag = "Player";
 		deer.transform.position = new Vector3(0, 1.5f, 0.5f);
@@ -42,7 +42,7 @@ public class RebirthTests : Scene
 	}
 
 	[Fact]
-	public void DeerKillsAWolfDiesIsRebornAsItAndAnObeliskMakesItADeerAgain()
+	public void DeerKillsAWolfDiesIsRebornAsItAnObeliskMakesItADeerAgainAndWithAFawnItIsRebornAsTheFawn()
 	{
 		GameObject wolf = Make("Wolf", null, typeof(MeshRenderer), typeof(enemyHealth));
 		wolf.tag = "Friendly";
@@ -64,12 +64,15 @@ public class RebirthTests : Scene
 		Assert.Equal(3.5f, PlayerPrefs.GetFloat("darkKarma2"));
 		Assert.Equal("Deviant", karma.alignmentStatus.text);
 
-		GameObject bite = Make("Bite", null, typeof(attackScript));
-		bite.AddComponent<BoxCollider>().isTrigger = true;
-		bite.transform.position = GameObject.Find("Player").transform.position;
-		bite.GetComponent<attackScript>().attackPower = 10;
-		bite.GetComponent<attackScript>().requiresTarget = false;
-		bite.GetComponent<attackScript>().bloodAnimation = h.deathAnimation;
+		System.Action bite = () => {
+			attackScript b = Make("Bite", null, typeof(BoxCollider), typeof(attackScript)).GetComponent<attackScript>();
+			b.collider.isTrigger = true;
+			b.transform.position = GameObject.Find("Player").transform.position;
+			b.attackPower = 10;
+			b.requiresTarget = false;
+			b.bloodAnimation = h.deathAnimation;
+		};
+		bite();
 		Run(6);
 		Assert.Equal("deathScene", Application.loadedLevelName);
 
@@ -93,5 +96,19 @@ public class RebirthTests : Scene
 		Assert.Equal("mainLevel", Application.loadedLevelName);
 		Assert.NotNull(GameObject.Find("Player"));
 		Assert.Null(GameObject.Find("Wolf(Clone)"));
+
+		// A fawn lives (far enough to stand still) when the deer dies: the deer is reborn as it, not as the wolf.
+		Input.SetButton("key1right", false);
+		PlayerPrefs.SetInt("deerType2", 2);
+		Run(5);
+		GameObject fawn = Make("Fawn", null, typeof(CharacterController), typeof(babyDeer));
+		fawn.transform.position = GameObject.Find("Player").transform.position - new Vector3(25, 0, 0);
+		bite();
+		Run(6);
+		Assert.Equal("deathScene", Application.loadedLevelName);
+		Run(8);
+		Assert.Null(GameObject.Find("Wolf(Clone)"));
+		Assert.Equal(fawn.transform.position.x, GameObject.Find("Player").transform.position.x, 1);
+		Assert.Equal(0, PlayerPrefs.GetInt("deerType2"));
 	}
 }
