@@ -2,10 +2,12 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Item pickup that reports its id to the GUI, plays an icon animation and removes itself.
+/// Item pickup that reports its id to the GUI, plays an icon animation and removes itself. A relic
+/// (a boss's reward) is not kept: it raises the slot's relic stage and power limit instead.
 /// </summary>
 public class itemPickup : MonoBehaviour {
 	public int itemId = 0;
+	public bool relic;
 	public Texture guiTxtr;
 	public GameObject guiAnimation;
 	public GameObject takeParticle;
@@ -38,7 +40,16 @@ public class itemPickup : MonoBehaviour {
 		if(other.tag == "Player" && canPickup == true || other.tag == "invisible" && canPickup == true) {
 			canPickup = false;
 			GameObject theGUI = GameObject.Find("GUI");
-			theGUI.BroadcastMessage("checkForExisting", itemId, SendMessageOptions.DontRequireReceiver);
+			if(relic) {
+				// Each relic is one more for the altars and allows one more power rank from the statues.
+				int saveNum = PlayerPrefs.GetInt("saveNum");
+				PlayerPrefs.SetInt("relicStage" + saveNum, PlayerPrefs.GetInt("relicStage" + saveNum) + 1);
+				PlayerPrefs.SetInt("powerLimit" + saveNum, PlayerPrefs.GetInt("powerLimit" + saveNum) + 1);
+				GameObject box = GameObject.Find("tutorialBox");
+				if(box != null && PlayerPrefs.GetInt("relicStage" + saveNum) == 1)
+					box.SendMessage("setTutorial", new Vector2(11, 0), SendMessageOptions.DontRequireReceiver);
+			} else
+				theGUI.BroadcastMessage("checkForExisting", itemId, SendMessageOptions.DontRequireReceiver);
 			// Converts to 0..1 viewport coordinates, which the GUI animation uses as its position.
 			Vector3 vec = cam.camera.WorldToScreenPoint(transform.position); 
 			vec.x = vec.x / Screen.width; 

@@ -43,16 +43,22 @@ public class WorldTests : Scene
 
 	blockId[] Chunks() { return terrain.GetComponentsInChildren<blockId>().Where(b => b.id > 2).OrderBy(b => b.id).ToArray(); }
 
-	[Fact]
-	public void WalkingForwardSpawnsSavedChunksThatALoadRebuilds()
+	// A fresh slot 1, written as menuManager.newGame writes it; gives its save file.
+	string Slot()
 	{
-		// A fresh slot 1, written as menuManager.newGame writes it.
 		PlayerPrefs.SetInt("saveNum", 1);
 		PlayerPrefs.SetInt("playerBlock1", -1);
 		string file = folder + "/SaveData1.xml";
 		File.WriteAllText(file, "<0><type>orchard-save-large01(Clone)</type><x>0</x><y>0</y><z>0</z></0>\n"
 			+ "<1><type>orchard-uncommon-large01(Clone)</type><x>37</x><y>0</y><z>0</z></1>\n"
 			+ "<2><type>orchard-common-large02(Clone)</type><x>74</x><y>0</y><z>0</z></2>\n");
+		return file;
+	}
+
+	[Fact]
+	public void WalkingForwardSpawnsSavedChunksThatALoadRebuilds()
+	{
+		string file = Slot();
 		GameObject[] orchard = new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-common-b01", 25), Block("orchard-exit01", 20) }.Select(Engine.Prefab).ToArray();
 		GameObject deer = Level(orchard);
 
@@ -82,6 +88,56 @@ public class WorldTests : Scene
 		Application.LoadLevel("mainLevel");
 		Run(1);
 		Assert.Equal(saved, Chunks().Select(c => c.id + c.name + c.transform.position));
+	}
+
+	[Fact]
+	public void ATakenRelicBringsAltarsThatShowItAndPowerStatues()
+	{
+		// A boss's relic where it fell, the hint box, and the orchard's blocks with an altar (one relic spot) and a statue.
+		string file = Slot();
+		Make("Gameplay Camera", Make("001 - Camera").transform, typeof(Camera));
+		GameObject relic = Make("Relic1", null, typeof(BoxCollider));
+		relic.tag = "pickup";
+		relic.AddComponent<BoxCollider>().isTrigger = true;
+		relic.transform.position = new Vector3(6, 60, 0);
+		itemPickup pickup = relic.AddComponent<itemPickup>();
+		pickup.relic = true;
+		pickup.guiAnimation = Engine.Prefab(Make("Icon", null, typeof(GUITexture), typeof(addItemGUI)));
+		pickup.takeParticle = Engine.Prefab(new GameObject("Take"));
+		tutorialManager hint = Make("tutorialBox", null, typeof(GUITexture), typeof(tutorialManager)).GetComponent<tutorialManager>();
+		hint.line1 = Make("Line1", hint.transform, typeof(GUIText)).guiText;
+		hint.line2 = Make("Line2", hint.transform, typeof(GUIText)).guiText;
+		GameObject altar = Block("orchard-altar01", 20);
+		altarManager a = Make("Altar", altar.transform, typeof(BoxCollider), typeof(AudioSource), typeof(altarManager)).GetComponent<altarManager>();
+		a.collider.isTrigger = true;
+		a.transform.localPosition = new Vector3(10, 3, 0);
+		a.relics = new[] { Make("relic", altar.transform, typeof(MeshRenderer)) };
+		a.sounds = new[] { new AudioClip() };
+		a.particles = Make("particles", altar.transform);
+		GameObject deer = Level(new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-exit01", 20), altar, Block("cliff-statue-light01", 20) }.Select(Engine.Prefab).ToArray());
+		deer.AddComponent<CharacterController>();
+
+		// The deer takes the relic: one relic and one power rank more, and the first relic's hint.
+		Run(0.6f);
+		deer.transform.position = relic.transform.position;
+		Run(0.1f);
+		Assert.True(relic == null);
+		Assert.Equal(1, PlayerPrefs.GetInt("relicStage1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("powerLimit1"));
+		Assert.Equal("You found your first relic!", hint.line1.text);
+
+		// Walking on, a light statue (rank 0 under the limit) and an altar spawn; at the altar the relic shows.
+		for (float x = 2; x < 3000 && (!File.ReadAllText(file).Contains("statue") || GameObject.Find("orchard-altar01(Clone)") == null); x += 3)
+		{
+			deer.transform.position = new Vector3(x, 60, 0);
+			Run(0.2f);
+		}
+		Assert.Contains("cliff-statue-light01(Clone)", File.ReadAllText(file));
+		altarManager shown = GameObject.Find("orchard-altar01(Clone)").transform.Find("Altar").GetComponent<altarManager>();
+		Assert.False(shown.relics[0].renderer.enabled);
+		deer.transform.position = shown.transform.position;
+		Run(2.5f);
+		Assert.True(shown.relics[0].renderer.enabled);
 	}
 
 	[Fact]
