@@ -181,12 +181,12 @@ public class weatherGenerator : MonoBehaviour {
 			if (usingSwamp) useSwampWeather();
 			if (usingDesert) useDesertWeather();
 		}
-	
+		StartCoroutine(stopWeather());
 	}
 
 	public virtual IEnumerator stopWeather  (){
-			 // Not started anywhere in these files; when run, it clears every effect after 60 to
-			 // 89 seconds.
+			 // Started with each weather start; it clears every effect after 60 to 89 seconds, then
+			 // waits for the next start.
 			 yield return new WaitForSeconds( Random.Range(60, 90));
 			usingWeather = false;
 			useWind = false;
@@ -195,6 +195,7 @@ public class weatherGenerator : MonoBehaviour {
 			snow.BroadcastMessage("stopParticle", SendMessageOptions.DontRequireReceiver);
 			wind.BroadcastMessage("stopParticle", SendMessageOptions.DontRequireReceiver);
 			thunder.BroadcastMessage("stopParticle", SendMessageOptions.DontRequireReceiver);
+			StartCoroutine(startWeather());
 	}
 	
 	public virtual void useOrchardWeather  (){

@@ -28,7 +28,7 @@ public class WeatherTests : Scene
 	}
 
 	[Fact]
-	public void RainStartsByAreaAndPutsOutAFire()
+	public void RainStartsByAreaPutsOutAFireAndStopsAndStartsAgain()
 	{
 		Random.InitState(1);
 		PlayerPrefs.SetInt("saveNum", 1);
@@ -64,5 +64,10 @@ public class WeatherTests : Scene
 		Walk(78);
 		Run(2.1f);
 		Assert.True(fire == null);
+		// The weather stops a minute or so after it began, and starts again minutes later.
+		Run(80);
+		Assert.False(rain.isPlaying);
+		Run(170);
+		Assert.True(rain.isPlaying);
 	}
 }
