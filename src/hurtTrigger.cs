@@ -54,7 +54,7 @@ public class hurtTrigger : MonoBehaviour {
 		// This one named object gets thornsHit for 8 and a knockback instead of gotHit.
 		if(other.name != "wolverine-boss(Clone)") {
 			if(other.tag == "Enemy" && canHurt == true || other.tag == "Friendly" && canHurt == true) {
-				other.BroadcastMessage("gotHit", 1, SendMessageOptions.DontRequireReceiver);
+				other.BroadcastMessage(tag == "spikes" ? "spikeHit" : "gotHit", 1, SendMessageOptions.DontRequireReceiver);
 				
 				Vector3 pos2;
 				

@@ -76,4 +76,27 @@ public class WorldObjectTests : Scene
 		Run(0.6f);
 		Assert.Equal(7, PlayerPrefs.GetInt("health1"));
 	}
+
+	[Fact]
+	public void SpikesKillAWolfUnlessSpikesDontHurtIt()
+	{
+		// Spikes are thorns (hurtTrigger) tagged "spikes": an enemy in them dies outright.
+		GameObject spikes = Make("Spikes", null, typeof(BoxCollider), typeof(hurtTrigger));
+		spikes.tag = "spikes";
+		spikes.collider.isTrigger = true;
+		spikes.transform.position = new Vector3(-10, 1.5f, 0.5f);
+		spikes.transform.localScale = new Vector3(6, 1, 4);
+		GameObject[] wolves = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			wolves[i] = Make("Wolf(Clone)", null, typeof(CharacterController), typeof(MeshRenderer), typeof(enemyHealth));
+			wolves[i].tag = "Enemy";
+			wolves[i].transform.position = new Vector3(-12 + 4 * i, 2, 0.5f);
+			wolves[i].GetComponent<enemyHealth>().deathAnimation = Engine.Prefab(new GameObject("meat"));
+		}
+		wolves[1].GetComponent<enemyHealth>().spikesDontHurt = true;
+		Run(2);
+		Assert.True(wolves[0] == null);
+		Assert.True(wolves[1] != null);
+	}
 }
