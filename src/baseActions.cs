@@ -220,11 +220,14 @@ public class baseActions : MonoBehaviour {
 		}
 	}
 	
-	//the hit lands half way through the attack (objectHealth breaks only once dash is learned)
+	//what the lunge meets turns on the deer at once, so its chase is set when the hit lands half way
+	//through the attack and knocks it away from the deer (objectHealth breaks only once dash is learned)
 	public virtual IEnumerator sendAttack (GameObject other) {
+		other.BroadcastMessage("hitByTarget", gameObject, SendMessageOptions.DontRequireReceiver);
 		yield return new WaitForSeconds(attackDuration / 2);
 		if(other != null) {
 			other.BroadcastMessage("gotHit", 1, SendMessageOptions.DontRequireReceiver);
+			other.BroadcastMessage(other.transform.position.x < transform.position.x ? "hitFromLeft" : "hitFromRight", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	

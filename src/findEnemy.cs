@@ -16,7 +16,7 @@ public class findEnemy : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if (other.tag == "Enemy") {
 			// Reports enemies entering this trigger to parent objects.
-			SendMessageUpwards("attackEnemy", other.gameObject, SendMessageOptions.DontRequireReceiver);
+			SendMessageUpwards("newTarget", other.gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -32,20 +32,14 @@ public class EnemyTests : Scene
 		return t;
 	}
 
-	[Fact]
-	public void WolfBitesTheDeerWhoseAttacksKillIt()
+	/// <summary>A wolf as a chunk spawns it, at x: body and hit box (health 2) and the bite before its mouth.</summary>
+	internal static GameObject Wolf(float x)
 	{
-		GameObject deer = Deer();
-		karmaManager karma = GameObject.Find("GUI").AddComponent<karmaManager>();
-		karma.alignmentStatus = Make("status", karma.transform, typeof(GUIText)).guiText;
-		karma.darkBar = karma.lightBar = Make("bar", karma.transform, typeof(GUITexture)).guiTexture;
-
-		// A wolf as a chunk spawns it: body and hit box, its aggro trigger and the bite before its mouth.
 		GameObject wolf = Make("Wolf(Clone)", null, typeof(CharacterController), typeof(BoxCollider), typeof(AudioSource), typeof(MeshRenderer),
 			typeof(groundEnemyBehavior), typeof(groundEnemyAnimator), typeof(enemyHealth));
 		wolf.tag = "Enemy";
 		wolf.GetComponent<BoxCollider>().isTrigger = true;
-		wolf.transform.position = new Vector3(8, 1.5f, 0.5f);
+		wolf.transform.position = new Vector3(x, 1.5f, 0.5f);
 		groundEnemyAnimator a = wolf.GetComponent<groundEnemyAnimator>();
 		a.walkTextures = a.runTextures = a.jumpTextures = a.attackTextures = a.idleTextures = Frames(6);
 		enemyHealth h = wolf.GetComponent<enemyHealth>();
@@ -54,9 +48,21 @@ public class EnemyTests : Scene
 		h.reincarnationType = 3;
 		h.hurtMaterial = new Material();
 		h.deathAnimation = Engine.Prefab(new GameObject("meat"));
-		Trigger("aggroCollider", wolf.transform, new Vector3(16, 4, 4)).AddComponent<aggroTarget>().player = true;
 		attackScript bite = Trigger("bite", wolf.transform, new Vector3(0.6f, 0.6f, 1), 0.8f).AddComponent<attackScript>();
 		bite.bloodAnimation = Engine.Prefab(new GameObject("blood"));
+		return wolf;
+	}
+
+	[Fact]
+	public void WolfBitesTheDeerWhoseAttacksKillIt()
+	{
+		GameObject deer = Deer();
+		karmaManager karma = GameObject.Find("GUI").AddComponent<karmaManager>();
+		karma.alignmentStatus = Make("status", karma.transform, typeof(GUIText)).guiText;
+		karma.darkBar = karma.lightBar = Make("bar", karma.transform, typeof(GUITexture)).guiTexture;
+
+		GameObject wolf = Wolf(8);
+		Trigger("aggroCollider", wolf.transform, new Vector3(16, 4, 4)).AddComponent<aggroTarget>().player = true;
 		wolf.SetActive(false);
 		Run(4.3f);
 		wolf.SetActive(true);
@@ -76,5 +82,45 @@ public class EnemyTests : Scene
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("lightKarma2"));
 		Assert.Equal("Kind", karma.alignmentStatus.text);
 		Assert.Equal(3, PlayerPrefs.GetInt("lastKill2"));
+	}
+
+	[Fact]
+	public void DeerHitKnocksAWolfAwayAndTurnsItOnTheDeer()
+	{
+		GameObject deer = Deer();
+		GameObject wolf = Wolf(3); // no aggro trigger: it minds the deer only once hit; its hit box reaches past its body
+		wolf.GetComponent<BoxCollider>().size = new Vector3(2, 1, 1);
+		wolf.SetActive(false);
+		Run(4.3f);
+		wolf.SetActive(true);
+
+		// The deer lunges through the wolf, which is knocked back the other way and bites it.
+		Input.SetButton("key1right", true);
+		Input.SetButton("key1skill", true);
+		Run(1 / 30f);
+		Input.SetButton("key1right", false);
+		Input.SetButton("key1skill", false);
+		Run(0.5f);
+		Assert.Equal(1, wolf.GetComponent<enemyHealth>().healthAmount);
+		Assert.True(deer.transform.position.x > 4 && wolf.transform.position.x < 1.5f);
+		Assert.Equal(9, PlayerPrefs.GetInt("health2"));
+	}
+
+	[Fact]
+	public void FriendlyCreatureGoesForAnEnemyEnteringItsSensor()
+	{
+		// A friendly elk whose touch hurts what it chases, with an enemy sensor that a wolf stands in.
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		GameObject friend = Make("Elk(Clone)", null, typeof(CharacterController), typeof(AudioSource), typeof(MeshRenderer), typeof(groundEnemyBehavior), typeof(enemyHealth));
+		friend.transform.position = new Vector3(-6, 1.5f, 0.5f);
+		friend.GetComponent<groundEnemyBehavior>().isFriendly = true;
+		friend.GetComponent<enemyHealth>().damageOnTouch = true;
+		friend.GetComponent<enemyHealth>().bloodAnimation = Engine.Prefab(new GameObject("blood"));
+		Trigger("enemySensor", friend.transform, new Vector3(16, 4, 4)).AddComponent<findEnemy>();
+		GameObject wolf = Wolf(0);
+
+		Run(3);
+		Assert.True(wolf == null);
+		Assert.NotNull(GameObject.Find("meat(Clone)"));
 	}
 }
