@@ -102,22 +102,15 @@ public class PowerTests : Scene
 		urn.transform.position = deer.transform.position;
 		urn.fire = fire;
 
-		GameObject wolf = Make("Wolf", null, typeof(CharacterController), typeof(BoxCollider), typeof(AudioSource), typeof(MeshRenderer),
-			typeof(groundEnemyBehavior), typeof(groundEnemyAnimator), typeof(enemyHealth));
-		wolf.tag = "Enemy";
-		wolf.GetComponent<BoxCollider>().isTrigger = true;
+		GameObject wolf = EnemyTests.Wolf(deer.transform.position.x + 2);
 		wolf.GetComponent<BoxCollider>().size = new Vector3(12, 1, 1);
-		wolf.transform.position = deer.transform.position + new Vector3(2, 0, 0);
 		groundEnemyAnimator a = wolf.GetComponent<groundEnemyAnimator>();
-		a.walkTextures = a.runTextures = a.jumpTextures = a.attackTextures = a.idleTextures = Frames(6);
 		a.frozenTexture = new Texture();
 		enemyHealth h = wolf.GetComponent<enemyHealth>();
-		h.canHurt = true;
 		h.healthAmount = 3;
-		h.hurtMaterial = new Material();
 		groundEnemyBehavior b = wolf.GetComponent<groundEnemyBehavior>();
 		b.tameParticle = Make("tamed", wolf.transform);
-		b.biteObject = Make("bite", wolf.transform);
+		b.biteObject = wolf.transform.Find("bite").gameObject;
 		wolf.SetActive(false);
 		Run(4.5f);
 		wolf.SetActive(true);
