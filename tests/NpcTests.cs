@@ -3,7 +3,7 @@ using Xunit;
 
 public class NpcTests : Scene
 {
-	GameObject deer, cam;
+	GameObject deer, cam, fader;
 	dialogueManager box;
 
 	// The main level's deer on a floor, the gameplay camera, the GUI and its dialogue box, and the generators.
@@ -12,7 +12,7 @@ public class NpcTests : Scene
 		PlayerPrefs.SetInt("saveNum", 2);
 		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
 		cam = Make("Gameplay Camera", Make("001 - Camera").transform, typeof(Camera));
-		Make("essenceFader", Make("GUI").transform);
+		fader = Make("essenceFader", Make("GUI").transform, typeof(GUITexture), typeof(essenceFader));
 		Make("Generators");
 		box = Make("dialogueBox", null, typeof(GUITexture), typeof(AudioSource), typeof(dialogueManager)).GetComponent<dialogueManager>();
 		box.dialogueText = Make("text", box.transform, typeof(GUIText)).guiText;
@@ -71,8 +71,12 @@ public class NpcTests : Scene
 		Run(0.3f);
 		Assert.True(door.arrow.renderer.enabled);
 
-		Press("key1down", 0.5f);
+		Press("key1down", 0.28f);
+		Assert.True(fader.guiTexture.color.a >= 0.5f && deer.transform.position.x < 10);
+		Run(0.4f);
+		Assert.True(fader.guiTexture.color.a <= 0);
 		Assert.Equal(new Vector3(50, 20.5f, 0.5f), deer.transform.position);
 		Assert.Equal(new Vector2(50, 21), (Vector2)cam.transform.position);
 	}
+
 }
