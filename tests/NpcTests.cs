@@ -31,10 +31,10 @@ public class NpcTests : Scene
 		return go;
 	}
 
-	static void Press(string key, float seconds = 0.3f)
+	static void Press(string key, float seconds = 0.3f, float hold = 0.05f)
 	{
 		Input.SetButton(key, true);
-		Run(0.05f);
+		Run(hold);
 		Input.SetButton(key, false);
 		Run(seconds);
 	}
@@ -79,4 +79,32 @@ public class NpcTests : Scene
 		Assert.Equal(new Vector2(50, 21), (Vector2)cam.transform.position);
 	}
 
+	// The witch shoots for 30 s: a deer that stays in her line of fire for 9 s is hit and must dodge longer, one that
+	// runs off out of range at once gets the reward when it comes back to talk.
+	[Theory]
+	[InlineData(0f, true)]
+	[InlineData(9f, false)]
+	public void TheWitchRewardsADeerThatDodgedHerShotsFor30Seconds(float stay, bool rewarded)
+	{
+		deer.AddComponent(typeof(playerStats));
+		witchOneBehavior witch = Trigger("Witch", 0.5f, typeof(witchOneBehavior)).GetComponent<witchOneBehavior>();
+		witch.firstDialogue = new[] { "dodge" };
+		witch.completedDialogue = new[] { "well done" };
+		witch.projPos = Make("projPos", witch.transform);
+		witch.projectile = Engine.Prefab(Make("Spell", null, typeof(BoxCollider), typeof(witchProjectile)));
+		witch.projectile.collider.isTrigger = true;
+		witch.rewardObject = Engine.Prefab(new GameObject("Charm"));
+
+		Run(4.5f);
+		Press("key1down", 0.9f);
+		Press("key1down");
+		Run(stay);
+		Press("key1right", 28.9f - stay, 2.5f);
+		Press("key1left", 0.3f, 2.5f);
+		Press("key1down", 0.9f);
+		Press("key1down");
+		Assert.Equal(rewarded, GameObject.Find("Charm(Clone)") != null);
+		Assert.Equal(rewarded, PlayerPrefs.GetInt("health2") == 10);
+		Assert.Null(GameObject.Find("Spell(Clone)"));
+	}
 }
