@@ -3,7 +3,7 @@ using Xunit;
 
 public class NpcTests : Scene
 {
-	GameObject deer, cam;
+	GameObject deer, cam, fader;
 	dialogueManager box;
 
 	// The main level's deer on a floor, the gameplay camera, the GUI and its dialogue box, and the generators.
@@ -12,7 +12,7 @@ public class NpcTests : Scene
 		PlayerPrefs.SetInt("saveNum", 2);
 		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
 		cam = Make("Gameplay Camera", Make("001 - Camera").transform, typeof(Camera));
-		Make("essenceFader", Make("GUI").transform);
+		fader = Make("essenceFader", Make("GUI").transform, typeof(GUITexture), typeof(essenceFader));
 		Make("Generators");
 		box = Make("dialogueBox", null, typeof(GUITexture), typeof(AudioSource), typeof(dialogueManager)).GetComponent<dialogueManager>();
 		box.dialogueText = Make("text", box.transform, typeof(GUIText)).guiText;
@@ -31,10 +31,10 @@ public class NpcTests : Scene
 		return go;
 	}
 
-	static void Press(string key, float seconds = 0.3f)
+	static void Press(string key, float seconds = 0.3f, float hold = 0.05f)
 	{
 		Input.SetButton(key, true);
-		Run(0.05f);
+		Run(hold);
 		Input.SetButton(key, false);
 		Run(seconds);
 	}
@@ -71,8 +71,40 @@ public class NpcTests : Scene
 		Run(0.3f);
 		Assert.True(door.arrow.renderer.enabled);
 
-		Press("key1down", 0.5f);
+		Press("key1down", 0.28f);
+		Assert.True(fader.guiTexture.color.a >= 0.5f && deer.transform.position.x < 10);
+		Run(0.4f);
+		Assert.True(fader.guiTexture.color.a <= 0);
 		Assert.Equal(new Vector3(50, 20.5f, 0.5f), deer.transform.position);
 		Assert.Equal(new Vector2(50, 21), (Vector2)cam.transform.position);
+	}
+
+	// The witch shoots for 30 s: a deer that stays in her line of fire for 9 s is hit and must dodge longer, one that
+	// runs off out of range at once gets the reward when it comes back to talk.
+	[Theory]
+	[InlineData(0f, true)]
+	[InlineData(9f, false)]
+	public void TheWitchRewardsADeerThatDodgedHerShotsFor30Seconds(float stay, bool rewarded)
+	{
+		deer.AddComponent(typeof(playerStats));
+		witchOneBehavior witch = Trigger("Witch", 0.5f, typeof(witchOneBehavior)).GetComponent<witchOneBehavior>();
+		witch.firstDialogue = new[] { "dodge" };
+		witch.completedDialogue = new[] { "well done" };
+		witch.projPos = Make("projPos", witch.transform);
+		witch.projectile = Engine.Prefab(Make("Spell", null, typeof(BoxCollider), typeof(witchProjectile)));
+		witch.projectile.collider.isTrigger = true;
+		witch.rewardObject = Engine.Prefab(new GameObject("Charm"));
+
+		Run(4.5f);
+		Press("key1down", 0.9f);
+		Press("key1down");
+		Run(stay);
+		Press("key1right", 28.9f - stay, 2.5f);
+		Press("key1left", 0.3f, 2.5f);
+		Press("key1down", 0.9f);
+		Press("key1down");
+		Assert.Equal(rewarded, GameObject.Find("Charm(Clone)") != null);
+		Assert.Equal(rewarded, PlayerPrefs.GetInt("health2") == 10);
+		Assert.Null(GameObject.Find("Spell(Clone)"));
 	}
 }
