@@ -209,7 +209,7 @@ public class inventoryManager : MonoBehaviour {
 		updateSlots();
 	}
 	
-		//a power dragged from the bar and let go over the powers leaves the bar
+	//a power dragged from the bar and let go over the powers leaves the bar
 	public void removePower (string name) {
 		if(held.StartsWith("assign") && assignAmount[number(held)] == 0) assignId[number(held)] = 0;
 		held = "";

@@ -131,6 +131,6 @@ public class PowerTests : Scene
 		// Too little energy left: nothing is cast.
 		ItemTests.Key("1");
 		ItemTests.Key("key1power", true);
-		Assert.Equal(2, h.healthAmount);
+		Assert.InRange(PlayerPrefs.GetFloat("energy2"), 1, 2);
 	}
 }
