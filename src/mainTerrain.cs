@@ -445,11 +445,9 @@ public class mainTerrain : MonoBehaviour
 						}
 						else
 						{
-							// This branch is reached when either rank has hit powerLimit. It
-							// compares karma values, not ranks, against the limit. When both
-							// checks pass, the light statue replaces the dark one in newObject,
-							// and both stay instantiated in the scene.
-							if(darkKarma < powerLimit)
+							// This branch is reached when either rank has hit powerLimit; only
+							// the side still under it is offered its next statue.
+							if(darkPowerRank < powerLimit)
 							{
 								theBlock = checkForDarkPower(darkPowerRank);
 								
@@ -460,7 +458,7 @@ public class mainTerrain : MonoBehaviour
 									canSpawnStatue = false;
 								}
 							}
-							if(lightKarma < powerLimit)
+							if(lightPowerRank < powerLimit)
 							{
 								theBlock = checkForLightPower(lightPowerRank);
 								

@@ -141,6 +141,24 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
+	public void AtThePowerLimitOnOneSideOnlyTheOtherSidesStatueIsOffered()
+	{
+		// One relic, one dark power and none of light, but light karma: the ice statue is past the limit.
+		string file = Slot();
+		PlayerPrefs.SetInt("powerLimit1", 1);
+		PlayerPrefs.SetInt("darkPowerRank1", 1);
+		PlayerPrefs.SetFloat("lightKarma1", 3);
+		GameObject deer = Level(new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-exit01", 20), Block("snow-statue-ice01", 20), Block("cliff-statue-light01", 20) }.Select(Engine.Prefab).ToArray());
+		for (float x = 2; x < 3000 && !File.ReadAllText(file).Contains("statue"); x += 3)
+		{
+			deer.transform.position = new Vector3(x, 60, 0);
+			Run(0.2f);
+		}
+		Assert.Contains("cliff-statue-light01(Clone)", File.ReadAllText(file));
+		Assert.DoesNotContain("ice", File.ReadAllText(file));
+	}
+
+	[Fact]
 	public void AnObjectWithNothingBelowIsRemoved()
 	{
 		Block("orchard-common-a01", 10);
