@@ -72,7 +72,11 @@ public class mainTerrain : MonoBehaviour
 		questCount = PlayerPrefs.GetInt("questCount" + saveNum);
 		altarCount = PlayerPrefs.GetInt("altarCount" + saveNum);
 		
-		origBiomeCount = biomeCount;
+		// A loaded count is mid-biome unless it is still the one its biome began with, which
+		// updateBiomeCount keeps (a save without it is taken as mid-biome); the entrance is
+		// placed only at that one.
+		origBiomeCount = (tempCount != 0) ? PlayerPrefs.GetInt("origBiomeCount" + saveNum, biomeCount + 1) : biomeCount;
+		PlayerPrefs.SetInt("origBiomeCount" + saveNum, origBiomeCount);
 		
 		// When the save has no biome, the last enabled flag in this order wins. No randomness is
 		// used despite the comment.
@@ -348,6 +352,7 @@ public class mainTerrain : MonoBehaviour
 		biomeCount = Random.Range(18, 24);
 		origBiomeCount = biomeCount;
 		PlayerPrefs.SetInt("biomeCount" + saveNum, biomeCount);
+		PlayerPrefs.SetInt("origBiomeCount" + saveNum, origBiomeCount);
 		PlayerPrefs.SetString("currentBiome" + saveNum, currentBiome);		
 	}
 	
@@ -404,16 +409,15 @@ public class mainTerrain : MonoBehaviour
 						if(darkPowerRank < powerLimit && lightPowerRank < powerLimit) // limit number of powers deer can have through power limit
 						{
 						
-							// This is the share of dark karma. A dark power is granted when the
-							// share is below a uniform roll, so higher dark karma favours the
-							// light branch. For example, dark 3 and light 1 give 0.75, so the dark
-							// branch runs with about a 25% chance. When both are zero, the
-							// division gives NaN and the equality check below resets the share to
-							// .5.
-							float karmaComparer = darkKarma / (darkKarma + lightKarma);
-							// These overrides invert the general formula at the extremes. With
-							// dark 0 the formula would give 0, but the share is set to 1. With
-							// light 0 it would give 1, but the share is set to 0.
+							// This is the share of light karma. A dark power is granted when the
+							// share is below a uniform roll, so the dark branch runs with the
+							// share of dark karma. For example, dark 3 and light 1 give 0.25, so
+							// the dark branch runs with about a 75% chance. When both are zero,
+							// the division gives NaN and the equality check below resets the share
+							// to .5.
+							float karmaComparer = lightKarma / (darkKarma + lightKarma);
+							// These agree with the formula at the extremes: with dark 0 the share
+							// is 1 (always light), with light 0 it is 0 (always dark).
 							if(darkKarma == 0 && lightKarma != 0) karmaComparer = 1;
 							if(darkKarma != 0 && lightKarma == 0) karmaComparer = 0;
 							if(darkKarma == lightKarma) karmaComparer = .5f;
@@ -689,12 +693,14 @@ public class mainTerrain : MonoBehaviour
 				BroadcastMessage("CreateXML", theString, SendMessageOptions.DontRequireReceiver);
 			} else {
 				// Nothing spawned, for example a dash block picked without dash power, an empty
-				// pick list, or a biome with no entrance or exit block. The biome counter is
-				// restored to undo the decrement and the spawn is retried recursively. The other
-				// cooldown counters are not restored, so each retry lowers them again.
-				biomeCount = biomeCount + 1;
+				// pick list, or a biome with no entrance or exit block. After a failed normal pick
+				// the biome counter is restored to undo the decrement and the spawn is retried
+				// recursively. A biome without an entrance or exit goes on without one: the counter
+				// is kept, so the retry is a normal pick. The other cooldown counters are not
+				// restored, so each retry lowers them again.
+				if(biomeCount != 0 && biomeCount != origBiomeCount - 1) biomeCount = biomeCount + 1;
 				// This only ends once some block instantiates. If the current biome can never
-				// yield one, the recursion never ends.
+				// yield a normal block, the recursion never ends.
 				spawnNewBlock(withId);
 			}
 		}
@@ -798,11 +804,10 @@ public class mainTerrain : MonoBehaviour
 				o = usedObjects.length; // get out of this loop
 			}
 		}
-		if(id != -1) // this block was not already loaded and is valid
+		if(id != -1 && blockNumber != -1) // this block was not already loaded and is valid
 		{
 			// load new object by brute forcing building it
 			usedObjects.Add(id);
-			// If no prefab name matched, blockNumber is still -1 and this indexing throws.
 			GameObject newBlock = (GameObject)Instantiate(allTerrain[blockNumber], new Vector3(xFloat, yFloat, zFloat), Quaternion.Euler(0,0,0));
 			newBlock.transform.parent = terrain.transform;
 			newBlock.BroadcastMessage("receiveId", id, SendMessageOptions.DontRequireReceiver);

@@ -105,7 +105,7 @@ public class xmlManager : MonoBehaviour {
 		int pFrom = _info.IndexOf("<" + currentBlock + ">");
 		int pTo = _info.IndexOf("</" + currentBlock + ">");
 		string _end = "</" + currentBlock + ">";
-		if(pFrom > 0) {
+		if(pFrom != -1) {
 			_info = _info.Substring(pFrom, pTo - pFrom + _end.Length);
 		}
 		r.Close();

@@ -159,6 +159,57 @@ public class WorldTests : Scene
 	}
 
 	[Fact]
+	public void MoreDarkKarmaOffersTheDarkStatue()
+	{
+		string file = Slot();
+		PlayerPrefs.SetInt("powerLimit1", 1);
+		PlayerPrefs.SetFloat("darkKarma1", 99.9f);
+		PlayerPrefs.SetFloat("lightKarma1", 0.1f);
+		GameObject deer = Level(new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-exit01", 20), Block("cave-statue-fire01", 20), Block("cliff-statue-light01", 20) }.Select(Engine.Prefab).ToArray());
+		for (float x = 2; x < 3000 && !File.ReadAllText(file).Contains("statue"); x += 3)
+		{
+			deer.transform.position = new Vector3(x, 60, 0);
+			Run(0.2f);
+		}
+		Assert.Contains("cave-statue-fire01(Clone)", File.ReadAllText(file));
+	}
+
+	// Walks the deer from x to before, a step at a time.
+	static void Walk(GameObject deer, float x, float before)
+	{
+		for (; x < before; x += 3)
+		{
+			deer.transform.position = new Vector3(x, 60, 0);
+			Run(0.2f);
+		}
+	}
+
+	[Fact]
+	public void AGameResumedMidBiomeGetsNoSecondEntrance()
+	{
+		string file = Slot();
+		GameObject[] orchard = new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-exit01", 20) }.Select(Engine.Prefab).ToArray();
+		GameObject deer = Level(orchard);
+		Walk(deer, 2, 150);
+		Engine.levelLoaded += level => deer = Level(orchard);
+		Application.LoadLevel("mainLevel");
+		Run(1);
+		Walk(deer, deer.transform.position.x, 240);
+		string[] lines = File.ReadAllLines(file);
+		Assert.StartsWith("<10><type>orchard-exit01", lines.Last());
+		Assert.Single(lines, l => l.Contains("entrance"));
+	}
+
+	[Fact]
+	public void ABiomeWithoutEntranceOrExitGoesOnWithItsBlocks()
+	{
+		string file = Slot();
+		GameObject deer = Level(new[] { Block("orchard-common-a01", 30), Block("orchard-common-b01", 25) }.Select(Engine.Prefab).ToArray());
+		Walk(deer, 2, 400);
+		Assert.True(File.ReadAllLines(file).Length > 12);
+	}
+
+	[Fact]
 	public void AnObjectWithNothingBelowIsRemoved()
 	{
 		Block("orchard-common-a01", 10);
