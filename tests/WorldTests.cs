@@ -144,34 +144,34 @@ public class WorldTests : Scene
 	public void AtThePowerLimitOnOneSideOnlyTheOtherSidesStatueIsOffered()
 	{
 		// One relic, one dark power and none of light, but light karma: the ice statue is past the limit.
-		string file = Slot();
 		PlayerPrefs.SetInt("powerLimit1", 1);
 		PlayerPrefs.SetInt("darkPowerRank1", 1);
 		PlayerPrefs.SetFloat("lightKarma1", 3);
-		GameObject deer = Level(new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-exit01", 20), Block("snow-statue-ice01", 20), Block("cliff-statue-light01", 20) }.Select(Engine.Prefab).ToArray());
+		string saved = FirstStatue("snow-statue-ice01");
+		Assert.Contains("cliff-statue-light01(Clone)", saved);
+		Assert.DoesNotContain("ice", saved);
+	}
+
+	// An orchard with a dark and the light statue, walked until a statue spawns; gives the save file's text.
+	string FirstStatue(string dark)
+	{
+		string file = Slot();
+		GameObject deer = Level(new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-exit01", 20), Block(dark, 20), Block("cliff-statue-light01", 20) }.Select(Engine.Prefab).ToArray());
 		for (float x = 2; x < 3000 && !File.ReadAllText(file).Contains("statue"); x += 3)
 		{
 			deer.transform.position = new Vector3(x, 60, 0);
 			Run(0.2f);
 		}
-		Assert.Contains("cliff-statue-light01(Clone)", File.ReadAllText(file));
-		Assert.DoesNotContain("ice", File.ReadAllText(file));
+		return File.ReadAllText(file);
 	}
 
 	[Fact]
 	public void MoreDarkKarmaOffersTheDarkStatue()
 	{
-		string file = Slot();
 		PlayerPrefs.SetInt("powerLimit1", 1);
 		PlayerPrefs.SetFloat("darkKarma1", 99.9f);
 		PlayerPrefs.SetFloat("lightKarma1", 0.1f);
-		GameObject deer = Level(new[] { Block("orchard-entrance01", 20), Block("orchard-common-a01", 30), Block("orchard-exit01", 20), Block("cave-statue-fire01", 20), Block("cliff-statue-light01", 20) }.Select(Engine.Prefab).ToArray());
-		for (float x = 2; x < 3000 && !File.ReadAllText(file).Contains("statue"); x += 3)
-		{
-			deer.transform.position = new Vector3(x, 60, 0);
-			Run(0.2f);
-		}
-		Assert.Contains("cave-statue-fire01(Clone)", File.ReadAllText(file));
+		Assert.Contains("cave-statue-fire01(Clone)", FirstStatue("cave-statue-fire01"));
 	}
 
 	// Walks the deer from x to before, a step at a time.
