@@ -69,9 +69,9 @@ public class parallax : MonoBehaviour {
 					transform.position = pos;
 				}
 			}
-		} else {
+		} else if(target != null) {
 			pos = transform.position;
-			// With lockX, target is used with no null check.
+			// With lockX the layer follows the camera's x; with no camera it keeps its x.
 			pos.x = target.transform.position.x;
 			transform.position = pos;
 		}

@@ -59,6 +59,16 @@ public class CutsceneTests : Scene
 	}
 
 	[Fact]
+	public void ABackdropLockedToTheGameplayCameraStaysPutInACutscene()
+	{
+		parallax layer = Make("Hills", null, typeof(parallax)).GetComponent<parallax>();
+		layer.lockX = true;
+		layer.transform.position = new Vector3(3, 1, 5);
+		Run(1);
+		Assert.Equal(3, layer.transform.position.x);
+	}
+
+	[Fact]
 	public void BossGoneWhileItsSongFadesInBringsBackTheWorldSongs()
 	{
 		musicManager m = Music();
