@@ -29,8 +29,11 @@ public class cameraSwitch : MonoBehaviour
 		cameras[0].animation.Play();
 		setCamera(cameraSetup[i].x);
 		yield return new WaitForSeconds(cameraSetup[i].y);
+		if (i<cameraSetup.Length-1)
+		{
 		i++;
 		StartCoroutine(this.doSwitch());
+		}
 	}
 	
 	void Update()

@@ -59,6 +59,18 @@ public class CutsceneTests : Scene
 	}
 
 	[Fact]
+	public void ACutsceneOfOneShotHoldsItsCameraUnfaded()
+	{
+		cameraSwitch s = Make("Cutscene", null, typeof(cameraSwitch)).GetComponent<cameraSwitch>();
+		s.cameras = new[] { Make("Shot", null, typeof(Camera), typeof(Animation)) };
+		s.fader = Make("Fader", null, typeof(GUITexture)).guiTexture;
+		s.cameraSetup = new[] { new Vector2(1, 2) };
+		Run(5);
+		Assert.True(s.cameras[0].camera.enabled);
+		Assert.Equal(0, s.fader.color.a);
+	}
+
+	[Fact]
 	public void ABackdropLockedToTheGameplayCameraStaysPutInACutscene()
 	{
 		parallax layer = Make("Hills", null, typeof(parallax)).GetComponent<parallax>();
