@@ -11,8 +11,12 @@ public class platformActivate : MonoBehaviour
     
     public virtual void Start()
     {
-       // Only forStandalone is checked, so objects flagged just for iOS or Android are disabled.
+       // forStandalone keeps the object anywhere; forIos and forAndroid keep it on their own platform.
        if (forStandalone == true)
+          keep = true;
+       if (forIos == true && Application.platform == RuntimePlatform.IPhonePlayer)
+          keep = true;
+       if (forAndroid == true && Application.platform == RuntimePlatform.Android)
           keep = true;
 
         if (keep == false)

@@ -56,6 +56,18 @@ public class WorldObjectTests : Scene
 	}
 
 	[Fact]
+	public void AnObjectForAndroidStaysOnAndroidOnly()
+	{
+		Application.platform = RuntimePlatform.Android;
+		GameObject android = Make("Pad", null, typeof(platformActivate)), ios = Make("Tilt", null, typeof(platformActivate));
+		android.GetComponent<platformActivate>().forAndroid = true;
+		ios.GetComponent<platformActivate>().forIos = true;
+		Run(0.1f);
+		Assert.True(android.activeSelf);
+		Assert.False(ios.activeSelf);
+	}
+
+	[Fact]
 	public void DeerPushesABlockThenThornsHurtIt()
 	{
 		GameObject block = Make("Block", null, typeof(BoxCollider), typeof(Rigidbody), typeof(AudioSource), typeof(blockDust));

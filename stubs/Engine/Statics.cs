@@ -70,11 +70,16 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return Up("mouse:" + button); }
 	}
 
+	/// <summary>The stand-in runs as a standalone player.</summary>
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
+
 	public static class Application
 	{
 		static string dataPath;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int targetFrameRate;
+		/// <summary>Stand-in-only setter, for a test on a device's platform.</summary>
+		public static RuntimePlatform platform;
 		/// <summary>Raised by Quit: the host ends its loop.</summary>
 		public static event Action quitting;
 		/// <summary>The folder for the game's files; stand-in-only setter, for a test's temporary folder.</summary>
@@ -88,7 +93,7 @@ namespace UnityEngine
 			}
 			set { dataPath = value; PlayerPrefs.Reload(); }
 		}
-		internal static void Reset() { quitting = null; loadedLevelName = ""; }
+		internal static void Reset() { quitting = null; loadedLevelName = ""; platform = RuntimePlatform.LinuxPlayer; }
 		public static void LoadLevel(string name) { Engine.levelToLoad = name; }
 		public static void Quit() { PlayerPrefs.Save(); quitting?.Invoke(); }
 	}
