@@ -13,6 +13,7 @@ public class altarManager : MonoBehaviour
 	private int altarStage;
 	private int relicStage;
 	private int saveNum;
+	private bool revealing;
 	void Start()
 	{
 		// Keys are suffixed with the save slot so each slot keeps its own altar progress.
@@ -33,8 +34,9 @@ public class altarManager : MonoBehaviour
 			// Re-read on each entry since relicStage can rise after Start.
 			altarStage = PlayerPrefs.GetInt("altarStage"+saveNum);
 			relicStage = PlayerPrefs.GetInt("relicStage"+saveNum);
-			if (altarStage<relicStage)
+			if (altarStage<relicStage && !revealing)
 			{
+				revealing = true;
 				StartCoroutine(this.updateRelics());
 			}
 			other.BroadcastMessage("savePassiveGame",SendMessageOptions.DontRequireReceiver);
@@ -57,6 +59,7 @@ public class altarManager : MonoBehaviour
 	particles.BroadcastMessage("stopParticle",SendMessageOptions.DontRequireReceiver);
 	// Saved after the reveal, so leaving mid-reveal replays it next visit.
 	PlayerPrefs.SetInt("altarStage"+saveNum,relicStage);
+	revealing = false;
 	if (relicStage == 6)
 	{
 	StartCoroutine(this.doEndGame());
