@@ -14,6 +14,7 @@ public class objectLife : MonoBehaviour {
 		// Deactivating instead of destroying leaves the object reusable.
 		if(counter > lifeTime) {
 			if(completeDestroy == false) {
+				counter = 0;
 				transform.gameObject.SetActive(false);
 			} else {
 				Destroy(gameObject);
