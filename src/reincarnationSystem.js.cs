@@ -31,9 +31,9 @@ public class reincarnationSystem : MonoBehaviour
 
         else
         {
-            // Test mode writes testNum into the save and indexes playerTypes directly, without the
-            // minus one.
-            PlayerPrefs.SetInt("reincarnationType" + saveNum, testNum);
+            // Test mode indexes playerTypes directly and saves testNum + 1, the type that selects the
+            // same form on a normal load.
+            PlayerPrefs.SetInt("reincarnationType" + saveNum, testNum + 1);
             float posx = PlayerPrefs.GetFloat("playerX" + saveNum);
             float posy = PlayerPrefs.GetFloat("playerY" + saveNum);
             Destroy(player);
