@@ -36,6 +36,9 @@ public class growingPlant : MonoBehaviour {
 		
 		// Removes the plant if nothing lies below it to stand on.
 		if(!Physics.Raycast(transform.position, -transform.up, out hit)) {
+			if(targetPlatform != null) {
+				Destroy(targetPlatform);
+			}
 			Destroy(gameObject);
 		}
 	}
