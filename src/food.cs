@@ -70,11 +70,10 @@ public class food : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// Unlike eatPlant, eatParticles is not null-checked here.
-	/// </summary>
 	public virtual void stoleFood () {
-		Instantiate(eatParticles, transform.position, Quaternion.identity);
+		if(eatParticles != null) {
+			Instantiate(eatParticles, transform.position, Quaternion.identity);
+		}
 		Destroy(gameObject);
 	}
 }
