@@ -63,6 +63,8 @@ public class babyEagleBehavior : MonoBehaviour
 				{
 					oldVel.x = 0;
 					vel.x = 0;
+					goingLeft = false;
+					goingRight = false;
 					doJump();
 				}
 			}
@@ -77,7 +79,7 @@ public class babyEagleBehavior : MonoBehaviour
 					goTime = 0;
 				}
 				
-				if (target.transform.position.x > transform.position.x)
+				if (target.transform.position.x > transform.position.x && goingRight == false)
 				{
 					goingLeft = false;
 					goingRight = true;
@@ -91,6 +93,7 @@ public class babyEagleBehavior : MonoBehaviour
 				if (isAttacking == false && canAttack == true)
 				{
 					isAttacking = true;
+					canAttack = false;
 					StartCoroutine(doAttack());	
 				}
 			}
@@ -133,6 +136,8 @@ public class babyEagleBehavior : MonoBehaviour
 		else oldVel = new Vector3(speed * 4, vel.y, 0);
 		yield return new WaitForSeconds(1);
 		isAttacking = false;
+		goingLeft = false;
+		goingRight = false;
 	}
 	void doJump()
 	{

@@ -145,4 +145,17 @@ public class BossTests : Scene
 		Run(3);
 		Assert.Equal("song", music.audio.clip.name);
 	}
+
+	[Fact]
+	public void ChickLungesAtTheDeerEveryOneAndAHalfSeconds()
+	{
+		GameObject chick = Make("chick", null, typeof(CharacterController), typeof(MeshRenderer), typeof(enemyHealth), typeof(babyEagleBehavior));
+		chick.GetComponent<babyEagleBehavior>().speed = 1;
+		chick.transform.position = new Vector3(1.5f, 1.5f, 0);
+		Area("aggro", chick.transform, Vector3.zero, new Vector3(8, 4, 4), typeof(aggroTarget)).GetComponent<aggroTarget>().player = true;
+		Run(1.3f);
+		Assert.InRange(chick.transform.position.x, 0.6f, 1.1f);
+		Run(0.7f);
+		Assert.InRange(chick.transform.position.x, 0, 0.5f);
+	}
 }
