@@ -160,6 +160,7 @@ public class wolverineBehavior : MonoBehaviour
 	{
 	goingLeft = false;
 	goingRight = false;
+	vel.x = 0;
 	isAggro = false;
 	target = null;
 	isAttacking = false;

@@ -158,4 +158,29 @@ public class BossTests : Scene
 		Run(0.7f);
 		Assert.InRange(chick.transform.position.x, 0, 0.5f);
 	}
+
+	[Fact]
+	public void WolverineLeftFarBehindStopsWalking()
+	{
+		GameObject boss = Make("wolverine", null, typeof(CharacterController), typeof(AudioSource), typeof(MeshRenderer), typeof(wolverineBehavior));
+		boss.transform.position = new Vector3(20, 1.5f, 0);
+		wolverineBehavior w = boss.GetComponent<wolverineBehavior>();
+		w.healthBar = Bar();
+		w.bite = Area("bite", boss.transform, Vector3.zero, Vector3.one, typeof(attackScript));
+		Area("aggro", boss.transform, Vector3.zero, new Vector3(50, 4, 4), typeof(bossAggro));
+		boss.SetActive(false);
+		Run(4.3f);
+		boss.SetActive(true);
+
+		// The deer runs off to the left; once it is 60 away the boss gives up and stands.
+		Input.SetButton("key1left", true);
+		Run(1);
+		Assert.NotNull(GameObject.Find("bossBar(Clone)"));
+		Until(() => GameObject.Find("bossBar(Clone)") == null, 8);
+		Input.SetButton("key1left", false);
+		Run(1);
+		float x = boss.transform.position.x;
+		Run(1);
+		Assert.Equal(x, boss.transform.position.x, 1);
+	}
 }
