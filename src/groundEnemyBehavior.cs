@@ -113,7 +113,8 @@ public	class groundEnemyBehavior : MonoBehaviour
 	{
 		float targetDist = 0;
 	
-		// Aggro is dropped when the target is destroyed or has turned invisible.
+		// Aggro is dropped when the target is destroyed or has turned invisible; following only
+		// when it is destroyed.
 		if(target == null)
 		if(isAggro)
 		{
@@ -122,8 +123,16 @@ public	class groundEnemyBehavior : MonoBehaviour
 			onPatrol = true;
 		}
 		
+		if(target == null)
+		if(followTarget)
+		{
+			followTarget = false;
+			onPatrol = true;
+		}
+		
 		if(target != null)
 		if(target.tag == "invisible")
+		if(isAggro)
 		{
 			isAggro = false;
 			BroadcastMessage("endAggro");
@@ -631,7 +640,8 @@ public	class groundEnemyBehavior : MonoBehaviour
 			
 			tameParticle.SetActive(true);
 		
-			biteObject.SetActive(false);
+			if(biteObject != null)
+				biteObject.SetActive(false);
 			
 			transform.tag = "Friendly";
 		

@@ -123,4 +123,19 @@ public class EnemyTests : Scene
 		Assert.True(wolf == null);
 		Assert.NotNull(GameObject.Find("meat(Clone)"));
 	}
+
+	[Fact]
+	public void FollowerWandersOffOnceTheDeerItFollowsIsGone()
+	{
+		GameObject deer = Deer();
+		GameObject friend = Make("DeerFriendly(Clone)", null, typeof(CharacterController), typeof(groundEnemyBehavior));
+		friend.transform.position = new Vector3(4, 3, 0.5f);
+		friend.GetComponent<groundEnemyBehavior>().friendlyFollow = true;
+		Trigger("aggroCollider", friend.transform, new Vector3(16, 4, 4)).AddComponent<aggroTarget>().player = true;
+		Run(1);
+		Assert.Equal(4, friend.transform.position.x); // it stays by the deer
+		Object.Destroy(deer);
+		Run(2);
+		Assert.True(Mathf.Abs(friend.transform.position.x - 4) > 1);
+	}
 }
