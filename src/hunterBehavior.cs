@@ -263,8 +263,8 @@ public class hunterBehavior : MonoBehaviour
 			idleCounter -= Time.deltaTime;
 			if (!(idleCounter >= 0))
 			{
-				doIdleSound();
 				idleCounter = 1;
+				doIdleSound();
 			}
 		}
 		// Hunters more than 300 units from their target are destroyed.

@@ -50,6 +50,7 @@ public class projectileEnemyBehavior : MonoBehaviour {
 	Vector3 oldVel;
 	Vector3 vel;
 	float idleCount;
+	float idleCounter;
 	float origScale;
 	bool onPatrol = true;
 	float patrolCounter;
@@ -63,7 +64,7 @@ public class projectileEnemyBehavior : MonoBehaviour {
 		origScale = transform.localScale.x;
 		randIdleCounter = Random.Range (1.5f,6);
 		controller = (CharacterController)GetComponent(typeof(CharacterController));
-		idleCount = Random.Range(5f,10f);
+		idleCounter = Random.Range(5f,10f);
 		if (aggroToPlayer == false)
 			canAttack = true;
 	}
@@ -325,10 +326,10 @@ public class projectileEnemyBehavior : MonoBehaviour {
 		// Idle sound plays only when the target is within 18; with no target the distance is 0, so
 		// it always plays.
 		if (distance < 18){
-			idleCount -= Time.deltaTime;
-			if (idleCount < 0){
+			idleCounter -= Time.deltaTime;
+			if (idleCounter < 0){
+				idleCounter = 1.0f;
 				doIdleSound();
-				idleCount = 1.0f;
 			}
 		}
 		
@@ -406,7 +407,7 @@ public class projectileEnemyBehavior : MonoBehaviour {
 	}
 	
 	void doIdleSound (){
-		idleCount = Random.Range(5f,10f);
+		idleCounter = Random.Range(5f,10f);
 		if (idleSound != null){
 			audio.PlayOneShot(idleSound);
 		}	

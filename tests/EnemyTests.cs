@@ -138,4 +138,18 @@ public class EnemyTests : Scene
 		Run(2);
 		Assert.True(Mathf.Abs(friend.transform.position.x - 4) > 1);
 	}
+
+	[Fact]
+	public void HunterAndArcherCallEveryFewSecondsNotEverySecond()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		GameObject hunter = Make("HunterBlue(Clone)", null, typeof(CharacterController), typeof(AudioSource), typeof(hunterBehavior));
+		GameObject archer = Make("Archer(Clone)", null, typeof(CharacterController), typeof(AudioSource), typeof(projectileEnemyBehavior));
+		hunter.transform.position = new Vector3(-20, 1.5f, 0.5f);
+		archer.transform.position = new Vector3(20, 1.5f, 0.5f);
+		hunter.GetComponent<hunterBehavior>().idleSound = archer.GetComponent<projectileEnemyBehavior>().idleSound = new AudioClip();
+		Run(16);
+		Assert.InRange(hunter.audio.oneShots, 1, 3);
+		Assert.InRange(archer.audio.oneShots, 1, 3);
+	}
 }

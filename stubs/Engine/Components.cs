@@ -62,8 +62,9 @@ namespace UnityEngine
 		public void Play() { paused = false; endsAt = clip == null ? -1 : Time.time + clip.length; }
 		public void Stop() { endsAt = -1; paused = false; }
 		public void Pause() { paused = true; }
-		/// <summary>No sound: a clip played once leaves nothing to hold.</summary>
-		public void PlayOneShot(AudioClip clip) { }
+		/// <summary>No sound: a clip played once is only counted.</summary>
+		public int oneShots;
+		public void PlayOneShot(AudioClip clip) { oneShots++; }
 	}
 
 	public class Animation : Behaviour
