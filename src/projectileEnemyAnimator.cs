@@ -114,9 +114,13 @@ public class projectileEnemyAnimator : MonoBehaviour
                 }
             }
 
-            //reset the jump counters if its grounded
+            //reset the jump counters if its grounded, and end a jump attack on landing
             if (controller.isGrounded)
             {
+                if (jumpCounter > 0 || fallCounter > 0)
+                {
+                    jumpAtk = false;
+                }
                 jumpCounter = 0;
                 fallCounter = 0;
             }
@@ -205,8 +209,7 @@ public class projectileEnemyAnimator : MonoBehaviour
 
     }
     /// <summary>
-    /// jumpAtk is never cleared here, so once set it blocks the walk, idle and counter-driven
-    /// cycles.
+    /// jumpAtk blocks the walk, idle and counter-driven cycles until the enemy lands.
     /// </summary>
     public void jumpAttack()
     {

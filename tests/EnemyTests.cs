@@ -152,4 +152,19 @@ public class EnemyTests : Scene
 		Assert.InRange(hunter.audio.oneShots, 1, 3);
 		Assert.InRange(archer.audio.oneShots, 1, 3);
 	}
+
+	[Fact]
+	public void ArcherLeavesItsJumpFramesOnLandingFromAJumpAttack()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		GameObject archer = Make("Archer(Clone)", null, typeof(CharacterController), typeof(MeshRenderer), typeof(projectileEnemyBehavior), typeof(projectileEnemyAnimator));
+		archer.transform.position = new Vector3(0, 4, 0.5f);
+		projectileEnemyAnimator a = archer.GetComponent<projectileEnemyAnimator>();
+		a.walkTextures = a.runTextures = a.attackTextures = a.idleTextures = Frames(6);
+		a.jumpTextures = Frames(4);
+		Run(0.1f);
+		archer.SendMessage("jumpAttack");
+		Run(0.7f);
+		Assert.DoesNotContain(archer.renderer.material.mainTexture, a.jumpTextures);
+	}
 }
