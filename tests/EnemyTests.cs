@@ -123,4 +123,48 @@ public class EnemyTests : Scene
 		Assert.True(wolf == null);
 		Assert.NotNull(GameObject.Find("meat(Clone)"));
 	}
+
+	[Fact]
+	public void FollowerWandersOffOnceTheDeerItFollowsIsGone()
+	{
+		GameObject deer = Deer();
+		GameObject friend = Make("DeerFriendly(Clone)", null, typeof(CharacterController), typeof(groundEnemyBehavior));
+		friend.transform.position = new Vector3(4, 3, 0.5f);
+		friend.GetComponent<groundEnemyBehavior>().friendlyFollow = true;
+		Trigger("aggroCollider", friend.transform, new Vector3(16, 4, 4)).AddComponent<aggroTarget>().player = true;
+		Run(1);
+		Assert.Equal(4, friend.transform.position.x); // it stays by the deer
+		Object.Destroy(deer);
+		Run(2);
+		Assert.True(Mathf.Abs(friend.transform.position.x - 4) > 1);
+	}
+
+	[Fact]
+	public void HunterAndArcherCallEveryFewSecondsNotEverySecond()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		GameObject hunter = Make("HunterBlue(Clone)", null, typeof(CharacterController), typeof(AudioSource), typeof(hunterBehavior));
+		GameObject archer = Make("Archer(Clone)", null, typeof(CharacterController), typeof(AudioSource), typeof(projectileEnemyBehavior));
+		hunter.transform.position = new Vector3(-20, 1.5f, 0.5f);
+		archer.transform.position = new Vector3(20, 1.5f, 0.5f);
+		hunter.GetComponent<hunterBehavior>().idleSound = archer.GetComponent<projectileEnemyBehavior>().idleSound = new AudioClip();
+		Run(16);
+		Assert.InRange(hunter.audio.oneShots, 1, 3);
+		Assert.InRange(archer.audio.oneShots, 1, 3);
+	}
+
+	[Fact]
+	public void ArcherLeavesItsJumpFramesOnLandingFromAJumpAttack()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		GameObject archer = Make("Archer(Clone)", null, typeof(CharacterController), typeof(MeshRenderer), typeof(projectileEnemyBehavior), typeof(projectileEnemyAnimator));
+		archer.transform.position = new Vector3(0, 4, 0.5f);
+		projectileEnemyAnimator a = archer.GetComponent<projectileEnemyAnimator>();
+		a.walkTextures = a.runTextures = a.attackTextures = a.idleTextures = Frames(6);
+		a.jumpTextures = Frames(4);
+		Run(0.1f);
+		archer.SendMessage("jumpAttack");
+		Run(0.7f);
+		Assert.DoesNotContain(archer.renderer.material.mainTexture, a.jumpTextures);
+	}
 }
