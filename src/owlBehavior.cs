@@ -184,17 +184,14 @@ public class owlBehavior : MonoBehaviour
                         //call the owl to fly to the side till it gets close to the player but not too close
                         else
                         {
-                            // The guard compares against flightSpeed, but the move set is 1.5
-                            // times that, so this branch resets the blend every frame while the
-                            // owl flies sideways.
-                            if (dist < 0 && newMove != new Vector3(flightSpeed, 0, 0))
+                            if (dist < 0 && newMove != new Vector3(flightSpeed * 1.5f, 0, 0))
                             {
                                 oldMove = controller.velocity;
                                 newMove = new Vector3(flightSpeed * 1.5f, 0, 0);
                                 goTime = 0;
                                 turnSpeed = 2;
                             }
-                            if (dist > 0 && newMove != new Vector3(-flightSpeed, 0, 0))
+                            if (dist > 0 && newMove != new Vector3(-flightSpeed * 1.5f, 0, 0))
                             {
 
                                 oldMove = controller.velocity;
@@ -271,8 +268,8 @@ public class owlBehavior : MonoBehaviour
 
         //if the obj is supposed to get back to its place
         else if (goHome == daysEql)
-            goHomeCounter += Time.deltaTime;
         {
+            goHomeCounter += Time.deltaTime;
             //get a new movement variable to go back to the original position
             if (goHome == daysEql)
             {
@@ -363,12 +360,12 @@ public class owlBehavior : MonoBehaviour
             //fly the owl back away from the player at a certain speed and go back up afterwards
             if (target.transform.position.x > transform.position.x)
             {
-                newMove = new Vector3(6, 6, 0);
+                newMove = new Vector3(-6, 6, 0);
                 oldMove = new Vector3(0, 0, 0);
             }
             else
             {
-                newMove = new Vector3(-6, 6, 0);
+                newMove = new Vector3(6, 6, 0);
                 oldMove = new Vector3(0, 0, 0);
             }
         }
@@ -399,6 +396,7 @@ public class owlBehavior : MonoBehaviour
     public void birdTame()
     {
         canAggro = false;
+        isAggro = false;
         goHome = true;
         goHomeCounter = 0;
     }

@@ -33,4 +33,22 @@ public class CreatureTests : Scene
 		Assert.Null(GameObject.Find("Player/web(Clone)"));
 		Assert.True(deer.transform.position.x < -1);
 	}
+
+	[Fact]
+	public void TamedOwlStuckUnderALedgeGivesUpGoingHome()
+	{
+		GameObject deer = EnemyTests.Deer();
+		deer.transform.position = new Vector3(6, 1.5f, 0.5f);
+		GameObject ledge = Make("Ledge", null, typeof(BoxCollider));
+		ledge.transform.position = new Vector3(-20, 5, 0.5f);
+		ledge.transform.localScale = new Vector3(46, 1, 4);
+		GameObject owl = Make("Owl(Clone)", null, typeof(CharacterController), typeof(MeshRenderer), typeof(owlBehavior), typeof(enemyHealth));
+		owl.tag = "Enemy";
+		owl.transform.position = new Vector3(0, 8, 0.5f);
+		Run(6);
+		Assert.True(owl.GetComponent<enemyHealth>().canHurt);
+		owl.BroadcastMessage("birdTame");
+		Run(9);
+		Assert.False(owl.GetComponent<enemyHealth>().canHurt);
+	}
 }
