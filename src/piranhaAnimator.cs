@@ -58,7 +58,7 @@ public class piranhaAnimator : MonoBehaviour
                 {
                     //play the up animation
 
-                    if (counter > i && i < attackUp.Length-1)
+                    if (counter > i && i < attackUp.Length)
                     {
                         renderer.material.mainTexture = attackUp[i];
                         i++;
@@ -67,7 +67,7 @@ public class piranhaAnimator : MonoBehaviour
                 //if it is going down, play the down animation
                 else
                 {
-                    if (counter > i && i < attack.Length-1)
+                    if (counter > i && i < attack.Length)
                     {
                         renderer.material.mainTexture = attack[i];
                         i++;

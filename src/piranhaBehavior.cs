@@ -69,7 +69,7 @@ public class piranhaBehavior : MonoBehaviour
             if (isAttacking == false && inWater == true)
             {
                 // The going flags stop the blend from restarting every frame; a direction is set
-                // only when the target changes side.
+                // only when the target changes side or after a bite.
                 if (target.transform.position.x < transform.position.x && goingLeft == false)
                 {
                     goingLeft = true;
@@ -152,6 +152,7 @@ public class piranhaBehavior : MonoBehaviour
             // this take about 3 times longer.
             oldVel = dir;
             vel = new Vector3(0, 0, 0);
+            goingLeft = goingRight = goingUp = goingDown = false;
             goTime = 0;
             transSpeed = origTrans / 3;
             BroadcastMessage("doingAttack", SendMessageOptions.DontRequireReceiver);

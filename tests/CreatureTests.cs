@@ -51,4 +51,29 @@ public class CreatureTests : Scene
 		Run(9);
 		Assert.False(owl.GetComponent<enemyHealth>().canHurt);
 	}
+
+	[Fact]
+	public void PiranhaChasesAgainAfterABite()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		EnemyTests.Trigger("underwater", null, new Vector3(400, 10, 10)).transform.position = new Vector3(0, 5.5f, 0.5f);
+		GameObject deer = Make("Player", null, typeof(CharacterController));
+		deer.tag = "Player";
+		GameObject fish = Make("Piranha(Clone)", null, typeof(CharacterController), typeof(piranhaBehavior));
+		fish.transform.position = new Vector3(0, 3, 0.5f);
+		EnemyTests.Trigger("aggroCollider", fish.transform, new Vector3(12, 12, 4)).AddComponent<aggroTarget>().player = true;
+		EnemyTests.Trigger("bite", fish.transform, Vector3.one, 0.5f).AddComponent<attackScript>().bloodAnimation = Engine.Prefab(new GameObject("blood"));
+
+		// The deer keeps 3 ahead until the bite, then flees further right.
+		for (int i = 0; i < 96; i++)
+		{
+			deer.transform.position = fish.transform.position + new Vector3(3, 0, 0);
+			Run(1 / 60f);
+		}
+		deer.transform.position += new Vector3(20, 0, 0);
+		Run(1.5f);
+		float x = fish.transform.position.x;
+		Run(1);
+		Assert.True(fish.transform.position.x > x + 3);
+	}
 }
