@@ -247,7 +247,7 @@ public class spiderBehavior : MonoBehaviour {
 		// On the floor a steady -1 keeps isGrounded true; in the air gravity adds 1 per frame.
 		if (!controller.isGrounded && !onCeiling) {
 			vel.y = vel.y - gravity;
-		} else {
+		} else if (!onCeiling) {
 			vel.y = -1;
 		}
 		

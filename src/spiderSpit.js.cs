@@ -18,7 +18,7 @@ public class spiderSpit : MonoBehaviour
         if (target != null)
         {
             // While attached, z moves it in front or behind depending on the facing flip.
-            if (transform.localScale.x < 0)
+            if (target.transform.localScale.x < 0)
             {
                 Vector3 pos = transform.localPosition;
                 pos.z = .1f;

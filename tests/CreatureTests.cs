@@ -76,4 +76,20 @@ public class CreatureTests : Scene
 		Run(1);
 		Assert.True(fish.transform.position.x > x + 3);
 	}
+
+	[Fact]
+	public void CeilingSpiderClingsToTheCeiling()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		GameObject ceiling = Make("Ceiling", null, typeof(BoxCollider));
+		ceiling.transform.position = new Vector3(0, 6.5f, 0.5f);
+		ceiling.transform.localScale = new Vector3(400, 1, 10);
+		GameObject spider = Make("Spider(Clone)", null, typeof(CharacterController), typeof(spiderBehavior));
+		spider.transform.position = new Vector3(0, 5, 0.5f);
+		spider.transform.localScale = new Vector3(2, 1, 1);
+		spider.GetComponent<spiderBehavior>().onCeiling = true;
+		Run(1);
+		Assert.Equal(-1, spider.transform.localScale.y);
+		Assert.Equal(5, spider.transform.position.y, 3);
+	}
 }
