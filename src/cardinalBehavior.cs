@@ -46,11 +46,13 @@ public class cardinalBehavior : MonoBehaviour
 		{
 			tameCounter += Time.deltaTime;
 			// With tameBirds, after 300 seconds the bird gives up all attacks and leaves.
-			if (tameCounter > 300)
+			if (tameCounter > 300 && attackAmount > 0)
 			{
 				attackAmount = 0;
 				withPlayer = false;
 				target = null;
+				isAggro = false;
+				canAttack = false;
 				goingAway = true;
 			}
 		}
@@ -139,13 +141,13 @@ public class cardinalBehavior : MonoBehaviour
 						goTime = 0;
 					}
 				}
-				if (transform.position.y < target.transform.position.y + 4 && newVel.y != 4)
+				if (transform.position.y < target.transform.position.y + 4 && newVel.y != 5)
 				{
 					oldVel = controller.velocity;
 					newVel = new Vector3(controller.velocity.x, 5, 0);
 					goTime = 0;
 				}
-				if (transform.position.y > target.transform.position.y + 6 && newVel.y != -4)
+				if (transform.position.y > target.transform.position.y + 6 && newVel.y != -5)
 				{
 					goingUp = false;
 					oldVel = controller.velocity;

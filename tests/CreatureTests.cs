@@ -92,4 +92,20 @@ public class CreatureTests : Scene
 		Assert.Equal(-1, spider.transform.localScale.y);
 		Assert.Equal(5, spider.transform.position.y, 3);
 	}
+
+	[Fact]
+	public void TameCardinalLeavesAfterItsTimeAndIgnoresEnemies()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		Make("Player", null, typeof(CharacterController)).transform.position = new Vector3(0, 1.5f, 0.5f);
+		GameObject bird = Make("Cardinal(Clone)", null, typeof(CharacterController), typeof(AudioSource), typeof(cardinalBehavior));
+		bird.transform.position = new Vector3(2, 1.5f, 0);
+		cardinalBehavior c = bird.GetComponent<cardinalBehavior>();
+		c.canAttack = c.tameBirds = true;
+		EnemyTests.Trigger("aggroCollider", bird.transform, new Vector3(16, 8, 4)).AddComponent<aggroTarget>().wolf = true;
+		Run(300.1f);
+		EnemyTests.Wolf(6);
+		Run(11);
+		Assert.True(bird == null);
+	}
 }
