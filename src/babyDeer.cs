@@ -162,7 +162,7 @@ public class babyDeer : MonoBehaviour
 			}
 			
 			if (isAggro && dist > 16) {
-				onPatrol = false;
+				onPatrol = true;
 				isAggro = false;
 			}
 		
@@ -254,7 +254,7 @@ public class babyDeer : MonoBehaviour
 			// player, invisible, food and trigger colliders. A fire object counts as an obstacle.
 			if (rayRight.distance < 6 && controller.velocity.x > 10 && rayRight.transform.tag != "Player" &&
 				rayRight.transform.tag != "invisible" && rayRight.transform.tag != "Food" && !rayRight.collider.isTrigger   ||
-				rayRight.distance < 6 && controller.velocity.x < -10 && rayRight.transform.name == "forestfireSingle(Clone)")
+				rayRight.distance < 6 && controller.velocity.x > 10 && rayRight.transform.name == "forestfireSingle(Clone)")
 				if (controller.isGrounded && jumpCounter <= 0 ) {
 					vel.y = jumpHeight;
 					// 1.5 second cooldown before the next jump.

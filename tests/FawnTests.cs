@@ -71,4 +71,20 @@ public class FawnTests : Scene
 		Run(1);
 		Assert.Same(stages[1].sitTextures[2], fawn.renderer.material.mainTexture);
 	}
+
+	[Fact]
+	public void FawnRunningRightJumpsAFireAhead()
+	{
+		Make("Floor", null, typeof(BoxCollider)).transform.localScale = new Vector3(400, 1, 10);
+		GameObject deer = Make("Player", null, typeof(CharacterController));
+		deer.tag = "Player";
+		deer.transform.position = new Vector3(13, 1.5f, 0.5f);
+		EnemyTests.Trigger("forestfireSingle(Clone)", null, Vector3.one).transform.position = new Vector3(9, 1, 0.5f);
+		GameObject fawn = Make("Fawn", null, typeof(CharacterController), typeof(babyDeer));
+		fawn.tag = "Friendly";
+		fawn.transform.position = new Vector3(0, 1.5f, 0.5f);
+		fawn.GetComponent<babyDeer>().runSpeed = 12;
+		Run(1.1f);
+		Assert.True(fawn.transform.position.y > 3);
+	}
 }
