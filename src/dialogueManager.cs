@@ -197,6 +197,8 @@ public class dialogueManager : MonoBehaviour {
 				}
 		}
 		else{
+					// Stops this talk's typing, or its opening wait, which would go on to type a page.
+					StopAllCoroutines();
 					canControl = false;
 					dialogueText.text = null;
 					dialogueArray = null;

@@ -39,21 +39,34 @@ public class NpcTests : Scene
 		Run(seconds);
 	}
 
-	[Fact]
-	public void DeerTalksGetsTheQuestItemAndTakesADoor()
+	// A hermit beside the deer with a quest item, and a door to a room at (50, 20).
+	static dialogueOnly Hermit(params string[] lines)
 	{
 		dialogueOnly npc = Trigger("Hermit", 0.5f, typeof(dialogueOnly)).GetComponent<dialogueOnly>();
 		npc.questId = 3; npc.questStage = 1;
 		npc.itemString = npc.messageAfterTalking = "";
-		npc.dialogue = new[] { "a", "b", "c", "d", "e", "f", "g" };
+		npc.dialogue = lines;
 		npc.postDialogue = new string[0];
 		npc.itemAfterTalking = Engine.Prefab(new GameObject("Feather"));
-		doorTeleporter door = Trigger("Door", 8, typeof(doorTeleporter)).GetComponent<doorTeleporter>();
+		return npc;
+	}
+
+	static doorTeleporter Door(float x)
+	{
+		doorTeleporter door = Trigger("Door", x, typeof(doorTeleporter)).GetComponent<doorTeleporter>();
 		door.transform.localScale = new Vector3(3, 1, 1);
 		door.arrow = Make("arrow", door.transform, typeof(MeshRenderer));
 		door.destination = Make("inside");
 		door.destination.transform.position = new Vector3(50, 20, 0.5f);
 		Make("insideFloor", null, typeof(BoxCollider)).transform.position = new Vector3(50, 19, 0);
+		return door;
+	}
+
+	[Fact]
+	public void DeerTalksGetsTheQuestItemAndTakesADoor()
+	{
+		Hermit("a", "b", "c", "d", "e", "f", "g");
+		doorTeleporter door = Door(8);
 
 		Run(4.5f);
 		Press("key1down", 0.9f);
@@ -77,6 +90,20 @@ public class NpcTests : Scene
 		Assert.True(fader.guiTexture.color.a <= 0);
 		Assert.Equal(new Vector3(50, 20.5f, 0.5f), deer.transform.position);
 		Assert.Equal(new Vector2(50, 21), (Vector2)cam.transform.position);
+	}
+
+	// The talk cut short in the box's opening wait or while it types a page ends there.
+	[Theory]
+	[InlineData(0.1f)]
+	[InlineData(0.6f)]
+	public void ATalkCutShortEndsThere(float after)
+	{
+		Hermit("a line typed a letter at a time");
+		Run(4.5f);
+		Press("key1down", after);
+		box.SendMessage("proceed", false);
+		Run(1);
+		Assert.True(string.IsNullOrEmpty(box.dialogueText.text));
 	}
 
 	// The witch shoots for 30 s: a deer that stays in her line of fire for 9 s is hit and must dodge longer, one that
