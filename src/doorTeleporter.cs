@@ -10,6 +10,7 @@ public class doorTeleporter : MonoBehaviour
 	public bool insideDoor;
 	private bool arrowOn;
 	private bool mobilePressed;
+	private bool isTeleporting;
 	public void Start()
 	{
 		renderer.enabled = false;
@@ -36,7 +37,8 @@ public class doorTeleporter : MonoBehaviour
 			// the press frame.
 			if ((Input.GetButtonDown("key1down") || (Input.GetAxis("p1vertical") > 0.75f)))
 			{
-				if (((other.tag == "Player") || (other.tag == "invisible")))
+				// isTeleporting keeps a held stick from starting a teleport each step of the wait.
+				if (((other.tag == "Player") || (other.tag == "invisible")) && !isTeleporting)
 				{
 					StartCoroutine(doTeleport(other.gameObject));
 				}
@@ -79,6 +81,7 @@ public class doorTeleporter : MonoBehaviour
 
 	public IEnumerator doTeleport(GameObject other)
 	{
+		isTeleporting = true;
 		GameObject fader;
 		fader = GameObject.Find("GUI/essenceFader");
 		GameObject cam;
@@ -103,5 +106,6 @@ public class doorTeleporter : MonoBehaviour
 		cam.transform.position = new Vector3(other.transform.position.x, cam.transform.position.y, cam.transform.position.z);
 		cam.transform.position = new Vector3(cam.transform.position.x, other.transform.position.y, cam.transform.position.z);
 		fader.SendMessage("fastFadeOut", SendMessageOptions.DontRequireReceiver);
+		isTeleporting = false;
 	}
 }

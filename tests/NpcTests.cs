@@ -92,6 +92,20 @@ public class NpcTests : Scene
 		Assert.Equal(new Vector2(50, 21), (Vector2)cam.transform.position);
 	}
 
+	// Up held on the stick in a door takes it once: the deer, once inside, runs off freely.
+	[Fact]
+	public void HoldingUpInADoorTakesItOnce()
+	{
+		Door(0);
+		Run(4.5f);
+		Input.SetAxis("p1vertical", 1);
+		Run(0.45f);
+		Input.SetAxis("p1vertical", 0);
+		Input.SetButton("key1right", true);
+		Run(0.4f);
+		Assert.True(deer.transform.position.x > 51);
+	}
+
 	// The talk cut short in the box's opening wait or while it types a page ends there.
 	[Theory]
 	[InlineData(0.1f)]
