@@ -171,8 +171,12 @@ public class dialogueOnly : MonoBehaviour {
 			canTalk = false;
 			BroadcastMessage("deleteKey", SendMessageOptions.DontRequireReceiver);
 		}
-		if (talkOnlyOnce)
+		// Talked to once, it says only postDialogue from now on, which gives nothing.
+		if (talkOnlyOnce){
 			canTalk = false;
+			itemAfterTalking = null;
+			messageAfterTalking = string.Empty;
+		}
 	}
 	
 	public void spawnItem(){

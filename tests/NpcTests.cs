@@ -120,6 +120,23 @@ public class NpcTests : Scene
 		Assert.True(string.IsNullOrEmpty(box.dialogueText.text));
 	}
 
+	// An NPC that talks only once gives its item once; talked to again it only says its post dialogue.
+	[Fact]
+	public void AnNpcThatTalksOnlyOnceGivesItsItemOnce()
+	{
+		dialogueOnly npc = Hermit("a");
+		npc.talkOnlyOnce = true;
+		npc.postDialogue = new[] { "b" };
+		Run(4.5f);
+		Press("key1down", 0.9f);
+		Press("key1down");
+		Object.Destroy(GameObject.Find("Feather(Clone)"));
+		Press("key1down", 0.9f);
+		Assert.Equal("b", box.dialogueText.text);
+		Press("key1down");
+		Assert.Null(GameObject.Find("Feather(Clone)"));
+	}
+
 	// The witch shoots for 30 s: a deer that stays in her line of fire for 9 s is hit and must dodge longer, one that
 	// runs off out of range at once gets the reward when it comes back to talk.
 	[Theory]
