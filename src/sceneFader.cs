@@ -44,7 +44,7 @@ public class sceneFader : MonoBehaviour {
 					fadingIn = false;
 					// Plain doFade falls through to the death scene; the flags pick another scene,
 					// and isFinished stops a second load.
-					if(!isGameOver && !isPunished){
+					if(!isGameOver && !isPunished && !isEndGame && !deerReturn){
 						int darkPowerRank = PlayerPrefs.GetInt("darkPowerRank" + saveNum, 0);
 						int lightPowerRank = PlayerPrefs.GetInt("lightPowerRank" + saveNum, 0);
 						Application.LoadLevel("deathScene");
