@@ -32,6 +32,8 @@ public class settingsManager : MonoBehaviour {
 	public void updateEffects(){
 		if(PlayerPrefs.GetInt("shadowSet") == 0){
 			int qualityLevel = QualitySettings.GetQualityLevel();
+			// 120 unless the quality level has a distance of its own below.
+			QualitySettings.shadowDistance = 120f;
 			if(qualityLevel == 0)
 				QualitySettings.shadowDistance = 00f;
 			if(qualityLevel == 1)
@@ -44,9 +46,6 @@ public class settingsManager : MonoBehaviour {
 				QualitySettings.shadowDistance = 70f;
 			if(qualityLevel == 5)
 				QualitySettings.shadowDistance = 200f;	
-			// This assignment runs after the quality checks, so shadows on always end up at 120
-			// whatever the level.
-			QualitySettings.shadowDistance = 120f;				
 		}
 		else
 			QualitySettings.shadowDistance = 0f;
