@@ -442,12 +442,15 @@ public class optionsManager : MonoBehaviour
 
     /// <summary>
     /// Resets every row to its unselected colour, then highlights only the row at controllerPos. If
-    /// a new row is added, it must be added to both parts.
+    /// a new row is added, it must be added to both parts. A locked shadow row keeps its dimmed colour.
     /// </summary>
     public virtual void updatePos (  )
     {
-        this.shadows .guiText .color  =   new Vector4 ( 1.0f, 1.0f, 1.0f, 1.0f ) ;
-        this.shadowBox .guiTexture .color  =   new Vector4 ( 0.5f, 0.5f, 0.5f, 0.5f ) ;
+        if (  this.canShadow  ==  true   )
+        {
+            this.shadows .guiText .color  =   new Vector4 ( 1.0f, 1.0f, 1.0f, 1.0f ) ;
+            this.shadowBox .guiTexture .color  =   new Vector4 ( 0.5f, 0.5f, 0.5f, 0.5f ) ;
+        }
         this.dof .guiText .color  =   new Vector4 ( 1.0f, 1.0f, 1.0f, 1.0f ) ;
         this.dofBox .guiTexture .color  =   new Vector4 ( 0.5f, 0.5f, 0.5f, 0.5f ) ;
         this.bloom .guiText .color  =   new Vector4 ( 1.0f, 1.0f, 1.0f, 1.0f ) ;
