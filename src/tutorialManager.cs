@@ -90,13 +90,12 @@ public class tutorialManager : MonoBehaviour
 	{
 		if (this.canFade && type.x != 0)
 		{
+			// Locked before the delay, so a second call in the same delay window is dropped.
+			this.canFade = false;
 			if (type.y != 0)
 			{
 				yield return new WaitForSeconds(type.y);
 			}
-			// Locked after the delay, so two calls in the same delay window can both pass the
-			// canFade check.
-			this.canFade = false;
 			int checkController = PlayerPrefs.GetInt("usingController");
 			if (type.x == 1)
 			{
