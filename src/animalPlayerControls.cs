@@ -165,9 +165,10 @@ public class animalPlayerControls : MonoBehaviour
                 }
                 if ((Input.GetButtonDown("key1jump") || Input.GetButtonDown("p1jump")))
                 {
-                    // This branch runs before the normal jump check; under water every press jumps
-                    // again, so the player can swim upward.
-                    if (((canDoubleJump && canSecondJump) || (underwaterHeight != 1f)))
+                    // This branch takes only a press in the air past the ledge window below, so one
+                    // press never jumps twice; under water every such press jumps again, so the
+                    // player can swim upward.
+                    if ((((canDoubleJump && canSecondJump) || (underwaterHeight != 1f)) && !controller.isGrounded && (jumpCounter >= 0.15f)))
                     {
                         canSecondJump = false;
                         jumpCounter = 0.15f;
