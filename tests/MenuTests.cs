@@ -111,4 +111,16 @@ public class MenuTests : Scene
 		Assert.True(newInfo.GetComponent<GUIText>().enabled);
 		Assert.False(continueInfo.GetComponent<GUIText>().enabled);
 	}
+
+	[Fact]
+	public void KeysThenStickSwitchTheInputModeBack()
+	{
+		PlayerPrefs.SetInt("usingController", 1);
+		BuildMenu();
+		Press("key1left");
+		Assert.Equal(0, PlayerPrefs.GetInt("usingController"));
+		Input.SetAxis("p1horizontal", 1);
+		Run(0.05f);
+		Assert.Equal(1, PlayerPrefs.GetInt("usingController"));
+	}
 }
