@@ -28,9 +28,8 @@ public class mouseManager : MonoBehaviour
             }
         }
 
-        // Both operands read the same "mousex" axis, so only that axis can wake the cursor or
-        // reset the idle timer.
-        if (  Input .GetAxis (  "mousex"  )  !=  0  ||  Input .GetAxis (  "mousex"  )  !=  0   )
+        // Movement on either mouse axis wakes the cursor and resets the idle timer.
+        if (  Input .GetAxis (  "mousex"  )  !=  0  ||  Input .GetAxis (  "mousey"  )  !=  0   )
         {
             if (  this.mouseOn  ==  false   )
             {

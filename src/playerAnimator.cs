@@ -122,9 +122,11 @@ public class playerAnimator : MonoBehaviour {
 		// frames below read curMisc.
 		StartCoroutine(animationSwitch(false));
 		cam = GameObject.Find("001 - Camera/Gameplay Camera");
-		// Overwrites the xScale that getScale just set with the current local x scale; Update
-		// flips between +xScale and -xScale.
-		xScale = transform.localScale.x;
+		// getScale has set xScale to the world width, which the local x scale equals only when no
+		// moving platform's scale lies between; Update flips between +xScale and -xScale.
+		if(transform.parent == null) {
+			xScale = transform.localScale.x;
+		}
 		controller = (CharacterController) GetComponent(typeof(CharacterController) );
 		
 		// Plays the death frames in reverse (3 down to 0) as a wake-up, then idle. Controls stay
@@ -828,12 +830,18 @@ public class playerAnimator : MonoBehaviour {
 				transform.localScale = new Vector3(2/transform.parent.transform.localScale.x, 2/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
 			}
 			if (type == 1) {
-				transform.localScale = new Vector3(2.33f/transform.parent.transform.localScale.x, 2.33f/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
+				transform.localScale = new Vector3(2.2f/transform.parent.transform.localScale.x, 2.2f/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
 			}
 			if (type == 2) {
-				transform.localScale = new Vector3(2.5f/transform.parent.transform.localScale.x, 2.5f/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
+				transform.localScale = new Vector3(2.3f/transform.parent.transform.localScale.x, 2.3f/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
 			}
 			if (type == 3) {
+				transform.localScale = new Vector3(2.45f/transform.parent.transform.localScale.x, 2.45f/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
+			}
+			if (type == 4) {
+				transform.localScale = new Vector3(2.6f/transform.parent.transform.localScale.x, 2.6f/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
+			}
+			if (type == 5) {
 				transform.localScale = new Vector3(2.8f/transform.parent.transform.localScale.x, 2.8f/transform.parent.transform.localScale.y, 1/transform.parent.transform.localScale.z);
 			}
 			
