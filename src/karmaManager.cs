@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -22,8 +21,8 @@ public class karmaManager : MonoBehaviour
 		// The slot index picks which stored pair of karma values this component reads and writes,
 		// so each save slot keeps its own balance.
 		saveNum = PlayerPrefs.GetInt("saveNum");
-		darkKarma = PlayerPrefs.GetFloat(RuntimeServices.op_Addition("darkKarma", saveNum));
-		lightKarma = PlayerPrefs.GetFloat(RuntimeServices.op_Addition("lightKarma", saveNum));
+		darkKarma = PlayerPrefs.GetFloat("darkKarma" + saveNum);
+		lightKarma = PlayerPrefs.GetFloat("lightKarma" + saveNum);
 		updateStatus();
 	}
 
@@ -34,12 +33,12 @@ public class karmaManager : MonoBehaviour
 	public virtual void addLightKarma(float amount)
 	{
 		lightKarma += amount;
-		float num = darkKarma + lightKarma;
+		float total = darkKarma + lightKarma;
 		// When the two sides together exceed 100, the overflow is taken from dark karma. For
 		// example, dark 70 and light 40 after adding 10 gives 110, so dark drops to 60.
-		if (!(num <= 100f))
+		if (!(total <= 100f))
 		{
-			darkKarma -= num - 100f;
+			darkKarma -= total - 100f;
 		}
 		// If light alone passes 100, it is capped at 100 and dark is zeroed, so the total stays at
 		// most 100.
@@ -48,27 +47,27 @@ public class karmaManager : MonoBehaviour
 			lightKarma = 100f;
 			darkKarma = 0f;
 		}
-        PlayerPrefs.SetFloat(RuntimeServices.op_Addition("darkKarma", saveNum), darkKarma);
-        PlayerPrefs.SetFloat(RuntimeServices.op_Addition("lightKarma", saveNum), lightKarma);
+        PlayerPrefs.SetFloat("darkKarma" + saveNum, darkKarma);
+        PlayerPrefs.SetFloat("lightKarma" + saveNum, lightKarma);
 		updateStatus();
 	}
 
 	public virtual void addDarkKarma(float amount)
 	{
 		darkKarma += amount;
-		float num = darkKarma + lightKarma;
+		float total = darkKarma + lightKarma;
 		// This mirrors addLightKarma, with the overflow taken from light karma instead.
-		if (!(num <= 100f))
+		if (!(total <= 100f))
 		{
-			lightKarma -= num - 100f;
+			lightKarma -= total - 100f;
 		}
 		if (!(darkKarma <= 100f))
 		{
 			darkKarma = 100f;
 			lightKarma = 0f;
 		}
-        PlayerPrefs.SetFloat(RuntimeServices.op_Addition("darkKarma", saveNum), darkKarma);
-        PlayerPrefs.SetFloat(RuntimeServices.op_Addition("lightKarma", saveNum), lightKarma);
+        PlayerPrefs.SetFloat("darkKarma" + saveNum, darkKarma);
+        PlayerPrefs.SetFloat("lightKarma" + saveNum, lightKarma);
 		updateStatus();
 	}
 
@@ -77,94 +76,94 @@ public class karmaManager : MonoBehaviour
 		// Balance runs from -100 (all dark) to +100 (all light). Each title covers a 12.5-wide
 		// band with open ends, so exact band edges other than 0 match no branch and keep the
 		// previous text.
-		float num = -darkKarma + lightKarma;
-		if (!(num >= -87.5f) && !(num <= -100f))
+		float balance = -darkKarma + lightKarma;
+		if (!(balance >= -87.5f) && !(balance <= -100f))
 		{
 			alignmentStatus.guiText.text = "Evil";
 		}
-		if (!(num >= -75f) && !(num <= -87.5f))
+		if (!(balance >= -75f) && !(balance <= -87.5f))
 		{
 			alignmentStatus.guiText.text = "Ruthless";
 		}
-		if (!(num >= -62.5f) && !(num <= -75f))
+		if (!(balance >= -62.5f) && !(balance <= -75f))
 		{
 			alignmentStatus.guiText.text = "Merciless";
 		}
-		if (!(num >= -50f) && !(num <= -62.5f))
+		if (!(balance >= -50f) && !(balance <= -62.5f))
 		{
 			alignmentStatus.guiText.text = "Malicious";
 		}
-		if (!(num >= -37.5f) && !(num <= -50f))
+		if (!(balance >= -37.5f) && !(balance <= -50f))
 		{
 			alignmentStatus.guiText.text = "Corrupt";
 		}
-		if (!(num >= -25f) && !(num <= -37.5f))
+		if (!(balance >= -25f) && !(balance <= -37.5f))
 		{
 			alignmentStatus.guiText.text = "Sinful";
 		}
-		if (!(num >= -12.5f) && !(num <= -25f))
+		if (!(balance >= -12.5f) && !(balance <= -25f))
 		{
 			alignmentStatus.guiText.text = "Immoral";
 		}
-		if (!(num >= 0f) && !(num <= -12.5f))
+		if (!(balance >= 0f) && !(balance <= -12.5f))
 		{
 			alignmentStatus.guiText.text = "Deviant";
 		}
-		if (num == 0f)
+		if (balance == 0f)
 		{
 			alignmentStatus.guiText.text = "Neutral";
 		}
-		if (!(num >= 12.5f) && !(num <= 0f))
+		if (!(balance >= 12.5f) && !(balance <= 0f))
 		{
 			alignmentStatus.guiText.text = "Kind";
 		}
-		if (!(num >= 25f) && !(num <= 12.5f))
+		if (!(balance >= 25f) && !(balance <= 12.5f))
 		{
 			alignmentStatus.guiText.text = "Benevolent";
 		}
-		if (!(num >= 37.5f) && !(num <= 25f))
+		if (!(balance >= 37.5f) && !(balance <= 25f))
 		{
 			alignmentStatus.guiText.text = "Merciful";
 		}
-		if (!(num >= 50f) && !(num <= 37.5f))
+		if (!(balance >= 50f) && !(balance <= 37.5f))
 		{
 			alignmentStatus.guiText.text = "Healer";
 		}
-		if (!(num >= 62.5f) && !(num <= 50f))
+		if (!(balance >= 62.5f) && !(balance <= 50f))
 		{
 			alignmentStatus.guiText.text = "Spiritual";
 		}
-		if (!(num >= 75f) && !(num <= 62.5f))
+		if (!(balance >= 75f) && !(balance <= 62.5f))
 		{
 			alignmentStatus.guiText.text = "Angelic";
 		}
-		if (!(num >= 87.5f) && !(num <= 75f))
+		if (!(balance >= 87.5f) && !(balance <= 75f))
 		{
 			alignmentStatus.guiText.text = "Divine";
 		}
-		if (!(num >= 100f) && !(num <= 87.5f))
+		if (!(balance >= 100f) && !(balance <= 87.5f))
 		{
 			alignmentStatus.guiText.text = "Godly";
 		}
 		// At 100 karma a bar is 0.1325 wide.
-		float f = 0.001325f * darkKarma;
+		float darkWidth = 0.001325f * darkKarma;
 		Vector3 localScale = darkBar.transform.localScale;
-		localScale.x = f;
+		localScale.x = darkWidth;
 		darkBar.transform.localScale = localScale;
 		// The dark bar is shifted left by half its width so its right edge stays fixed at -0.015
 		// and it grows leftward.
-		float num2 = -0.015f - darkBar.transform.localScale.x / 2f;
+		float darkX = -0.015f - darkBar.transform.localScale.x / 2f;
 		Vector3 localPosition = darkBar.transform.localPosition;
-		localPosition.x = num2;
+		localPosition.x = darkX;
 		darkBar.transform.localPosition = localPosition;
-		float f2 = 0.001325f * lightKarma;
+		float lightWidth = 0.001325f * lightKarma;
 		Vector3 localScale2 = lightBar.transform.localScale;
-		localScale2.x = f2;
+		localScale2.x = lightWidth;
 		lightBar.transform.localScale = localScale2;
 		// The light bar's left edge stays at 0.012, so it grows rightward.
-		float num3 = 0.012f + lightBar.transform.localScale.x / 2f;
+		float lightX = 0.012f + lightBar.transform.localScale.x / 2f;
 		Vector3 localPosition2 = lightBar.transform.localPosition;
-		localPosition2.x = num3;
+		localPosition2.x = lightX;
 		lightBar.transform.localPosition = localPosition2;
 	}
 
