@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Light power attached below the player: while on, it spends energy each second, scares enemies in
@@ -41,12 +40,12 @@ public class antlerLight : MonoBehaviour
                 soundCounter = 0;
                 // The energy message goes to the grandparent, meaning the player object two levels
                 // up.
-                transform.parent.transform.parent.BroadcastMessage("doEnergy", 2.0f, SendMessageOptions.DontRequireReceiver);
+                transform.parent.parent.BroadcastMessage("doEnergy", 2.0f, SendMessageOptions.DontRequireReceiver);
             }
         }
         // The light shuts off on key or button release, or once the stored energy for this slot is
         // 2 or less.
-        if (((Input.GetKeyUp("left shift") && isOn) || (Input.GetButtonUp("p1power") || !(PlayerPrefs.GetFloat(RuntimeServices.op_Addition("energy", saveNum)) > 2))))
+        if (((Input.GetKeyUp("left shift") && isOn) || (Input.GetButtonUp("p1power") || !(PlayerPrefs.GetFloat("energy" + saveNum) > 2))))
             stopLight();
         // The volume fades to its target over 1.5 s after each on or off.
         goTime += Time.deltaTime / 1.5f;
@@ -80,7 +79,7 @@ public class antlerLight : MonoBehaviour
 
     public virtual void addPower()
     {
-        lightPower = PlayerPrefs.GetInt(RuntimeServices.op_Addition("lightPower", saveNum));
+        lightPower = PlayerPrefs.GetInt("lightPower" + saveNum);
     }
 
     public virtual void usedLight()
