@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class animalPlayerControls : MonoBehaviour
@@ -56,14 +55,14 @@ public class animalPlayerControls : MonoBehaviour
         controller = (CharacterController) GetComponent(typeof(CharacterController));
         BroadcastMessage("getSpeed", runSpeed, SendMessageOptions.DontRequireReceiver);
         if (isCarnivore)
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition("isCarnivore", saveNum), 1);
+            PlayerPrefs.SetInt("isCarnivore" + saveNum, 1);
         else
-            PlayerPrefs.SetInt(RuntimeServices.op_Addition("isCarnivore", saveNum), 0);
+            PlayerPrefs.SetInt("isCarnivore" + saveNum, 0);
         // Control is handed over only after this 4.25 s delay, so until then input is ignored.
         yield return new WaitForSeconds(4.25f);
         getControl();
         transform.tag = "Player";
-        PlayerPrefs.SetInt(RuntimeServices.op_Addition("luck", saveNum), 0);
+        PlayerPrefs.SetInt("luck" + saveNum, 0);
         joyOut = GameObject.Find("GUI/joystickouter");
         joyIn = GameObject.Find("GUI/joystickinner");
         jumpButton = GameObject.Find("GUI/jump-mobile");
@@ -75,11 +74,9 @@ public class animalPlayerControls : MonoBehaviour
             Application.Quit();
         if (Input.GetKeyDown(KeyCode.Escape))
             Application.Quit();
-        float num = 0.5f;
         Vector3 position = transform.position;
-        position.z = num;
+        position.z = 0.5f;
         transform.position = position;
-        Vector3 position2 = position;
         if (!controller.isGrounded)
         {
             // Airborne gravity is divided by underwaterHeight, so with the default 1.25 it pulls
@@ -101,9 +98,9 @@ public class animalPlayerControls : MonoBehaviour
             vel.y = -0.2f;
             jumpCounter = 0;
         }
-        // Flag value 2 is CollisionFlags.Above; canCeiling lets one bump through every 0.1 s, so
+        // canCeiling lets one ceiling bump through every 0.1 s, so
         // vel.y is not reset to -1.25 again and again while the head touches the ceiling.
-        if ((((int)controller.collisionFlags & 2) != 0) && canCeiling)
+        if (((controller.collisionFlags & CollisionFlags.Above) != 0) && canCeiling)
         {
             canCeiling = false;
             vel.y = -1.25f;
