@@ -86,54 +86,46 @@ public class animalPlayerAnimator : MonoBehaviour {
 		if(transform.parent == null) {
 			if(controller.velocity.x < 0) {
 				if(transform.localScale.x != -xScale) {
-					var theScale = -xScale;
-					var n = transform.localScale;
-					n.x = theScale;
-					transform.localScale = n;
-					var tScale = -1;
+					var scale = transform.localScale;
+					scale.x = -xScale;
+					transform.localScale = scale;
 					// The splash is mirrored along with the body so particles trail behind the
 					// facing direction.
-					var waterN = waterSplash.transform.localScale;
-					waterN.x = tScale;
-					waterSplash.transform.localScale = waterN;
+					var splashScale = waterSplash.transform.localScale;
+					splashScale.x = -1;
+					waterSplash.transform.localScale = splashScale;
 				}
 			}
 			if(controller.velocity.x > 0) {
 				if(transform.localScale.x != xScale) {
-					var theScale1 = xScale;
-					var n1 = transform.localScale;
-					n1.x = theScale1;
-					transform.localScale = n1;
-					var tScale1 = 1;
-					var waterN1 = waterSplash.transform.localScale;
-					waterN1.x = tScale1;
-					waterSplash.transform.localScale = waterN1;
+					var scale = transform.localScale;
+					scale.x = xScale;
+					transform.localScale = scale;
+					var splashScale = waterSplash.transform.localScale;
+					splashScale.x = 1;
+					waterSplash.transform.localScale = splashScale;
 				}
 			}
 		}
 		else {
 			if(controller.velocity.x < 0) {
 				if(transform.localScale.x != -xScale/transform.parent.transform.localScale.x) {
-					var theScale2 = -xScale/transform.parent.transform.localScale.x;
-					var n2 = transform.localScale;
-					n2.x = theScale2;
-					transform.localScale = n2;
-					var tScale2 = -1;
-					var waterN2 = waterSplash.transform.localScale;
-					waterN2.x = tScale2;
-					waterSplash.transform.localScale = waterN2;
+					var scale = transform.localScale;
+					scale.x = -xScale/transform.parent.transform.localScale.x;
+					transform.localScale = scale;
+					var splashScale = waterSplash.transform.localScale;
+					splashScale.x = -1;
+					waterSplash.transform.localScale = splashScale;
 				}
 			}
 			if(controller.velocity.x > 0) {
 				if(transform.localScale.x != xScale/transform.parent.transform.localScale.x) {
-					var theScale3 = xScale/transform.parent.transform.localScale.x;
-					var n3 = transform.localScale;
-					n3.x = theScale3;
-					transform.localScale = n3;
-					var tScale3 = 1;
-					var waterN3 = waterSplash.transform.localScale;
-					waterN3.x = tScale3;
-					waterSplash.transform.localScale = waterN3;
+					var scale = transform.localScale;
+					scale.x = xScale/transform.parent.transform.localScale.x;
+					transform.localScale = scale;
+					var splashScale = waterSplash.transform.localScale;
+					splashScale.x = 1;
+					waterSplash.transform.localScale = splashScale;
 				}
 			}
 		}
@@ -286,10 +278,9 @@ public class animalPlayerAnimator : MonoBehaviour {
 				onRamp = true;
 				// Tilts the body by -10 degrees on z while grounded on a ramp; leaving the ramp
 				// resets it to 0.
-				var a = -10;
-				var n = transform.eulerAngles;
-				n.z = a;
-				transform.eulerAngles = n;
+				var tilt = transform.eulerAngles;
+				tilt.z = -10;
+				transform.eulerAngles = tilt;
 			}
 		}
 	}
@@ -310,24 +301,21 @@ public class animalPlayerAnimator : MonoBehaviour {
 		if(other.collider.gameObject.layer == 4) {
 			// The exit burst is emitted from y = -1, then the splash returns to its usual height
 			// of -0.6.
-			var ySet = -1;
 			var wPos = waterSplash.transform.localPosition;
-			wPos.y = ySet;
+			wPos.y = -1;
 			waterSplash.transform.localPosition = wPos;
 			waterSplash.particleSystem.Emit(100);
-			var ySet1 = -0.6f;
 			var wPos1 = waterSplash.transform.localPosition;
-			wPos1.y = ySet1;
+			wPos1.y = -0.6f;
 			waterSplash.transform.localPosition = wPos1;
 			doSplashSound();
 			canSplash = false;
 		}
 		if(other.tag == "Ramp") {
 			onRamp = false;
-			var a = 0;
-			var n = transform.eulerAngles;
-			n.z = a;
-			transform.eulerAngles = n;
+			var tilt = transform.eulerAngles;
+			tilt.z = 0;
+			transform.eulerAngles = tilt;
 		}
 		if(other.tag == "pushabletrigger") {
 			isPushing = false;
