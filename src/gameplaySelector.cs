@@ -28,18 +28,16 @@ private int saveNum;
 	saveNum=PlayerPrefs.GetInt("saveNum");
 	// Six zeros so every slot has an entry before updateSlotId fills it; index 0..5 matches slot
 	// order.
-	var id=new Array();
-	id.Add(0,0,0,0,0,0);
-	slotId=id;
-	var num=new Array();
-	num.Add(0,0,0,0,0,0);
-	slotAmount=num;
+	slotId=new Array();
+	slotId.Add(0,0,0,0,0,0);
+	slotAmount=new Array();
+	slotAmount.Add(0,0,0,0,0,0);
 	player=GameObject.Find ("Player");
 	reincarnationType=PlayerPrefs.GetInt("reincarnationType"+saveNum);
 	}
 
 	public void  Update (){
-	float num;
+	float slotX;
 	Vector3 vec;
 	// Powers fire only at normal speed, so a paused (timeScale 0) or slowed game ignores the power
 	// button.
@@ -50,49 +48,49 @@ private int saveNum;
 		}
 	if(Input.GetKeyDown("1")){
 		assignSlot=1;
-		num=slots[0].transform.position.x;
+		slotX=slots[0].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(Input.GetKeyDown("2")){
 		assignSlot=2;
-		num=slots[1].transform.position.x;
+		slotX=slots[1].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(Input.GetKeyDown("3")){
 		assignSlot=3;
-		num=slots[2].transform.position.x;
+		slotX=slots[2].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(Input.GetKeyDown("4")){
 		assignSlot=4;
-		num=slots[3].transform.position.x;
+		slotX=slots[3].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(Input.GetKeyDown("5")){
 		assignSlot=5;
-		num=slots[4].transform.position.x;
+		slotX=slots[4].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(Input.GetKeyDown("6")){
 		assignSlot=6;
-		num=slots[5].transform.position.x;
+		slotX=slots[5].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
@@ -103,9 +101,9 @@ private int saveNum;
 			// Clamped at the ends rather than wrapping; resetBar still runs so the bar reappears.
 			if(assignSlot>1){
 				assignSlot-=1;
-				num=slots[assignSlot-1].transform.position.x;
+				slotX=slots[assignSlot-1].transform.position.x;
 				vec=selector.transform.position;
-				vec.x=num;
+				vec.x=slotX;
 				selector.transform.position=vec;
 			}
 			resetBar();
@@ -113,9 +111,9 @@ private int saveNum;
 		if(Input.GetButtonDown("p1rightbumper") || Input.GetButtonDown("key1barright")){
 			if(assignSlot<6){
 				assignSlot+=1;
-				num=slots[assignSlot-1].transform.position.x;
+				slotX=slots[assignSlot-1].transform.position.x;
 				vec=selector.transform.position;
-				vec.x=num;
+				vec.x=slotX;
 				selector.transform.position=vec;
 			}
 			resetBar();
@@ -137,9 +135,8 @@ private int saveNum;
 
 	public void  resetBar (){
 	// Shown height of the bar; any selection snaps it back here and restarts the idle timer.
-	var f=.045f;
 	var vector=this.transform.position;
-	vector.y=f;
+	vector.y=.045f;
 	this.transform.position=vector;
 	counter=0;
 	goTime=0;
@@ -161,53 +158,53 @@ private int saveNum;
 }
 	public void  switchAssign ( string name  )
 {
-	float num;
+	float slotX;
 	Vector3 vec;
 	if(name=="slot1"){
 		assignSlot=1;
-		num=slots[0].transform.position.x;
+		slotX=slots[0].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(name=="slot2"){
 		assignSlot=2;
-		num=slots[1].transform.position.x;
+		slotX=slots[1].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(name=="slot3"){
 		assignSlot=3;
-		num=slots[2].transform.position.x;
+		slotX=slots[2].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(name=="slot4"){
 		assignSlot=4;
-		num=slots[3].transform.position.x;
+		slotX=slots[3].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(name=="slot5"){
 		assignSlot=5;
-		num=slots[4].transform.position.x;
+		slotX=slots[4].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
 	if(name=="slot6"){
 		assignSlot=6;
-		num=slots[5].transform.position.x;
+		slotX=slots[5].transform.position.x;
 		vec=selector.transform.position;
-		vec.x=num;
+		vec.x=slotX;
 		selector.transform.position=vec;
 		resetBar();
 	}
