@@ -259,52 +259,52 @@ public class buffManager : MonoBehaviour {
 	public void addBuff(int id)
 	{
 		int tex = 0;
-		float speed = 0f;
+		float duration = 0f;
 		
 		if(id == 2)
 		{
 			tex = 0;
-			speed = 30f;
+			duration = 30f;
 		}
 		if(id == 6)
 		{
 			tex = 1;
-			speed = 20f;
+			duration = 20f;
 		}
 		if(id == 7)
 		{
 			tex = 2;
-			speed = 30f;
+			duration = 30f;
 		}
 		if(id == 5)
 		{
 			tex = 3;
-			speed = 30f;
+			duration = 30f;
 		}
 		if(id == 11)
 		{
 			tex = 4;
-			speed = 20f;
+			duration = 20f;
 		}
 		if(id == 3)
 		{
 			tex = 5;
-			speed = 20f;
+			duration = 20f;
 		}
 		if(id == 4)
 		{
 			tex = 6;
-			speed = 20f;
+			duration = 20f;
 		}
 		if(id == 17)
 		{
 			tex = 7;
-			speed = 60f;
+			duration = 60f;
 		}
 		if(id == 18)
 		{
 			tex = 8;
-			speed = 180f;
+			duration = 180f;
 		}
 		
 		// A buff whose texture is already shown only gets its timer reset, so the same buff is
@@ -314,21 +314,21 @@ public class buffManager : MonoBehaviour {
 			if(icons[i].texture == textures[tex])
 			{
 				if(i == 0)
-					setBuffOne(speed);
+					setBuffOne(duration);
 				if(i == 1)
-					setBuffTwo(speed);
+					setBuffTwo(duration);
 				if(i == 2)
-					setBuffThree(speed);
+					setBuffThree(duration);
 				if(i == 3)
-					setBuffFour(speed);
+					setBuffFour(duration);
 				if(i == 4)
-					setBuffFive(speed);
+					setBuffFive(duration);
 				if(i == 5)
-					setBuffSix(speed);
+					setBuffSix(duration);
 				if(i == 6)
-					setBuffSeven(speed);
+					setBuffSeven(duration);
 				if(i == 7)
-					setBuffEight(speed);
+					setBuffEight(duration);
 				
 				return;
 			}
@@ -342,21 +342,21 @@ public class buffManager : MonoBehaviour {
 				icons[i].texture = textures[tex];
 				
 				if(i == 0)
-					setBuffOne(speed);
+					setBuffOne(duration);
 				if(i == 1)
-					setBuffTwo(speed);
+					setBuffTwo(duration);
 				if(i == 2)
-					setBuffThree(speed);
+					setBuffThree(duration);
 				if(i == 3)
-					setBuffFour(speed);
+					setBuffFour(duration);
 				if(i == 4)
-					setBuffFive(speed);
+					setBuffFive(duration);
 				if(i == 5)
-					setBuffSix(speed);
+					setBuffSix(duration);
 				if(i == 6)
-					setBuffSeven(speed);
+					setBuffSeven(duration);
 				if(i == 7)
-					setBuffEight(speed);
+					setBuffEight(duration);
 					
 				break;
 			}
