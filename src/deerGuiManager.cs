@@ -55,9 +55,9 @@ public class deerGuiManager : MonoBehaviour {
 
 			if(healthAmount >= 0)
 			{
-				var pos = Mathf.Lerp(oldHealth/10, healthAmount/10, healthTime);
+				var width = Mathf.Lerp(oldHealth/10, healthAmount/10, healthTime);
 				Vector3 scale = healthBar.transform.localScale;
-				scale.x = pos;
+				scale.x = width;
 				healthBar.transform.localScale = scale;
 				Vector3 position = healthBar.transform.localPosition;
 				// The bar is scaled from its centre, so shifting it by half its width keeps its
@@ -74,9 +74,9 @@ public class deerGuiManager : MonoBehaviour {
 			// Negative amounts leave the bar at its last drawn width.
 			if(hungerAmount >= 0)
 			{
-				var pos = Mathf.Lerp(oldHunger/10, hungerAmount/10, hungerTime);
+				var width = Mathf.Lerp(oldHunger/10, hungerAmount/10, hungerTime);
 				Vector3 scale = hungerBar.transform.localScale;
-				scale.x = pos;
+				scale.x = width;
 				hungerBar.transform.localScale = scale;
 				Vector3 position = hungerBar.transform.localPosition;
 				position.x = 0.215f + hungerBar.transform.localScale.x/2;
@@ -90,9 +90,9 @@ public class deerGuiManager : MonoBehaviour {
 			
 			if(energyAmount >= 0)
 			{
-				var pos = Mathf.Lerp(oldEnergy/10, energyAmount/10, energyTime);
+				var width = Mathf.Lerp(oldEnergy/10, energyAmount/10, energyTime);
 				Vector3 scale = energyBar.transform.localScale;
-				scale.x = pos;
+				scale.x = width;
 				energyBar.transform.localScale = scale;
 				Vector3 position = energyBar.transform.localPosition;
 				position.x = 0.215f + energyBar.transform.localScale.x/2;
