@@ -151,28 +151,28 @@ public class learnElder : MonoBehaviour {
 		
 		//creates a ring gui thing
 		Instantiate(learnGUI, guiSpot, Quaternion.Euler(0, 0, 0));
-		GUIText guiText = (Instantiate(learnText, new Vector3(0.5f, 0.15f, 0), Quaternion.Euler(0, 0, 0)) as GUIText);
+		GUIText learnedText = (Instantiate(learnText, new Vector3(0.5f, 0.15f, 0), Quaternion.Euler(0, 0, 0)) as GUIText);
 		// foundQuest makes only the first set flag count, checked in order first to fourth.
 		if(firstElder == true && foundQuest == false) {
-			guiText.guiText.text = "Learned Double Jump";
+			learnedText.text = "Learned Double Jump";
 			PlayerPrefs.SetInt("jumpPower" + saveNum, 1);
 			foundQuest = true;
 		}
 		
 		if(secondElder == true && foundQuest == false) {
-			guiText.guiText.text = "Learned Dash";
+			learnedText.text = "Learned Dash";
 			PlayerPrefs.SetInt("dashPower" + saveNum, 1);
 			foundQuest = true;
 		}
 		
 		if(thirdElder == true && foundQuest == false) {
-			guiText.guiText.text = "Learned Razor Hoof";
+			learnedText.text = "Learned Razor Hoof";
 			PlayerPrefs.SetInt("razorPower" + saveNum, 1);
 			foundQuest = true;
 		}
 		
 		if(fourthElder == true && foundQuest == false) {
-			guiText.guiText.text = "Learned Piercing Antler";
+			learnedText.text = "Learned Piercing Antler";
 			PlayerPrefs.SetInt("antlerPower" + saveNum, 1);
 			foundQuest = true;
 		}

@@ -106,10 +106,10 @@ public class learnSkill : MonoBehaviour {
 		guiSpot.y = guiSpot.y / Screen.height;
 		guiSpot.z = 0;
 		Instantiate(learnGUI, guiSpot, Quaternion.Euler(0, 0, 0));
-		GUIText guiText = (Instantiate(learnText, new Vector3(0.5f, 0.15f, 0), Quaternion.Euler(0, 0, 0)) as GUIText);
+		GUIText learnedText = (Instantiate(learnText, new Vector3(0.5f, 0.15f, 0), Quaternion.Euler(0, 0, 0)) as GUIText);
 		// Double jump is granted even if already owned, without checking the saved flag.
 		if(beginningElder == true && foundQuest == false) {
-			guiText.guiText.text = "Learned Double Jump";
+			learnedText.text = "Learned Double Jump";
 			PlayerPrefs.SetInt("jumpPower" + saveNum, 1);
 			foundQuest = true;
 		}
@@ -117,19 +117,19 @@ public class learnSkill : MonoBehaviour {
 		// Otherwise the first unowned skill in the order dash, razor hoof, antler is granted; if
 		// all are owned, the text keeps its prefab value and nothing is saved.
 		if(PlayerPrefs.GetInt("dashPower" + saveNum) == 0 && foundQuest == false) {
-			guiText.guiText.text = "Learned Dash";
+			learnedText.text = "Learned Dash";
 			PlayerPrefs.SetInt("dashPower" + saveNum, 1);
 			foundQuest = true;
 		}
 		
 		if(PlayerPrefs.GetInt("razorPower" + saveNum) == 0 && foundQuest == false) {
-			guiText.guiText.text = "Learned Razor Hoof";
+			learnedText.text = "Learned Razor Hoof";
 			PlayerPrefs.SetInt("razorPower" + saveNum, 1);
 			foundQuest = true;
 		}
 		
 		if(PlayerPrefs.GetInt("antlerPower" + saveNum) == 0 && foundQuest == false) {
-			guiText.guiText.text = "Learned Piercing Antler";
+			learnedText.text = "Learned Piercing Antler";
 			PlayerPrefs.SetInt("antlerPower" + saveNum, 1);
 			foundQuest = true;
 		}
