@@ -69,9 +69,8 @@ public class attackScript : MonoBehaviour
 				other.BroadcastMessage("OnDamage", attackPower, SendMessageOptions.DontRequireReceiver);
 				other.BroadcastMessage("enemyHit", attackPower, SendMessageOptions.DontRequireReceiver);
 				if (transform.tag != "Untagged") other.BroadcastMessage("hitByTarget", gameObject, SendMessageOptions.DontRequireReceiver);
-				Vector3 spawnPos = new Vector3();
 				// The hit effect spawns midway between attacker and victim.
-				spawnPos = (transform.position + other.transform.position) / 2;
+				Vector3 spawnPos = (transform.position + other.transform.position) / 2;
 				Instantiate(bloodAnimation, spawnPos, Quaternion.Euler(0, 0, 0));
 				StartCoroutine(resetDamage());
 			}
