@@ -17,7 +17,7 @@ public class elderDeer : MonoBehaviour {
 	private bool isLaying = true;
 	private bool learning;
 	private bool onPatrol;
-	private bool dir;
+	private bool goingRight;
 	private Vector3 oldVel;
 	private Vector3 vel;
 	private Vector3 origPos;
@@ -108,7 +108,7 @@ public class elderDeer : MonoBehaviour {
 				if(transform.position.x - origPos.x < -10) movement = 1;
 				//0 = walk left
 				if(movement == 0) {
-					dir = false;
+					goingRight = false;
 					// Keeping the current velocity lets the move below blend from it over one
 					// second via goTime.
 					oldVel = controller.velocity;
@@ -117,7 +117,7 @@ public class elderDeer : MonoBehaviour {
 				}
 				//1 = walk right
 				if(movement == 1) {
-					dir = true;
+					goingRight = true;
 					oldVel = controller.velocity;
 					vel = new Vector3(4, 0, 0);
 					goTime = 0;
