@@ -125,9 +125,9 @@ private int saveNum;
 	// goTime reaches 1, one second after it starts.
 	if(counter>3){	
 		goTime+=Time.deltaTime;
-		var f=Mathf.Lerp(this.transform.position.y,-.1f,goTime);
+		var barY=Mathf.Lerp(this.transform.position.y,-.1f,goTime);
 		var vector=this.transform.position;
-		vector.y=f;
+		vector.y=barY;
 		this.transform.position=vector;
 	}
 	mobilePowerButton.texture=slots[assignSlot-1].texture;
