@@ -21,10 +21,9 @@ public class doorTeleporter : MonoBehaviour
 	{
 		if ((arrowOn))
 		{
-			// The arrow bobs around height 1.5 by up to 1/6; this local shadows the destination
-			// field.
-			float destination = 1.5f + (Mathf.Sin((8 * Time.time)) / 6);
-			arrow.transform.localPosition = new Vector3(arrow.transform.localPosition.x, destination, arrow.transform.localPosition.z);
+			// The arrow bobs around height 1.5 by up to 1/6.
+			float arrowY = 1.5f + (Mathf.Sin((8 * Time.time)) / 6);
+			arrow.transform.localPosition = new Vector3(arrow.transform.localPosition.x, arrowY, arrow.transform.localPosition.z);
 		}
 	}
 
@@ -55,16 +54,16 @@ public class doorTeleporter : MonoBehaviour
 			if ((outsideDoor))
 			{
 				int saveNum = PlayerPrefs.GetInt("saveNum");
-				int getMode = PlayerPrefs.GetInt((string)("gameMode" + saveNum));
+				int gameMode = PlayerPrefs.GetInt("gameMode" + saveNum);
 				// Entering an outside door in game mode 1 saves the last recorded player position.
-				if ((getMode == 1))
+				if ((gameMode == 1))
 				{
-					PlayerPrefs.SetFloat((string)("saveX" + saveNum), PlayerPrefs.GetFloat((string)("playerX" + saveNum)));
-					PlayerPrefs.SetFloat((string)("saveY" + saveNum), PlayerPrefs.GetFloat((string)("playerY" + saveNum)));
-					PlayerPrefs.SetInt((string)("saveBlock" + saveNum), PlayerPrefs.GetInt((string)("playerBlock" + saveNum)));
-					GameObject save;
-					save = GameObject.Find("GUI");
-					save.BroadcastMessage("savedGameFade", SendMessageOptions.DontRequireReceiver);
+					PlayerPrefs.SetFloat("saveX" + saveNum, PlayerPrefs.GetFloat("playerX" + saveNum));
+					PlayerPrefs.SetFloat("saveY" + saveNum, PlayerPrefs.GetFloat("playerY" + saveNum));
+					PlayerPrefs.SetInt("saveBlock" + saveNum, PlayerPrefs.GetInt("playerBlock" + saveNum));
+					GameObject gui;
+					gui = GameObject.Find("GUI");
+					gui.BroadcastMessage("savedGameFade", SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
