@@ -16,13 +16,13 @@ public class tutorialTrigger : MonoBehaviour
 	{
 		if (other.tag == "Player" || other.tag == "invisible")
 		{
-			GameObject gameObject = GameObject.Find("tutorialBox");
-			if (gameObject != null)
+			GameObject box = GameObject.Find("tutorialBox");
+			if (box != null)
 			{
-				gameObject.SendMessage("setTutorial", new Vector2(this.tutorialType, this.delay), SendMessageOptions.DontRequireReceiver);
+				box.SendMessage("setTutorial", new Vector2(this.tutorialType, this.delay), SendMessageOptions.DontRequireReceiver);
 				// Destroyed only when the hint box exists, so the zone stays armed if the box is
 				// missing.
-				UnityEngine.Object.Destroy(this.gameObject);
+				Destroy(this.gameObject);
 			}
 		}
 	}
