@@ -24,8 +24,7 @@ public class tutorialManager : MonoBehaviour
 	{
 		// A stored value of 1 turns the whole hint box off for this session; any other value,
 		// including a missing key (0), leaves it active.
-		int num = PlayerPrefs.GetInt("tutorialSet");
-		if (num == 1)
+		if (PlayerPrefs.GetInt("tutorialSet") == 1)
 		{
 			this.gameObject.SetActive(false);
 		}
@@ -37,18 +36,15 @@ public class tutorialManager : MonoBehaviour
 		{
 			// Box alpha rises at 1.5 per second and text at 3 per second, so text reaches full
 			// opacity while the box is still at half.
-			float boxAlpha = this.guiTexture.color.a + Time.deltaTime * 1.5f;
 			Color boxColor = this.guiTexture.color;
-			boxColor.a = boxAlpha;
+			boxColor.a = this.guiTexture.color.a + Time.deltaTime * 1.5f;
 			this.guiTexture.color = boxColor;
-			float textAlpha = this.line1.guiText.color.a + Time.deltaTime * 3;
 			Color line1Color = this.line1.guiText.color;
-			line1Color.a = textAlpha;
+			line1Color.a = this.line1.guiText.color.a + Time.deltaTime * 3;
 			this.line1.guiText.color = line1Color;
 			// Line 2 copies line 1's alpha so both lines always fade together.
-			float line1Alpha = this.line1.guiText.color.a;
 			Color line2Color = this.line2.guiText.color;
-			line2Color.a = line1Alpha;
+			line2Color.a = this.line1.guiText.color.a;
 			this.line2.guiText.color = line2Color;
 			// Stops at 0.5 box alpha; at 60 fps that takes about 20 frames (0.5 / (1.5 / 60)). The
 			// hold time runs from here.
@@ -60,17 +56,14 @@ public class tutorialManager : MonoBehaviour
 		}
 		if (this.fadeOut)
 		{
-			float boxAlpha = this.guiTexture.color.a - Time.deltaTime * 1.5f;
 			Color boxColor = this.guiTexture.color;
-			boxColor.a = boxAlpha;
+			boxColor.a = this.guiTexture.color.a - Time.deltaTime * 1.5f;
 			this.guiTexture.color = boxColor;
-			float textAlpha = this.line1.guiText.color.a - Time.deltaTime * 3;
 			Color line1Color = this.line1.guiText.color;
-			line1Color.a = textAlpha;
+			line1Color.a = this.line1.guiText.color.a - Time.deltaTime * 3;
 			this.line1.guiText.color = line1Color;
-			float line1Alpha = this.line1.guiText.color.a;
 			Color line2Color = this.line2.guiText.color;
-			line2Color.a = line1Alpha;
+			line2Color.a = this.line1.guiText.color.a;
 			this.line2.guiText.color = line2Color;
 			// Only the box alpha is tested; text fades twice as fast, so it is already at or below
 			// zero by then. Reopening the lock here lets the next hint in.
@@ -96,13 +89,13 @@ public class tutorialManager : MonoBehaviour
 			{
 				yield return new WaitForSeconds(type.y);
 			}
-			int checkController = PlayerPrefs.GetInt("usingController");
+			int usingController = PlayerPrefs.GetInt("usingController");
 			if (type.x == 1)
 			{
 				// Hints 1, 5, 7 and 9 chain a follow-up hint (6, 8, 10 and 6 seconds later) so
 				// two-part instructions show in sequence.
 				this.prePrepTutorial(5);
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line1.guiText.text = "Press Y to open inventory";
 				}
@@ -115,7 +108,7 @@ public class tutorialManager : MonoBehaviour
 			if (type.x == 2)
 			{
 				this.line1.guiText.text = "To attack, move toward an";
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line2.guiText.text = "enemy and press the X Button.";
 				}
@@ -126,7 +119,7 @@ public class tutorialManager : MonoBehaviour
 			}
 			if (type.x == 3)
 			{
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line1.guiText.text = "Press down on controller to";
 				}
@@ -138,7 +131,7 @@ public class tutorialManager : MonoBehaviour
 			}
 			if (type.x == 4)
 			{
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line1.guiText.text = "Press down on controller to";
 				}
@@ -156,7 +149,7 @@ public class tutorialManager : MonoBehaviour
 			}
 			if (type.x == 6)
 			{
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line1.guiText.text = "Use bumpers to select items";
 				}
@@ -164,7 +157,7 @@ public class tutorialManager : MonoBehaviour
 				{
 					this.line1.guiText.text = "Press 1-6 to select items and";
 				}
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line2.guiText.text = "and powers. Press B to use.";
 				}
@@ -181,7 +174,7 @@ public class tutorialManager : MonoBehaviour
 			}
 			if (type.x == 8)
 			{
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line1.guiText.text = "Press down with controller next";
 				}
@@ -199,7 +192,7 @@ public class tutorialManager : MonoBehaviour
 			}
 			if (type.x == 10)
 			{
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line1.guiText.text = "Use bumpers to select powers,";
 				}
@@ -207,7 +200,7 @@ public class tutorialManager : MonoBehaviour
 				{
 					this.line1.guiText.text = "Press 1-6 to select powers,";
 				}
-				if (checkController == 1)
+				if (usingController == 1)
 				{
 					this.line2.guiText.text = "then Press B to use.";
 				}
