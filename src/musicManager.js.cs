@@ -75,14 +75,14 @@ public class musicManager : MonoBehaviour
 
     public virtual void playNewSong()
     {
-        int num = UnityEngine.Random.Range(0, songs.Length);
+        int songIndex = UnityEngine.Random.Range(0, songs.Length);
         // Picks again until the song differs from the current one. A single clip is allowed to
         // repeat.
-        if (songs[num] != currentSong || songs.Length == 1)
+        if (songs[songIndex] != currentSong || songs.Length == 1)
         {
-            print("Song Chosen: " + songs[num].name);
+            print("Song Chosen: " + songs[songIndex].name);
             counter = 0;
-            currentSong = songs[num];
+            currentSong = songs[songIndex];
             // For example, a 120 s clip with songDelay 8 triggers the next pick after 128 s.
             songLength = currentSong.length + songDelay;
             canPlay = true;
