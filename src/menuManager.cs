@@ -61,8 +61,7 @@ public class menuManager : MonoBehaviour {
 	/// </summary>
 	public void Start() {
 		//Set framerate
-		int fpsTarget = 60;
-		Application.targetFrameRate = fpsTarget;
+		Application.targetFrameRate = 60;
 		
 		//Start time in normal gameplay
 		Time.timeScale = 1.0f;
@@ -557,23 +556,23 @@ public class menuManager : MonoBehaviour {
 	/// From Continue, a slot with no play progress is treated like New Game. Both paths close the
 	/// slot list and open the mode choice for that slot.
 	/// </summary>
-	public void choseSlot(int num) {
+	public void choseSlot(int saveNum) {
 		
 		if(continueMode == true) {
 		
 			// A missing key reads as 0, so a slot that was never written counts as empty and goes
 			// to the mode choice instead of loading.
-			int saveCheck = PlayerPrefs.GetInt ("playerBlock"+num);
+			int saveCheck = PlayerPrefs.GetInt ("playerBlock"+saveNum);
 			
 			// Only a value above 0 loads. Both 0 and the -1 set by newGame lead to the mode
 			// choice, which starts a new game in that slot.
 			if(saveCheck > 0) {
 				
-				loadGame(num);
+				loadGame(saveNum);
 				
 			} else {
 				
-				chosenSlot = num;
+				chosenSlot = saveNum;
 				
 				choosingMode = true;
 				continueMode = false;
@@ -591,7 +590,7 @@ public class menuManager : MonoBehaviour {
 		
 		if(newGameMode == true) {
 		
-			chosenSlot = num;
+			chosenSlot = saveNum;
 			
 			choosingMode = true;
 			continueMode = false;
@@ -612,9 +611,9 @@ public class menuManager : MonoBehaviour {
 	/// saveNum tells the next scene which slot's keys to read. Both loading and starting set it
 	/// before the fade.
 	/// </summary>
-	public void loadGame(int num) {
+	public void loadGame(int saveNum) {
 		
-		PlayerPrefs.SetInt("saveNum", num);
+		PlayerPrefs.SetInt("saveNum", saveNum);
 		
 		fader.SendMessage("fadeToLoad", loadLevelName);
 		
@@ -625,27 +624,27 @@ public class menuManager : MonoBehaviour {
 	/// Every per-slot key has the slot number appended, so resetting one slot leaves the other two
 	/// slots untouched.
 	/// </summary>
-	public void newGame(int num) {
-		PlayerPrefs.SetInt("saveNum", num);
+	public void newGame(int saveNum) {
+		PlayerPrefs.SetInt("saveNum", saveNum);
 		
 		string filePath = Application.persistentDataPath;
-		string loadFileName = "SaveData"+num+".xml";
+		string loadFileName = "SaveData"+saveNum+".xml";
 			
 		// A missing file is first created as an empty file (an XmlDocument with no root element
 		// cannot be saved); the FileInfo below then deletes and rewrites it either way, so the
 		// slot file always ends up holding only the three starting entries.
-		if(File.Exists(Application.persistentDataPath + "/SaveData" + num + ".xml")) {
+		if(File.Exists(Application.persistentDataPath + "/SaveData" + saveNum + ".xml")) {
 		    print("file found");
 		} else {
 			print("file not found");
 			
-			File.WriteAllText(Application.persistentDataPath + "/SaveData" + num + ".xml", "");
+			File.WriteAllText(Application.persistentDataPath + "/SaveData" + saveNum + ".xml", "");
 		}
 		
 		StreamWriter sw = null;
-		FileInfo t = new FileInfo(filePath + "/" + loadFileName);
-		t.Delete();
-		sw = t.CreateText();
+		FileInfo saveFile = new FileInfo(filePath + "/" + loadFileName);
+		saveFile.Delete();
+		sw = saveFile.CreateText();
 		
 		// The new slot file starts with three entries placed 37 units apart on x (0, 37, 74). Each
 		// one is written as a line with an element named by its index.
@@ -671,102 +670,102 @@ public class menuManager : MonoBehaviour {
 		// A playerBlock value of -1 marks the slot as started but not yet saved in play. choseSlot
 		// loads a slot only when this value is above 0, so a fresh slot still leads to the mode
 		// choice from Continue.
-		PlayerPrefs.SetInt("playerBlock"+num, -1);
+		PlayerPrefs.SetInt("playerBlock"+saveNum, -1);
 		
-		PlayerPrefs.SetInt("health"+num, 10);
-		PlayerPrefs.SetFloat("hunger"+num, 10f);
-		PlayerPrefs.SetFloat("energy"+num, 10f);
-		PlayerPrefs.SetInt("experience"+num, 0);
+		PlayerPrefs.SetInt("health"+saveNum, 10);
+		PlayerPrefs.SetFloat("hunger"+saveNum, 10f);
+		PlayerPrefs.SetFloat("energy"+saveNum, 10f);
+		PlayerPrefs.SetInt("experience"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("currentBlock"+num, 0);
-		PlayerPrefs.SetInt("deerType"+num, 0);
-		PlayerPrefs.SetInt("questNum"+num, 0);
-		PlayerPrefs.SetInt("questStage"+num, 0);
-		PlayerPrefs.SetInt("lastKill"+num, 0);
+		PlayerPrefs.SetInt("currentBlock"+saveNum, 0);
+		PlayerPrefs.SetInt("deerType"+saveNum, 0);
+		PlayerPrefs.SetInt("questNum"+saveNum, 0);
+		PlayerPrefs.SetInt("questStage"+saveNum, 0);
+		PlayerPrefs.SetInt("lastKill"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("altarStage"+num, 0);
-		PlayerPrefs.SetInt("relicStage"+num, 0);
+		PlayerPrefs.SetInt("altarStage"+saveNum, 0);
+		PlayerPrefs.SetInt("relicStage"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("reincarnationType"+num, 0);
+		PlayerPrefs.SetInt("reincarnationType"+saveNum, 0);
 		
-		PlayerPrefs.SetString("lastWeatherUsed"+num, "");
-		PlayerPrefs.SetString("currentBiome"+num, "");
+		PlayerPrefs.SetString("lastWeatherUsed"+saveNum, "");
+		PlayerPrefs.SetString("currentBiome"+saveNum, "");
 		
-		PlayerPrefs.SetInt("biomeCount"+num, 0);
-		PlayerPrefs.SetInt("saveCount"+num, 0);
-		PlayerPrefs.SetInt("elderCount"+num, 0);
-		PlayerPrefs.SetInt("uncommonCount"+num, 0);
-		PlayerPrefs.SetInt("questCount"+num, 0);
-		PlayerPrefs.SetInt("altarCount"+num, 0);
+		PlayerPrefs.SetInt("biomeCount"+saveNum, 0);
+		PlayerPrefs.SetInt("saveCount"+saveNum, 0);
+		PlayerPrefs.SetInt("elderCount"+saveNum, 0);
+		PlayerPrefs.SetInt("uncommonCount"+saveNum, 0);
+		PlayerPrefs.SetInt("questCount"+saveNum, 0);
+		PlayerPrefs.SetInt("altarCount"+saveNum, 0);
 		
-		PlayerPrefs.SetFloat("lastPosX"+num, 0);
-		PlayerPrefs.SetFloat("lastPosY"+num, 0);
+		PlayerPrefs.SetFloat("lastPosX"+saveNum, 0);
+		PlayerPrefs.SetFloat("lastPosY"+saveNum, 0);
 		
-		PlayerPrefs.SetFloat("darkKarma"+num, 0f);
-		PlayerPrefs.SetFloat("lightKarma"+num, 0f);
-		PlayerPrefs.SetInt("darkPowerRank"+num, 0);
-		PlayerPrefs.SetInt("lightPowerRank"+num, 0);
-		PlayerPrefs.SetInt("powerLimit"+num, 0);
-		PlayerPrefs.SetInt("dashPower"+num, 0);
-		PlayerPrefs.SetInt("jumpPower"+num, 0);
-		PlayerPrefs.SetInt("razorPower"+num, 0);
-		PlayerPrefs.SetInt("antlerPower"+num, 0);
+		PlayerPrefs.SetFloat("darkKarma"+saveNum, 0f);
+		PlayerPrefs.SetFloat("lightKarma"+saveNum, 0f);
+		PlayerPrefs.SetInt("darkPowerRank"+saveNum, 0);
+		PlayerPrefs.SetInt("lightPowerRank"+saveNum, 0);
+		PlayerPrefs.SetInt("powerLimit"+saveNum, 0);
+		PlayerPrefs.SetInt("dashPower"+saveNum, 0);
+		PlayerPrefs.SetInt("jumpPower"+saveNum, 0);
+		PlayerPrefs.SetInt("razorPower"+saveNum, 0);
+		PlayerPrefs.SetInt("antlerPower"+saveNum, 0);
 		
-		PlayerPrefs.SetFloat("playerX"+num, 0);
-		PlayerPrefs.SetFloat("playerY"+num, 0);
+		PlayerPrefs.SetFloat("playerX"+saveNum, 0);
+		PlayerPrefs.SetFloat("playerY"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("days"+num, 0);
+		PlayerPrefs.SetInt("days"+saveNum, 0);
 		
-		PlayerPrefs.SetFloat("saveX"+num, 0);
-		PlayerPrefs.SetFloat("saveY"+num, 0);
-		PlayerPrefs.SetInt("saveBlock"+num, 0);
+		PlayerPrefs.SetFloat("saveX"+saveNum, 0);
+		PlayerPrefs.SetFloat("saveY"+saveNum, 0);
+		PlayerPrefs.SetInt("saveBlock"+saveNum, 0);
 		
-		PlayerPrefs.SetFloat("sunPos"+num, 0);
-		PlayerPrefs.SetFloat("sunGoTime"+num, 0);
-		PlayerPrefs.SetString("sunDay"+num, "");
-		PlayerPrefs.SetString("sunNight"+num, "");
+		PlayerPrefs.SetFloat("sunPos"+saveNum, 0);
+		PlayerPrefs.SetFloat("sunGoTime"+saveNum, 0);
+		PlayerPrefs.SetString("sunDay"+saveNum, "");
+		PlayerPrefs.SetString("sunNight"+saveNum, "");
 		
-		PlayerPrefs.SetFloat("moonPos"+num, 0);
-		PlayerPrefs.SetFloat("moonGoTime"+num, 0);
-		PlayerPrefs.SetString("moonDay"+num, "");
-		PlayerPrefs.SetString("moonNight"+num, "");
+		PlayerPrefs.SetFloat("moonPos"+saveNum, 0);
+		PlayerPrefs.SetFloat("moonGoTime"+saveNum, 0);
+		PlayerPrefs.SetString("moonDay"+saveNum, "");
+		PlayerPrefs.SetString("moonNight"+saveNum, "");
 		
-		PlayerPrefs.SetInt("firstBaby"+num, 0);
-		PlayerPrefs.SetInt("firstPower"+num, 0);
+		PlayerPrefs.SetInt("firstBaby"+saveNum, 0);
+		PlayerPrefs.SetInt("firstPower"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("gameFinished"+num, 0);
-		PlayerPrefs.SetInt("deerSaved"+num, 0);
+		PlayerPrefs.SetInt("gameFinished"+saveNum, 0);
+		PlayerPrefs.SetInt("deerSaved"+saveNum, 0);
 		// The loops reset fifteen inventory slots and six assign slots. Each key is built as
 		// "slot" + index + "Id" + slot number, so slot 2 of save 3 is "slot2Id3".
 		for (int i = 0; i < 15; i++) {
-			PlayerPrefs.SetInt("slot"+(i+1).ToString ()+"Id"+num, 0);
-			PlayerPrefs.SetInt("slot"+(i+1).ToString ()+"Amount"+num, 0);
+			PlayerPrefs.SetInt("slot"+(i+1).ToString ()+"Id"+saveNum, 0);
+			PlayerPrefs.SetInt("slot"+(i+1).ToString ()+"Amount"+saveNum, 0);
 		}
 		for (int i = 0; i < 6; i++) {
-			PlayerPrefs.SetInt("assign"+(i+1).ToString ()+"Id"+num, 0);
-			PlayerPrefs.SetInt("assign"+(i+1).ToString ()+"Amount"+num, 0);
+			PlayerPrefs.SetInt("assign"+(i+1).ToString ()+"Id"+saveNum, 0);
+			PlayerPrefs.SetInt("assign"+(i+1).ToString ()+"Amount"+saveNum, 0);
 		}
-		PlayerPrefs.SetFloat("startTime"+num, 0);
+		PlayerPrefs.SetFloat("startTime"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("rescueDeer"+num, 0);
-		PlayerPrefs.SetInt("isCarnivore"+num, 0);
-		PlayerPrefs.SetInt("luck"+num, 0);
+		PlayerPrefs.SetInt("rescueDeer"+saveNum, 0);
+		PlayerPrefs.SetInt("isCarnivore"+saveNum, 0);
+		PlayerPrefs.SetInt("luck"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("killedInSpikes"+num, 0);
-		PlayerPrefs.SetInt("lifeEssence"+num, 0);
-		PlayerPrefs.SetInt("lastKill"+num, 0);
+		PlayerPrefs.SetInt("killedInSpikes"+saveNum, 0);
+		PlayerPrefs.SetInt("lifeEssence"+saveNum, 0);
+		PlayerPrefs.SetInt("lastKill"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("isBeginning"+num, 0);
+		PlayerPrefs.SetInt("isBeginning"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("witchHazel"+num, 0);
-		PlayerPrefs.SetInt("congregation"+num, 0);
-		PlayerPrefs.SetInt("leapoffaith"+num, 0);
-		PlayerPrefs.SetInt("monocle"+num, 0);
-		PlayerPrefs.SetInt("risenSub"+num, 0);
-		PlayerPrefs.SetInt("skunksGone"+num, 0);
-		PlayerPrefs.SetInt("familyPicture"+num, 0);
+		PlayerPrefs.SetInt("witchHazel"+saveNum, 0);
+		PlayerPrefs.SetInt("congregation"+saveNum, 0);
+		PlayerPrefs.SetInt("leapoffaith"+saveNum, 0);
+		PlayerPrefs.SetInt("monocle"+saveNum, 0);
+		PlayerPrefs.SetInt("risenSub"+saveNum, 0);
+		PlayerPrefs.SetInt("skunksGone"+saveNum, 0);
+		PlayerPrefs.SetInt("familyPicture"+saveNum, 0);
 		
-		PlayerPrefs.SetInt("rescueDeer"+num, 0);
+		PlayerPrefs.SetInt("rescueDeer"+saveNum, 0);
 		
 		//Return settings var
 		PlayerPrefs.SetInt("shadowSet", shadowSettings);
