@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the summary for the save slot named "Save 1" to "Save 3"; any other name leaves saveType
+/// Shows the summary for the save slot named "Save 1" to "Save 3"; any other name leaves slotNum
 /// at 0.
 /// </summary>
 public class saveInfoManager : MonoBehaviour {
@@ -16,15 +16,15 @@ public class saveInfoManager : MonoBehaviour {
 	public GUIText newInfo1;
 	public GUIText newInfo2;
 	public GUIText warningInfo;
-	int saveType;
+	int slotNum;
 	
 	void Start () {
 		if(transform.name == "Save 1")
-			saveType = 1;
+			slotNum = 1;
 		if(transform.name == "Save 2")
-			saveType = 2;
+			slotNum = 2;
 		if(transform.name == "Save 3")
-			saveType = 3;
+			slotNum = 3;
 					
 		turnOffSlot();
 	}
@@ -74,7 +74,7 @@ public class saveInfoManager : MonoBehaviour {
 	}
 	
 	public void updateInfo(){
-		int gameDay = PlayerPrefs.GetInt("playerBlock" + saveType);		
+		int playerBlock = PlayerPrefs.GetInt("playerBlock" + slotNum);		
 		int growthStage;
 		float qNum;
 		float progress;
@@ -82,9 +82,9 @@ public class saveInfoManager : MonoBehaviour {
 		int days;
 		int passive;
 		// A playerBlock of 0 or -1 means the slot holds no game and is shown as Empty.
-		if(gameDay != 0 && gameDay != -1){
+		if(playerBlock != 0 && playerBlock != -1){
 			saveNum.text = transform.name;
-			growthStage = PlayerPrefs.GetInt("deerType" + saveType);
+			growthStage = PlayerPrefs.GetInt("deerType" + slotNum);
 			if(growthStage == 0)
 				growthText.text = "Fawn";
 			if(growthStage == 1)
@@ -101,10 +101,10 @@ public class saveInfoManager : MonoBehaviour {
 			// stage 0 to 5.
 			deerImage.texture = deerTextures[growthStage];
 			// Quests are counted from 1, so one is taken off and the result kept at 0 or above.
-			qNum = PlayerPrefs.GetInt("questNum" + saveType) - 1;
+			qNum = PlayerPrefs.GetInt("questNum" + slotNum) - 1;
 			if(qNum < 0)
 				qNum = 0;
-			finished = PlayerPrefs.GetInt("gameFinished" + saveType);
+			finished = PlayerPrefs.GetInt("gameFinished" + slotNum);
 			if(finished == 0){
 				// Progress is out of 13; qNum is a float, so this isn't integer division. For
 				// example questNum 8 gives 7 / 13 = 53.8, shown as 54%.
@@ -113,12 +113,12 @@ public class saveInfoManager : MonoBehaviour {
 			}						
 			else
 				progressText.text = "100% Complete";
-			days = PlayerPrefs.GetInt("days" + saveType);
+			days = PlayerPrefs.GetInt("days" + slotNum);
 			if(days == 1)
 				dayText.text = (days) + " Day";
 			else
 				dayText.text = (days) + " Days";
-			passive = PlayerPrefs.GetInt("gameMode" + saveType);
+			passive = PlayerPrefs.GetInt("gameMode" + slotNum);
 			if(passive == 0)
 				gameTypeText.text = "Normal Mode";
 			if(passive == 1)
