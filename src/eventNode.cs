@@ -12,8 +12,8 @@ public class eventNode : MonoBehaviour {
 	/// <summary>
 	/// Set by eventManager's Start, and must be set before any trigger enters.
 	/// </summary>
-	void eventObject(GameObject obj) {
-		eventTarget = obj;
+	void eventObject(GameObject manager) {
+		eventTarget = manager;
 	}	
 	
 	void OnTriggerEnter(Collider other) {
