@@ -40,8 +40,8 @@ public class witchOneBehavior : MonoBehaviour
 	{
 		saveNum = PlayerPrefs.GetInt("saveNum");
 		origX = transform.localScale.x;
-		int checkQuestNum = PlayerPrefs.GetInt((string)("questNum" + saveNum));
-		int checkQuestStage = PlayerPrefs.GetInt((string)("questStage" + saveNum));
+		int checkQuestNum = PlayerPrefs.GetInt("questNum" + saveNum);
+		int checkQuestStage = PlayerPrefs.GetInt("questStage" + saveNum);
 		// A saved quest past this stage, or a later quest, means this encounter is finished, so
 		// talking is disabled and the key removed.
 		if (((checkQuestNum == questId) && (checkQuestStage > questStage)))
@@ -217,8 +217,7 @@ public class witchOneBehavior : MonoBehaviour
 		{
 			Instantiate(itemParticle, transform.position, Quaternion.Euler(0, 0, 0));
 		}
-		GameObject tempObject;
-		tempObject = (GameObject)Instantiate(rewardObject, transform.position, Quaternion.Euler(0, 0, 0));
+		Instantiate(rewardObject, transform.position, Quaternion.Euler(0, 0, 0));
 	}
 
 	public void cutShort()
