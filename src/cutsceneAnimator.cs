@@ -29,7 +29,7 @@ public class cutsceneAnimator : MonoBehaviour
 			BroadcastMessage("turnOffLoop");
 			canAnimate = true;
 		}
-		print((string)(animationName + " started"));
+		print(animationName + " started");
 	}
 
 	public void Update()
