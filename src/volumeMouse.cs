@@ -34,19 +34,18 @@ public class volumeMouse : MonoBehaviour
 		{
 			// The mouse x is divided by screen width to match the 0 to 1 range of the knob's
 			// position.
-			float mouseX = Input.mousePosition.x / (float)Screen.width;
 			Vector3 position = this.transform.position;
-			position.x = mouseX;
+			position.x = Input.mousePosition.x / Screen.width;
 			this.transform.position = position;
 			// Clamped to the 0.3875 to 0.6125 track; on a 1000 px wide screen that is pixels 387.5
 			// to 612.5.
-			if (Input.mousePosition.x / (float)Screen.width < 0.3875f)
+			if (Input.mousePosition.x / Screen.width < 0.3875f)
 			{
 				position = this.transform.position;
 				position.x = 0.3875f;
 				this.transform.position = position;
 			}
-			if (Input.mousePosition.x / (float)Screen.width > 0.6125f)
+			if (Input.mousePosition.x / Screen.width > 0.6125f)
 			{
 				position = this.transform.position;
 				position.x = 0.6125f;
