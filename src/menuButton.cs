@@ -30,7 +30,7 @@ public class menuButton : MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		base.guiTexture.color = new Vector4(0.25f, 0.25f, 0.25f, 1f);
+		guiTexture.color = new Vector4(0.25f, 0.25f, 0.25f, 1f);
 	}
 
 	public virtual void Update()
@@ -39,7 +39,7 @@ public class menuButton : MonoBehaviour
 		// over this button.
 		if (Input.GetMouseButtonUp(0))
 		{
-			base.guiTexture.color = new Vector4(0.5f, 0.5f, 0.5f, 1f);
+			guiTexture.color = new Vector4(0.5f, 0.5f, 0.5f, 1f);
 			if (over)
 			{
 				if (continueButton)
