@@ -40,13 +40,11 @@ public class dialogueManager : MonoBehaviour {
 		downArrow.enabled = false;
 		okButton.enabled = false;
 	
-		float tempAlpha = 0.0f;
 		Color tempColor = guiTexture.color;
-		tempColor.a = tempAlpha;
+		tempColor.a = 0.0f;
 		guiTexture.color = tempColor;
-		tempAlpha = 0;
 		Color tempColor2 = dialogueText.color;
-		tempColor2.a = tempAlpha;
+		tempColor2.a = 0;
 		dialogueText.color = tempColor2;
 		
 		tutBox = GameObject.Find("tutorialBox");
@@ -95,22 +93,18 @@ public class dialogueManager : MonoBehaviour {
 			// The box fades up to 0.5 alpha while the text fades at double that rate, so both
 			// reach full target together, e.g. box 0.3 gives text 0.6.
 			if (!(guiTexture.color.a > 0.5f)){
-				float tempAlpha = guiTexture.color.a + Time.deltaTime;
 				Color tempColor = guiTexture.color;
-				tempColor.a = tempAlpha;
+				tempColor.a = guiTexture.color.a + Time.deltaTime;
 				guiTexture.color = tempColor;
-				float tempAlpha2 = guiTexture.color.a * 2;
 				Color tempColor2 = dialogueText.color;
-				tempColor2.a = tempAlpha2;
+				tempColor2.a = guiTexture.color.a * 2;
 				dialogueText.color = tempColor2;
 				if (guiTexture.color.a >= 0.5f){
-					float tempAlpha3 = 0.5f;
 					Color tempColor3 = guiTexture.color;
-					tempColor3.a = tempAlpha3;
+					tempColor3.a = 0.5f;
 					guiTexture.color = tempColor3;
-					float tempAlpha4 = 1f;
 					Color tempColor4 = dialogueText.color;
-					tempColor4.a = tempAlpha4;
+					tempColor4.a = 1f;
 					dialogueText.color = tempColor4;
 					fadeIn = false;
 				}
@@ -121,22 +115,18 @@ public class dialogueManager : MonoBehaviour {
 			// Fading out mirrors fading in; the text alpha stays at twice the box alpha until both
 			// are clamped to 0.
 			if (!(guiTexture.color.a < 0)){
-				float tempAlpha5 = guiTexture.color.a - Time.deltaTime;
 				Color tempColor5 = guiTexture.color;
-				tempColor5.a = tempAlpha5;
+				tempColor5.a = guiTexture.color.a - Time.deltaTime;
 				guiTexture.color = tempColor5;
-				float tempAlpha6 = guiTexture.color.a * 2;
 				Color tempColor6 = dialogueText.color;
-				tempColor6.a = tempAlpha6;
+				tempColor6.a = guiTexture.color.a * 2;
 				dialogueText.color = tempColor6;
 				if (guiTexture.color.a <= 0){
-					float tempAlpha7 = 0.0f;
 					Color tempColor7 = guiTexture.color;
-					tempColor7.a = tempAlpha7;
+					tempColor7.a = 0.0f;
 					guiTexture.color = tempColor7;
-					float tempAlpha8 = 0.0f;
 					Color tempColor8 = dialogueText.color;
-					tempColor8.a = tempAlpha8;
+					tempColor8.a = 0.0f;
 					dialogueText.color = tempColor8;
 					fadeOut = false;
 				}
@@ -207,10 +197,10 @@ public class dialogueManager : MonoBehaviour {
 					isTalking = false;
 					fadeOut = true;
 					fadeIn = false;
-					GameObject player2 = GameObject.FindGameObjectWithTag("Player");
-					if (player2 == null)
-						player2 = GameObject.FindGameObjectWithTag("invisible");
-					player2.SendMessage("stoppedTalking", SendMessageOptions.DontRequireReceiver);
+					GameObject player = GameObject.FindGameObjectWithTag("Player");
+					if (player == null)
+						player = GameObject.FindGameObjectWithTag("invisible");
+					player.SendMessage("stoppedTalking", SendMessageOptions.DontRequireReceiver);
 					if (finishedTarget != null)
 						finishedTarget.SendMessage("cutShort", SendMessageOptions.DontRequireReceiver);
 					savePosition();
