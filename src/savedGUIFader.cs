@@ -12,14 +12,12 @@ public class savedGUIFader : MonoBehaviour {
 	bool inProgress;
 	
 	void Start(){
-		float saveAlpha = 0;
 		Color saveColor = guiText.color;
-		saveColor.a = saveAlpha;
+		saveColor.a = 0;
 		guiText.color = saveColor;
 		
-		float blackAlpha = 0;
 		Color blackColor = blackText.color;
-		blackColor.a = blackAlpha;
+		blackColor.a = 0;
 		blackText.color = blackColor;
 	}
 	
@@ -27,16 +25,14 @@ public class savedGUIFader : MonoBehaviour {
 			if(fadeIn){
 				// At two alpha units per second, the fade in and the fade out each take about half
 				// a second.
-				float saveAlpha = guiText.color.a + Time.deltaTime*2;
 				Color saveColor = guiText.color;
-				saveColor.a = saveAlpha;
+				saveColor.a = guiText.color.a + Time.deltaTime*2;
 				guiText.color = saveColor;
 				
 				// The backing text runs at twice the main alpha, so it reaches full opacity
 				// halfway through the fade in.
-				float blackAlpha = guiText.color.a * 2;
 				Color blackColor = blackText.guiText.color;
-				blackColor.a = blackAlpha;
+				blackColor.a = guiText.color.a * 2;
 				blackText.guiText.color = blackColor;
 				
 				if(guiText.color.a >= 1){
@@ -45,14 +41,12 @@ public class savedGUIFader : MonoBehaviour {
 				}
 			}
 			if(fadeOut){
-				float saveAlpha = guiText.color.a - Time.deltaTime*2;
 				Color saveColor = guiText.color;
-				saveColor.a = saveAlpha;
+				saveColor.a = guiText.color.a - Time.deltaTime*2;
 				guiText.color = saveColor;
 				
-				float blackAlpha = guiText.color.a * 2;
 				Color blackColor = blackText.guiText.color;
-				blackColor.a = blackAlpha;
+				blackColor.a = guiText.color.a * 2;
 				blackText.guiText.color = blackColor;
 				
 				if(guiText.color.a <= 0){
