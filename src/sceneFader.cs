@@ -26,18 +26,16 @@ public class sceneFader : MonoBehaviour {
 			if(fadingOut){
 				// Clearing it takes 5 seconds from full alpha. The fade out to another scene stops
 				// at 0.5 alpha, which at 1/9 per second from 0 is about 4.5 seconds.
-				float alpha = guiTexture.color.a - Time.deltaTime/5;
 				Color alphaColor = guiTexture.color;
-				alphaColor.a = alpha;
+				alphaColor.a = guiTexture.color.a - Time.deltaTime/5;
 				guiTexture.color = alphaColor;
 				
 				if(guiTexture.color.a <= 0)
 					fadingOut = false;
 			}
 			if(fadingIn){
-				float alpha = guiTexture.color.a + Time.deltaTime/9;
 				Color alphaColor = guiTexture.color;
-				alphaColor.a = alpha;
+				alphaColor.a = guiTexture.color.a + Time.deltaTime/9;
 				guiTexture.color = alphaColor;
 				
 				if(guiTexture.color.a >= 0.5f){
