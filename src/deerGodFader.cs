@@ -15,9 +15,8 @@ public class deerGodFader : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Time.timeScale = 1;
-		var a = 0.5f;
 		Color fadeColor = guiTexture.color;
-		fadeColor.a = a;
+		fadeColor.a = 0.5f;
 		guiTexture.color = fadeColor;
 	}
 	
@@ -26,9 +25,8 @@ public class deerGodFader : MonoBehaviour {
 	
 		if(fadeIn)
 		{
-			var a = guiTexture.color.a - (Time.deltaTime/5);
 			Color fadeColor = guiTexture.color;
-			fadeColor.a = a;
+			fadeColor.a = guiTexture.color.a - (Time.deltaTime/5);
 			guiTexture.color = fadeColor;
 			
 			if(guiTexture.color.a <= 0)
@@ -40,9 +38,8 @@ public class deerGodFader : MonoBehaviour {
 		
 		if(fadeOut)
 		{
-			var x = guiTexture.color.a + (Time.deltaTime/5);
 			Color fadeColor = guiTexture.color;
-			fadeColor.a = x;
+			fadeColor.a = guiTexture.color.a + (Time.deltaTime/5);
 			guiTexture.color = fadeColor;
 			
 			if(guiTexture.color.a >= 0.5f)
