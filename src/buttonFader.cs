@@ -17,9 +17,8 @@ public class buttonFader : MonoBehaviour {
 	void  Update (){
 		if(guiTexture.color.a > minimum)
 		{
-			var a = guiTexture.color.a - (Time.deltaTime);
 			Color fadeColor = guiTexture.color;
-			fadeColor.a = a;
+			fadeColor.a = guiTexture.color.a - (Time.deltaTime);
 			guiTexture.color = fadeColor;
 		}
 	}
