@@ -16,17 +16,14 @@ private bool fadeOut;
 	/// Starts fully transparent so nothing flashes before startDelay ends.
 	/// </summary>
 	public IEnumerator  Start (){
-	float alpha;
 	Color c;
 	if(isText==false){
-		alpha=0;
 		c=this.guiTexture.color;
-		c.a = alpha;
+		c.a = 0;
 		this.guiTexture.color=c;
 	}else{
-		alpha=0;
 		c=this.guiText.color;
-		c.a=alpha;
+		c.a=0;
 		this.guiText.color=c;
 	}
 	
@@ -35,14 +32,12 @@ private bool fadeOut;
 }
 	
 	public void  Update (){
-	float f;
 	if(fadeIn){
 		if(isText==false){
 			// Alpha rises by fadeSpeed/2 per second; at fadeSpeed 1 text takes 2 seconds to reach
 			// 1.
-			f=this.guiTexture.color.a+Time.deltaTime/2*fadeSpeed;
 			var col1=this.guiTexture.color;
-			col1.a=f;
+			col1.a=this.guiTexture.color.a+Time.deltaTime/2*fadeSpeed;
 			this.guiTexture.color=col1;
 			// Textures stop fading in at half opacity, text at full opacity.
 			if(this.guiTexture.color.a>=.5){
@@ -50,9 +45,8 @@ private bool fadeOut;
 				StartCoroutine("doFadeOut");
 			}
 		}else{
-			f=this.guiText.color.a+Time.deltaTime/2*fadeSpeed;
 			var col2=this.guiText.color;
-			col2.a=f;
+			col2.a=this.guiText.color.a+Time.deltaTime/2*fadeSpeed;
 			this.guiText.color=col2;
 			if(this.guiText.color.a>=1){
 				fadeIn=false;
@@ -62,9 +56,8 @@ private bool fadeOut;
 	}
 	if(fadeOut){
 		if(isText==false){
-			f=this.guiTexture.color.a-Time.deltaTime/2*fadeSpeed;
 			var col1=this.guiTexture.color;
-			col1.a=f;
+			col1.a=this.guiTexture.color.a-Time.deltaTime/2*fadeSpeed;
 			this.guiTexture.color=col1;
 			if(this.guiTexture.color.a<=0){
 				fadeOut=false;
@@ -72,9 +65,8 @@ private bool fadeOut;
 				Destroy(this.gameObject);
 			}
 		}else{
-			f=this.guiText.color.a-Time.deltaTime/2*fadeSpeed;
 			var col2=this.guiText.color;
-			col2.a=f;
+			col2.a=this.guiText.color.a-Time.deltaTime/2*fadeSpeed;
 			this.guiText.color=col2;
 			if(this.guiText.color.a<=0){
 				fadeOut=false;
