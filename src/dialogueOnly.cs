@@ -74,15 +74,13 @@ public class dialogueOnly : MonoBehaviour {
 		if (target != null){
 			// Mirrors the sprite so the NPC faces the player; a positive origX means facing right.
 			if (!(target.transform.position.x >= transform.position.x)){
-				float tempScale = -origX;
 				Vector3 tempNewScale = transform.localScale;
-				tempNewScale.x = tempScale;
+				tempNewScale.x = -origX;
 				transform.localScale = tempNewScale;
 			}
 			else{
-				float tempScale2 = origX;
 				Vector3 tempNewScale2 = transform.localScale;
-				tempNewScale2.x = tempScale2;
+				tempNewScale2.x = origX;
 				transform.localScale = tempNewScale2;
 			}
 		}
