@@ -53,9 +53,8 @@ private bool churchRun;
 			// Only walks left toward a target that is on its left; a target on its right never
 			// makes it walk.
 			if (transform.position.x > target.transform.position.x){
-				float tempScale = -origX;
 				Vector3 tempNewScale = transform.localScale;
-				tempNewScale.x = tempScale;
+				tempNewScale.x = -origX;
 				transform.localScale = tempNewScale;
 				xMove = -speed;
 			}
