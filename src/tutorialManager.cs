@@ -51,7 +51,7 @@ public class tutorialManager : MonoBehaviour
 			if (this.guiTexture.color.a >= 0.5f)
 			{
 				this.fadeIn = false;
-				this.StartCoroutine_Auto(this.setFadeOut());
+				this.StartCoroutine(this.setFadeOut());
 			}
 		}
 		if (this.fadeOut)
@@ -217,7 +217,6 @@ public class tutorialManager : MonoBehaviour
 			// Set even when x matches no case, so an unknown type re-shows the previous text.
 			this.fadeIn = true;
 		}
-		yield break;
 	}
 
 	public virtual IEnumerator setFadeOut()
@@ -225,7 +224,6 @@ public class tutorialManager : MonoBehaviour
 		// Hold time at peak alpha before fading out.
 		yield return new WaitForSeconds(5f);
 		this.fadeOut = true;
-		yield break;
 	}
 
 	/// <summary>
@@ -250,7 +248,7 @@ public class tutorialManager : MonoBehaviour
 
 	public virtual void prePrepTutorial(int type)
 	{
-		this.StartCoroutine_Auto(this.prepPostTutorial(type));
+		this.StartCoroutine(this.prepPostTutorial(type));
 	}
 
 	public virtual IEnumerator prepPostTutorial(int type)
@@ -258,7 +256,6 @@ public class tutorialManager : MonoBehaviour
 		// Six seconds covers the first hint: about 0.33 s fade-in, 5 s hold and 0.33 s fade-out,
 		// so canFade is open again when the follow-up arrives.
 		yield return new WaitForSeconds(6f);
-		this.StartCoroutine_Auto(this.setTutorial(new Vector2(type, 0)));
-		yield break;
+		this.StartCoroutine(this.setTutorial(new Vector2(type, 0)));
 	}
 }
