@@ -55,7 +55,7 @@ public class blockId : MonoBehaviour
 		if (playerBlock - this.id > 3 || playerBlock - this.id < -3)
 		{
 			this.generator.BroadcastMessage("removeBlockId", this.id, SendMessageOptions.DontRequireReceiver);
-			UnityEngine.Object.Destroy(this.gameObject);
+			Destroy(this.gameObject);
 		}
 	}
 
@@ -73,8 +73,8 @@ public class blockId : MonoBehaviour
 	{
 		if (tempId == this.id)
 		{
-			GameObject gameObject = GameObject.Find("Generators");
-			gameObject.BroadcastMessage("matchedId", this.transform.position, SendMessageOptions.DontRequireReceiver);
+			GameObject generators = GameObject.Find("Generators");
+			generators.BroadcastMessage("matchedId", this.transform.position, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -62,7 +62,7 @@ public class contentSpawner : MonoBehaviour
 					int randFood = UnityEngine.Random.Range(0, this.food.Length);
 					// Food and loot are parented to the block so they go when it is destroyed;
 					// enemies are left at the scene root.
-					GameObject foodPrefab = (GameObject)UnityEngine.Object.Instantiate(this.food[randFood], children[i].transform.position, Quaternion.Euler(0, 0, 0));
+					GameObject foodPrefab = (GameObject)Instantiate(this.food[randFood], children[i].transform.position, Quaternion.Euler(0, 0, 0));
 					foodPrefab.transform.parent = this.transform;
 					// Marks spawns in a block that was already visited.
 					if (this.sendUsedMessages)
@@ -82,7 +82,7 @@ public class contentSpawner : MonoBehaviour
 				if (randFoodRange2 < this.food2Chance)
 				{
 					int randFood2 = UnityEngine.Random.Range(0, this.food2.Length);
-					GameObject foodPrefab2 = (GameObject)UnityEngine.Object.Instantiate(this.food2[randFood2], children[i].transform.position, Quaternion.Euler(0, 0, 0));
+					GameObject foodPrefab2 = (GameObject)Instantiate(this.food2[randFood2], children[i].transform.position, Quaternion.Euler(0, 0, 0));
 					foodPrefab2.transform.parent = this.transform;
 					if (this.sendUsedMessages)
 					{
@@ -99,7 +99,7 @@ public class contentSpawner : MonoBehaviour
 				if (randEnemyRange < this.enemyChance)
 				{
 					int randEnemy = UnityEngine.Random.Range(0, this.enemies.Length);
-					GameObject enemyPrefab = (GameObject)UnityEngine.Object.Instantiate(this.enemies[randEnemy], children[i].transform.position, Quaternion.Euler(0, 0, 0));
+					GameObject enemyPrefab = (GameObject)Instantiate(this.enemies[randEnemy], children[i].transform.position, Quaternion.Euler(0, 0, 0));
 					if (this.sendUsedMessages)
 					{
 						enemyPrefab.BroadcastMessage("alreadyUsed", SendMessageOptions.DontRequireReceiver);
@@ -114,7 +114,7 @@ public class contentSpawner : MonoBehaviour
 				if (randEnemyRange2 < this.enemy2Chance)
 				{
 					int randEnemy2 = UnityEngine.Random.Range(0, this.enemies2.Length);
-					GameObject enemyPrefab2 = (GameObject)UnityEngine.Object.Instantiate(this.enemies2[randEnemy2], children[i].transform.position, Quaternion.Euler(0, 0, 0));
+					GameObject enemyPrefab2 = (GameObject)Instantiate(this.enemies2[randEnemy2], children[i].transform.position, Quaternion.Euler(0, 0, 0));
 					if (this.sendUsedMessages)
 					{
 						enemyPrefab2.BroadcastMessage("alreadyUsed", SendMessageOptions.DontRequireReceiver);
@@ -129,7 +129,7 @@ public class contentSpawner : MonoBehaviour
 				if (randContainerRange < this.containerChance)
 				{
 					int randContainer = UnityEngine.Random.Range(0, this.lootContainers.Length);
-					GameObject containerPrefab = (GameObject)UnityEngine.Object.Instantiate(this.lootContainers[randContainer], children[i].transform.position, Quaternion.Euler(0, 0, 0));
+					GameObject containerPrefab = (GameObject)Instantiate(this.lootContainers[randContainer], children[i].transform.position, Quaternion.Euler(0, 0, 0));
 					containerPrefab.transform.parent = this.transform;
 					if (this.sendUsedMessages)
 					{

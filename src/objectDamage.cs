@@ -31,7 +31,7 @@ public class objectDamage : MonoBehaviour
 		if (!(counter <= 0.25f) && other.name != "aggroCollider" && !other.collider.isTrigger && (other.tag == "Enemy" || other.tag == "Player" || other.tag == "invisible"))
 		{
 			counter = 0;
-			if ((bool)transform.parent)
+			if (transform.parent)
 			{
 				// A projectile never hurts an object with the same name as its parent; a
 				// projectile with no parent hurts any tagged target.
@@ -51,11 +51,11 @@ public class objectDamage : MonoBehaviour
 			// Only tagged objects can reach here, so this "Untagged" check always passes.
 			if (destroyOnTouch && other.tag != "Untagged")
 			{
-				if ((bool)bloodAnimation)
+				if (bloodAnimation)
 				{
-					UnityEngine.Object.Instantiate(bloodAnimation, transform.position, Quaternion.Euler(0, 0, 0));
+					Instantiate(bloodAnimation, transform.position, Quaternion.Euler(0, 0, 0));
 				}
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
