@@ -21,11 +21,11 @@ public class deerStatue : MonoBehaviour
 	public void Start()
 	{
 		saveNum = PlayerPrefs.GetInt("saveNum");
-		int playerStatuePower = PlayerPrefs.GetInt((string)("darkPowerRank" + saveNum));
-		int playerLightPower = PlayerPrefs.GetInt((string)("lightPowerRank" + saveNum));
+		int playerDarkPower = PlayerPrefs.GetInt("darkPowerRank" + saveNum);
+		int playerLightPower = PlayerPrefs.GetInt("lightPowerRank" + saveNum);
 		// A statue is spent if the saved rank already reaches its power; dark powers rank 1 to 5
 		// and light powers rank 1 to 5.
-		if ((((((((((((statuePower == "fire") && (playerStatuePower >= 1)) || ((statuePower == "ice") && (playerStatuePower >= 2))) || ((statuePower == "hailstorm") && (playerStatuePower >= 3))) || ((statuePower == "fireshield") && (playerStatuePower >= 4))) || ((statuePower == "lightning") && (playerStatuePower >= 5))) || ((statuePower == "light") && (playerLightPower >= 1))) || ((statuePower == "vine") && (playerLightPower >= 2))) || ((statuePower == "teleport") && (playerLightPower >= 3))) || ((statuePower == "divine") && (playerLightPower >= 4))) || ((statuePower == "tame") && (playerLightPower >= 5))))
+		if ((((((((((((statuePower == "fire") && (playerDarkPower >= 1)) || ((statuePower == "ice") && (playerDarkPower >= 2))) || ((statuePower == "hailstorm") && (playerDarkPower >= 3))) || ((statuePower == "fireshield") && (playerDarkPower >= 4))) || ((statuePower == "lightning") && (playerDarkPower >= 5))) || ((statuePower == "light") && (playerLightPower >= 1))) || ((statuePower == "vine") && (playerLightPower >= 2))) || ((statuePower == "teleport") && (playerLightPower >= 3))) || ((statuePower == "divine") && (playerLightPower >= 4))) || ((statuePower == "tame") && (playerLightPower >= 5))))
 		{
 			canUse = false;
 		}
@@ -92,13 +92,13 @@ public class deerStatue : MonoBehaviour
 		if ((statuePower != null))
 		{
 			int rankUp = 0;
-			int currentPower = PlayerPrefs.GetInt((string)("darkPowerRank" + saveNum));
-			int currentLightPower = PlayerPrefs.GetInt((string)("lightPowerRank" + saveNum));
+			int currentDarkPower = PlayerPrefs.GetInt("darkPowerRank" + saveNum);
+			int currentLightPower = PlayerPrefs.GetInt("lightPowerRank" + saveNum);
 			// With no power of either kind, the first-power tutorial is shown once and flagged in
 			// saved data.
-			if (((currentPower == 0) && (currentLightPower == 0)))
+			if (((currentDarkPower == 0) && (currentLightPower == 0)))
 			{
-				int tutFirstPower = PlayerPrefs.GetInt((string)("firstPower" + saveNum));
+				int tutFirstPower = PlayerPrefs.GetInt("firstPower" + saveNum);
 				if ((tutFirstPower == 0))
 				{
 					GameObject tutorialBox;
@@ -106,7 +106,7 @@ public class deerStatue : MonoBehaviour
 					if ((tutorialBox != null))
 					{
 						tutorialBox.BroadcastMessage("setTutorial", new Vector2(9, 4), SendMessageOptions.DontRequireReceiver);
-						PlayerPrefs.SetInt((string)("firstPower" + saveNum), 1);
+						PlayerPrefs.SetInt("firstPower" + saveNum, 1);
 					}
 				}
 			}
@@ -115,77 +115,77 @@ public class deerStatue : MonoBehaviour
 			if ((statuePower == "fire"))
 			{
 				rankUp = 1;
-				PlayerPrefs.SetInt((string)("darkPowerRank" + saveNum), 1);
+				PlayerPrefs.SetInt("darkPowerRank" + saveNum, 1);
 				print("got fire");
 			}
 			if ((statuePower == "ice"))
 			{
 				rankUp = 2;
-				PlayerPrefs.SetInt((string)("darkPowerRank" + saveNum), 2);
+				PlayerPrefs.SetInt("darkPowerRank" + saveNum, 2);
 				print("got ice");
 			}
 			if ((statuePower == "hailstorm"))
 			{
 				rankUp = 3;
-				PlayerPrefs.SetInt((string)("darkPowerRank" + saveNum), 3);
+				PlayerPrefs.SetInt("darkPowerRank" + saveNum, 3);
 				print("got hail");
 			}
 			if ((statuePower == "fireshield"))
 			{
 				rankUp = 4;
-				PlayerPrefs.SetInt((string)("darkPowerRank" + saveNum), 4);
+				PlayerPrefs.SetInt("darkPowerRank" + saveNum, 4);
 				print("got shield");
 			}
 			if ((statuePower == "lightning"))
 			{
 				rankUp = 5;
-				PlayerPrefs.SetInt((string)("darkPowerRank" + saveNum), 5);
+				PlayerPrefs.SetInt("darkPowerRank" + saveNum, 5);
 				print("got lightning");
 			}
 			if ((statuePower == "light"))
 			{
 				rankUp = 6;
-				PlayerPrefs.SetInt((string)("lightPowerRank" + saveNum), 1);
+				PlayerPrefs.SetInt("lightPowerRank" + saveNum, 1);
 				print("got light");
 			}
 			if ((statuePower == "vine"))
 			{
 				rankUp = 7;
-				PlayerPrefs.SetInt((string)("lightPowerRank" + saveNum), 2);
+				PlayerPrefs.SetInt("lightPowerRank" + saveNum, 2);
 				print("got vine");
 			}
 			if ((statuePower == "teleport"))
 			{
 				rankUp = 8;
-				PlayerPrefs.SetInt((string)("lightPowerRank" + saveNum), 3);
+				PlayerPrefs.SetInt("lightPowerRank" + saveNum, 3);
 				print("got teleport");
 			}
 			if ((statuePower == "divine"))
 			{
 				rankUp = 9;
-				PlayerPrefs.SetInt((string)("lightPowerRank" + saveNum), 4);
+				PlayerPrefs.SetInt("lightPowerRank" + saveNum, 4);
 				print("got divine");
 			}
 			if ((statuePower == "tame"))
 			{
 				rankUp = 10;
-				PlayerPrefs.SetInt((string)("lightPowerRank" + saveNum), 5);
+				PlayerPrefs.SetInt("lightPowerRank" + saveNum, 5);
 				print("got tame");
 			}
 			GameObject powerGui;
 			// An unrecognised statuePower leaves rankUp 0 and sends icon -1.
 			powerGui = (GameObject)Instantiate(addPowerGUI, new Vector3(0.5f, 0.15f, 0), Quaternion.Euler(0, 0, 0));
 			powerGui.SendMessage("updateIcon", (rankUp - 1), SendMessageOptions.DontRequireReceiver);
-			int getMode = PlayerPrefs.GetInt((string)("gameMode" + saveNum));
+			int gameMode = PlayerPrefs.GetInt("gameMode" + saveNum);
 			// In game mode 1 the current player position becomes the save point.
-			if ((getMode == 1))
+			if ((gameMode == 1))
 			{
-				PlayerPrefs.SetFloat((string)("saveX" + saveNum), PlayerPrefs.GetFloat((string)("playerX" + saveNum)));
-				PlayerPrefs.SetFloat((string)("saveY" + saveNum), PlayerPrefs.GetFloat((string)("playerY" + saveNum)));
-				PlayerPrefs.SetInt((string)("saveBlock" + saveNum), PlayerPrefs.GetInt((string)("playerBlock" + saveNum)));
-				GameObject save;
-				save = GameObject.Find("GUI");
-				save.BroadcastMessage("savedGameFade", SendMessageOptions.DontRequireReceiver);
+				PlayerPrefs.SetFloat("saveX" + saveNum, PlayerPrefs.GetFloat("playerX" + saveNum));
+				PlayerPrefs.SetFloat("saveY" + saveNum, PlayerPrefs.GetFloat("playerY" + saveNum));
+				PlayerPrefs.SetInt("saveBlock" + saveNum, PlayerPrefs.GetInt("playerBlock" + saveNum));
+				GameObject gui;
+				gui = GameObject.Find("GUI");
+				gui.BroadcastMessage("savedGameFade", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
