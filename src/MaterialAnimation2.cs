@@ -18,13 +18,12 @@ public class MaterialAnimation2 : MonoBehaviour
 	
 	void Update () 
 	{
-		bool flag = true;
 		// Operator precedence applies the modulo to the frame step only, so offset itself keeps
 		// growing; the texture repeats, so the visible scroll still wraps.
 		offset += scrollSpeed * Time.smoothDeltaTime % 1.0f;
-		if (u == flag && v == flag) cachedMaterial.SetTextureOffset ("_MainTex", new Vector2(offset, offset));
-		else if (u == flag) cachedMaterial.SetTextureOffset ("_MainTex", new Vector2(offset, 0));
-		else if (v == flag) cachedMaterial.SetTextureOffset ("_MainTex", new Vector2(0, offset));
+		if (u && v) cachedMaterial.SetTextureOffset ("_MainTex", new Vector2(offset, offset));
+		else if (u) cachedMaterial.SetTextureOffset ("_MainTex", new Vector2(offset, 0));
+		else if (v) cachedMaterial.SetTextureOffset ("_MainTex", new Vector2(0, offset));
 	}
 	
 	void OnBecameVisible ()

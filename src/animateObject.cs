@@ -15,14 +15,14 @@ public class animateObject : MonoBehaviour
 	public float delayLoop;
 	public Texture[] textures;
 	private float counter;
-	private int i;
+	private int frame;
 	private bool canAnimate;
 	public void Start()
 	{
 		if ((loop))
 		{
 			// Random.Range with ints excludes the max, so the start frame is never the last one.
-			i = Random.Range(0, (textures.Length - 1));
+			frame = Random.Range(0, (textures.Length - 1));
 		}
 	}
 
@@ -31,19 +31,19 @@ public class animateObject : MonoBehaviour
 		if ((canAnimate))
 		{
 			counter += (Time.deltaTime * frameRate);
-			// Frame i is shown once the counter passes i; at 8 fps a frame changes every 0.125
+			// A frame shows once the counter passes its number; at 8 fps a frame changes every 0.125
 			// seconds.
-			if ((counter > i))
+			if ((counter > frame))
 			{
-				renderer.material.mainTexture = textures[i];
-				i++;
+				renderer.material.mainTexture = textures[frame];
+				frame++;
 			}
 			// The cycle restarts at Length - 1, so in looping mode the final texture is never
 			// drawn.
 			if (((loop) && (counter >= (textures.Length - 1))))
 			{
 				counter = 0;
-				i = 0;
+				frame = 0;
 				if ((delayLoop > 0))
 				{
 					canAnimate = false;
