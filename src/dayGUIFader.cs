@@ -16,13 +16,11 @@ public class dayGUIFader : MonoBehaviour {
 		saveNum = PlayerPrefs.GetInt("saveNum");
 		dayAmount = PlayerPrefs.GetInt("days" + saveNum);
 		
-		var a = 0f;
 		Color textColor = guiText.color;
-		textColor.a = a;
+		textColor.a = 0f;
 		guiText.color = textColor;
-		a = 0f;
 		Color blackColor = blackText.color;
-		blackColor.a = a;
+		blackColor.a = 0f;
 		blackText.color = blackColor;
 	}
 	
@@ -32,14 +30,12 @@ public class dayGUIFader : MonoBehaviour {
 		{
 			// Text fades in over about 3 seconds, and the black copy follows at a third of its
 			// alpha, reaching about 0.33.
-			var a = guiText.color.a + (Time.deltaTime/3);
 			Color textColor = guiText.color;
-			textColor.a = a;
+			textColor.a = guiText.color.a + (Time.deltaTime/3);
 			guiText.color = textColor;
 			
-			var b = guiText.color.a/3;
 			Color blackColor = blackText.guiText.color;
-			blackColor.a = b;
+			blackColor.a = guiText.color.a/3;
 			blackText.guiText.color = blackColor;
 			
 			if(guiText.color.a >= 1f)
@@ -52,14 +48,12 @@ public class dayGUIFader : MonoBehaviour {
 		
 		if(fadeOut)
 		{
-			var x = guiText.color.a - (Time.deltaTime/3);
 			Color textColor = guiText.color;
-			textColor.a = x;
+			textColor.a = guiText.color.a - (Time.deltaTime/3);
 			guiText.color = textColor;
 			
-			var z = guiText.color.a/3;
 			Color blackColor = blackText.guiText.color;
-			blackColor.a = z;
+			blackColor.a = guiText.color.a/3;
 			blackText.guiText.color = blackColor;
 			
 			if(guiText.color.a <= 0)

@@ -16,19 +16,17 @@ public class stars : MonoBehaviour {
 			if(renderer.material.color.a > 0) {
 				// Fades by deltaTime/speed per frame, so with speed 32 a full fade from alpha 1 to
 				// 0 takes about 32 seconds; the last step may dip slightly below zero.
-				var a = renderer.material.color.a - Time.deltaTime/speed;
-				var c = renderer.material.color;
-				c.a = a;
-				renderer.material.color = c;
+				var color = renderer.material.color;
+				color.a = renderer.material.color.a - Time.deltaTime/speed;
+				renderer.material.color = color;
 			}
 		}
 		if(doingNight == true) {
 			// Night stops brightening at half alpha, so stars never become fully opaque.
 			if(renderer.material.color.a < 0.5f) {
-				var a1 = renderer.material.color.a + Time.deltaTime/speed;
-				var c1 = renderer.material.color;
-				c1.a = a1;
-				renderer.material.color = c1;
+				var color = renderer.material.color;
+				color.a = renderer.material.color.a + Time.deltaTime/speed;
+				renderer.material.color = color;
 			}
 		}
 	}

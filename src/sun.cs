@@ -18,40 +18,38 @@ public class sun : MonoBehaviour {
 
 	void Start () {
 		saveNum = PlayerPrefs.GetInt("saveNum");
-		string doDay = null;
-		string doNight = null;
+		string savedDay = null;
+		string savedNight = null;
 		if(invert == false) {
 			var load = PlayerPrefs.GetFloat("sunPos" + saveNum);
 			// A stored 0 is treated as "nothing saved", so a body saved at exactly y = 0 keeps its
 			// scene position.
 			if(load != 0) {
-				var lY = load;
-				var l = transform.localPosition;
-				l.y = lY;
-				transform.localPosition = l;
+				var pos = transform.localPosition;
+				pos.y = load;
+				transform.localPosition = pos;
 			}
 			goTime = PlayerPrefs.GetFloat("sunGoTime" + saveNum);
-			doDay = PlayerPrefs.GetString("sunDay" + saveNum);
-			doNight = PlayerPrefs.GetString("sunNight" + saveNum);
+			savedDay = PlayerPrefs.GetString("sunDay" + saveNum);
+			savedNight = PlayerPrefs.GetString("sunNight" + saveNum);
 		}
 		else {
-			var load1 = PlayerPrefs.GetFloat("moonPos" + saveNum);
-			if(load1 != 0) {
-				var lY1 = load1;
-				var l1 = transform.localPosition;
-				l1.y = lY1;
-				transform.localPosition = l1;
+			var load = PlayerPrefs.GetFloat("moonPos" + saveNum);
+			if(load != 0) {
+				var pos = transform.localPosition;
+				pos.y = load;
+				transform.localPosition = pos;
 			}
 			goTime = PlayerPrefs.GetFloat("moonGoTime" + saveNum);
-			doDay = PlayerPrefs.GetString("moonDay" + saveNum);
-			doNight = PlayerPrefs.GetString("moonNight" + saveNum);
+			savedDay = PlayerPrefs.GetString("moonDay" + saveNum);
+			savedNight = PlayerPrefs.GetString("moonNight" + saveNum);
 		}
 		// Only the exact strings "True" and "False" from bool.ToString() change the flags; an
 		// empty or unknown value leaves them false.
-		if(doDay == "True") doingDay = true;
-		if(doDay == "False") doingDay = false;
-		if(doNight == "True") doingNight = true;
-		if(doNight == "False") doingNight = false;
+		if(savedDay == "True") doingDay = true;
+		if(savedDay == "False") doingDay = false;
+		if(savedNight == "True") doingNight = true;
+		if(savedNight == "False") doingNight = false;
 	}
 	
 	void Update () {
@@ -59,19 +57,17 @@ public class sun : MonoBehaviour {
 			// Rising advances goTime three times faster than setting, and Lerp eases from the
 			// current y toward maxHeight, so motion slows near the top.
 			goTime += Time.deltaTime / (speed/3);
-			var l = Mathf.Lerp(transform.localPosition.y, maxHeight, goTime);
-			var p = transform.localPosition;
-			p.y = l;
-			transform.localPosition = p;
+			var pos = transform.localPosition;
+			pos.y = Mathf.Lerp(transform.localPosition.y, maxHeight, goTime);
+			transform.localPosition = pos;
 		}
 		if(doingNight == true && Time.timeScale > 0) {
 			goTime -= Time.deltaTime / speed;
 			// Setting lerps from -20 toward the current y while goTime counts down from 1, so the
 			// body sinks toward -20 as goTime nears 0.
-			var l1 = Mathf.Lerp(-20, transform.localPosition.y, goTime);
-			var p1 = transform.localPosition;
-			p1.y = l1;
-			transform.localPosition = p1;
+			var pos = transform.localPosition;
+			pos.y = Mathf.Lerp(-20, transform.localPosition.y, goTime);
+			transform.localPosition = pos;
 		}
 		
 		if(changeSize == true) {
