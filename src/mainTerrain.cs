@@ -61,10 +61,10 @@ public class mainTerrain : MonoBehaviour
 		
 		//Load in last block biome and biome count
 		currentBiome = PlayerPrefs.GetString("currentBiome" + saveNum);
-		int tempCount = PlayerPrefs.GetInt("biomeCount" + saveNum);
+		int savedBiomeCount = PlayerPrefs.GetInt("biomeCount" + saveNum);
 		// Zero means no saved count, so the inspector value is kept. A saved count that reached
 		// exactly 0 is treated the same way.
-		if(tempCount != 0) biomeCount = tempCount;
+		if(savedBiomeCount != 0) biomeCount = savedBiomeCount;
 		if(biomeCount == 0) updateBiomeCount();
 		saveCount = PlayerPrefs.GetInt("saveCount" + saveNum);
 		elderCount = PlayerPrefs.GetInt("elderCount" + saveNum);
@@ -75,7 +75,7 @@ public class mainTerrain : MonoBehaviour
 		// A loaded count is mid-biome unless it is still the one its biome began with, which
 		// updateBiomeCount keeps (a save without it is taken as mid-biome); the entrance is
 		// placed only at that one.
-		origBiomeCount = (tempCount != 0) ? PlayerPrefs.GetInt("origBiomeCount" + saveNum, biomeCount + 1) : biomeCount;
+		origBiomeCount = (savedBiomeCount != 0) ? PlayerPrefs.GetInt("origBiomeCount" + saveNum, biomeCount + 1) : biomeCount;
 		PlayerPrefs.SetInt("origBiomeCount" + saveNum, origBiomeCount);
 		
 		// When the save has no biome, the last enabled flag in this order wins. No randomness is
@@ -129,14 +129,14 @@ public class mainTerrain : MonoBehaviour
 		if(terrainObjects.Length == 0) biomeCount = 0;
 		
 		//Load the last Vector3 position
-		float tempLastPos = PlayerPrefs.GetFloat("lastPosX" + saveNum);
-		float tempLastPos2 = PlayerPrefs.GetFloat("lastPosY" + saveNum);
+		float lastPosX = PlayerPrefs.GetFloat("lastPosX" + saveNum);
+		float lastPosY = PlayerPrefs.GetFloat("lastPosY" + saveNum);
 		// A stored X of 0 is read as no saved position. Generation then starts after the three
 		// fixed blocks, which sit at x 0, 37 and 74.
-		if(tempLastPos == 0)
+		if(lastPosX == 0)
 			lastEndPosition = new Vector3(111.5f, 0, 0);
 		else
-			lastEndPosition = new Vector3(tempLastPos, tempLastPos2, 0);
+			lastEndPosition = new Vector3(lastPosX, lastPosY, 0);
 		
 	}
 	
@@ -276,7 +276,7 @@ public class mainTerrain : MonoBehaviour
 	{
 		//Before spawning new block, check if we need a new biome. If so, create a new bio, and update out biomeCount
 		
-		GameObject[] temp = null;
+		GameObject[] previousTerrain = null;
 		
 		if(biomeCount <= 0)
 		{
@@ -295,9 +295,9 @@ public class mainTerrain : MonoBehaviour
 				questCount = -30; //prevent crash in the beginning
 			}
 			
-			// temp holds the previous block set. If the roll picks an empty biome, terrainObjects
-			// still equals temp, and the check below forces another roll on the next frame.
-			temp = terrainObjects; //temp to revert back in case we don't choose a biome
+			// previousTerrain holds the previous block set. If the roll picks an empty biome,
+			// terrainObjects still equals it, and the check below forces another roll on the next frame.
+			previousTerrain = terrainObjects; //to revert back in case we don't choose a biome
 			
 			if(rand == 0 && orchardTerrain.Length != 0) //Orchard + no issues
 			{ 
@@ -337,10 +337,10 @@ public class mainTerrain : MonoBehaviour
 			}
 		}
 		
-		// When biomeCount was positive, temp stays null, so this only catches an empty current
+		// When biomeCount was positive, previousTerrain stays null, so this only catches an empty current
 		// biome. Rolling the same biome again also counts as "didn't change", which resets the
 		// counter and rolls again.
-		if(terrainObjects.Length == 0 || terrainObjects == temp) //Biome did not have a second part or didnt change
+		if(terrainObjects.Length == 0 || terrainObjects == previousTerrain) //Biome did not have a second part or didnt change
 			biomeCount = 0; //Force to choose a new biome next check
 		
 		
@@ -422,9 +422,9 @@ public class mainTerrain : MonoBehaviour
 							if(darkKarma != 0 && lightKarma == 0) karmaComparer = 0;
 							if(darkKarma == lightKarma) karmaComparer = .5f;
 							
-							float karmaRander = Random.Range(0.0f ,1.0f);					
+							float karmaRoll = Random.Range(0.0f ,1.0f);					
 							
-							if(karmaComparer < karmaRander) // grant dark power
+							if(karmaComparer < karmaRoll) // grant dark power
 							{
 								theBlock = checkForDarkPower(darkPowerRank);
 								
@@ -590,7 +590,7 @@ public class mainTerrain : MonoBehaviour
 						
 						//spawn in chosen new block
 						int j = 0;
-						GameObject tempObject2 = null;
+						GameObject chosenBlock = null;
 						
 						// This picks among every matching block gathered above. Several tiers can
 						// contribute only when their randNum ranges overlap, which they do not, so
@@ -599,8 +599,8 @@ public class mainTerrain : MonoBehaviour
 						int rand = Random.Range(0, goodList.length); // select a random generation type from above selections
 						if(goodList.length != 0 && goodList.length != 1) // more than one block was selected
 						{
-							tempObject2 = goodList[rand] as GameObject;
-							j = tempObject2.name.IndexOf("dash");
+							chosenBlock = goodList[rand] as GameObject;
+							j = chosenBlock.name.IndexOf("dash");
 							if(j == -1) // none of the selected blocks were a dash type block
 								newObject = (GameObject)Instantiate(goodList[rand] as GameObject, lastEndPosition, Quaternion.Euler(0,0,0));
 							else 
@@ -616,8 +616,8 @@ public class mainTerrain : MonoBehaviour
 						
 						if(goodList.length == 1) // last block remaining will spawn in regardless (hard failsafe)
 						{
-							tempObject2 = goodList[0] as GameObject;
-							j = tempObject2.name.IndexOf("dash");
+							chosenBlock = goodList[0] as GameObject;
+							j = chosenBlock.name.IndexOf("dash");
 							if(j == -1) // this block is not a dash block
 								newObject = (GameObject)Instantiate(goodList[0] as GameObject, lastEndPosition, Quaternion.Euler(0,0,0));
 							else
@@ -665,18 +665,17 @@ public class mainTerrain : MonoBehaviour
 				
 				
 				//Move the object
-				GameObject temp = newObject.transform.Find("Start Point").gameObject;
+				GameObject startPoint = newObject.transform.Find("Start Point").gameObject;
 				// Aligns the block's "Start Point" child with the previous block's end. With
 				// lastEndPosition (111.5, 0, 0) and a Start Point at local (-10, 2, 0), the block
 				// root lands at (121.5, -2, 0). The offset is the local position, so this assumes
 				// the child has no parent rotation or scale in between.
-				newObject.transform.position = lastEndPosition -  temp.transform.localPosition;		
+				newObject.transform.position = lastEndPosition -  startPoint.transform.localPosition;		
 				
-				float zOff = 0;
 				Vector3 newPosition = newObject.transform.position;
 				// Depth is forced to 0 so every block lies on one plane, whatever its Start Point
 				// depth.
-				newPosition.z = zOff;
+				newPosition.z = 0;
 				newObject.transform.position = newPosition;
 				
 				lastEndPosition = newObject.transform.Find("End Point").gameObject.transform.position;
@@ -686,10 +685,10 @@ public class mainTerrain : MonoBehaviour
 				PlayerPrefs.SetFloat("lastPosY" + saveNum, newObject.transform.Find("End Point").gameObject.transform.position.y);
 				
 				//Save the block in XML
-				string Type = newObject.transform.name.ToString();
+				string blockType = newObject.transform.name;
 				// This record is parsed by loadBlock by tag position. The id must be the first
 				// tag, and the type keeps Unity's "(Clone)" suffix.
-				theString = "<" + withId + "><type>" + Type + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
+				theString = "<" + withId + "><type>" + blockType + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
 				BroadcastMessage("CreateXML", theString, SendMessageOptions.DontRequireReceiver);
 			} else {
 				// Nothing spawned, for example a dash block picked without dash power, an empty
@@ -714,12 +713,11 @@ public class mainTerrain : MonoBehaviour
 			
 			
 			//Move the object
-			GameObject temp = newObject.transform.Find("Start Point").gameObject;
-			newObject.transform.position = lastEndPosition -  temp.transform.localPosition;		
+			GameObject startPoint = newObject.transform.Find("Start Point").gameObject;
+			newObject.transform.position = lastEndPosition -  startPoint.transform.localPosition;		
 			
-			float zOff = 0;
 			Vector3 newPosition = newObject.transform.position;
-			newPosition.z = zOff;
+			newPosition.z = 0;
 			newObject.transform.position = newPosition;
 			
 			lastEndPosition = newObject.transform.Find("End Point").gameObject.transform.position;
@@ -729,8 +727,8 @@ public class mainTerrain : MonoBehaviour
 			PlayerPrefs.SetFloat("lastPosY" + saveNum, newObject.transform.Find("End Point").gameObject.transform.position.y);
 			
 			//Save the block in XML
-			string Type = newObject.transform.name.ToString();
-			theString = "<" + withId + "><type>" + Type + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
+			string blockType = newObject.transform.name;
+			theString = "<" + withId + "><type>" + blockType + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
 			BroadcastMessage("CreateXML", theString, SendMessageOptions.DontRequireReceiver);		
 		}
 	}
