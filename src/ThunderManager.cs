@@ -7,7 +7,7 @@ public class thunderManager : MonoBehaviour {
 	public GameObject thunderLight;
 	public AudioClip thunderSound;
 	
-	private float lightFloat;
+	private float lightIntensity;
 	private float thunderTime;
 	private bool usingThunder;
 	
@@ -29,12 +29,12 @@ public class thunderManager : MonoBehaviour {
     		}
     	}
 
-		if (lightFloat > 0){
+		if (lightIntensity > 0){
 			// Fades at 2.5 per second, so the closing 0.6 flash dies in about 0.24 seconds.
-			lightFloat = lightFloat - (Time.deltaTime*2.5f);
+			lightIntensity = lightIntensity - (Time.deltaTime*2.5f);
 		}
 
-		thunderLight.light.intensity = lightFloat;
+		thunderLight.light.intensity = lightIntensity;
 		
 		
 
@@ -52,12 +52,12 @@ public class thunderManager : MonoBehaviour {
 		// Random.Range is evaluated again on every pass, so the flicker count drifts between 8 and
 		// 29.
 		for (int i = 0; i < Random.Range(8, 30); i++){
-			lightFloat = Random.Range(0.3f, 0.6f);
+			lightIntensity = Random.Range(0.3f, 0.6f);
 			yield return new WaitForSeconds(0.025f);
 		}
 		
     	// The flicker ends on a brighter flash before the sound, which Update then fades.
-    	lightFloat = 0.6f;
+    	lightIntensity = 0.6f;
     	audio.PlayOneShot(thunderSound);
 	}
 	

@@ -31,18 +31,18 @@ public class hurtTrigger : MonoBehaviour {
 			other.BroadcastMessage("OnDamage", 1, SendMessageOptions.DontRequireReceiver);
 			cam.BroadcastMessage("startShaking", 0.33f, SendMessageOptions.DontRequireReceiver);
 			
-			Vector3 pos1;
+			Vector3 bloodPos;
 			
 			if(transform.parent != null) {
 				// Blood spawns halfway between the hazard, or its parent when it has one, and the
 				// victim.
-				pos1 = (transform.parent.transform.position + other.transform.position) / 2;
+				bloodPos = (transform.parent.transform.position + other.transform.position) / 2;
 			} else {
-				pos1 = (transform.position + other.transform.position) / 2;
+				bloodPos = (transform.position + other.transform.position) / 2;
 			}
 			
 			if(blood != null) {
-				Instantiate(blood, pos1, Quaternion.Euler(0,0,0));
+				Instantiate(blood, bloodPos, Quaternion.Euler(0,0,0));
 			}
 			
 			// Clearing canHurt here stops the enemy branch below from also firing in the same
@@ -56,16 +56,16 @@ public class hurtTrigger : MonoBehaviour {
 			if(other.tag == "Enemy" && canHurt == true || other.tag == "Friendly" && canHurt == true) {
 				other.BroadcastMessage(tag == "spikes" ? "spikeHit" : "gotHit", 1, SendMessageOptions.DontRequireReceiver);
 				
-				Vector3 pos2;
+				Vector3 bloodPos;
 				
 				if(transform.parent != null) {
-					pos2 = (transform.parent.transform.position + other.transform.position) / 2;
+					bloodPos = (transform.parent.transform.position + other.transform.position) / 2;
 				} else {
-					pos2 = (transform.position + other.transform.position) / 2;
+					bloodPos = (transform.position + other.transform.position) / 2;
 				}
 				
 				if(blood != null) {
-					Instantiate(blood, pos2, Quaternion.Euler(0,0,0));
+					Instantiate(blood, bloodPos, Quaternion.Euler(0,0,0));
 				}
 				
 				canHurt = false;
@@ -75,16 +75,16 @@ public class hurtTrigger : MonoBehaviour {
 			if(canHurt == true) {
 				other.BroadcastMessage("thornsHit", 8, SendMessageOptions.DontRequireReceiver);
 				
-				Vector3 pos3;
+				Vector3 bloodPos;
 			
 				if(transform.parent != null) {
-					pos3 = (transform.parent.transform.position + other.transform.position) / 2;
+					bloodPos = (transform.parent.transform.position + other.transform.position) / 2;
 				} else {
-					pos3 = (transform.position + other.transform.position) / 2;
+					bloodPos = (transform.position + other.transform.position) / 2;
 				}
 
 				if(blood != null) {
-					Instantiate(blood, pos3, Quaternion.Euler(0,0,0));
+					Instantiate(blood, bloodPos, Quaternion.Euler(0,0,0));
 				}
 				
 				// Knocks the object away from the thorns' side.

@@ -75,10 +75,10 @@ public class objectHealth : MonoBehaviour {
 					Vector3 randVel = new Vector3(Random.Range(-14f, 14f), Random.Range(10f, 22f), 0);
 					int randItem = Random.Range(0, itemDrop.Length);
 				
-					GameObject obj = (GameObject)Instantiate(itemDrop[randItem], transform.position, Quaternion.Euler(0,0,0));
+					GameObject drop = (GameObject)Instantiate(itemDrop[randItem], transform.position, Quaternion.Euler(0,0,0));
 				
 					// Assumes every drop prefab has a Rigidbody, unlike destroy, which checks.
-					obj.transform.rigidbody.velocity = randVel;
+					drop.transform.rigidbody.velocity = randVel;
 				}
 			}
 			
@@ -127,10 +127,10 @@ public class objectHealth : MonoBehaviour {
 				Vector3 randVel = new Vector3(Random.Range(-14f, 14f), Random.Range(10f, 22f), 0);
 				int randItem = Random.Range(0, itemDrop.Length);
 				
-				GameObject obj = (GameObject)Instantiate(itemDrop[randItem], transform.position, Quaternion.Euler(0,0,0));
+				GameObject drop = (GameObject)Instantiate(itemDrop[randItem], transform.position, Quaternion.Euler(0,0,0));
 				
-				if(obj.transform.rigidbody != null && obj.transform.rigidbody.isKinematic == false) {
-					obj.transform.rigidbody.velocity = randVel;
+				if(drop.transform.rigidbody != null && drop.transform.rigidbody.isKinematic == false) {
+					drop.transform.rigidbody.velocity = randVel;
 				}
 			}
 		}

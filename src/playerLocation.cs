@@ -6,7 +6,7 @@ using UnityEngine;
 public class playerLocation : MonoBehaviour {
 	private GameObject generator;
 	private GameObject terrain;
-	private RaycastHit ray;
+	private RaycastHit hit;
 	private float counter = 0.0f;
 	private bool isDead = false;
 	private int saveNum = 0;
@@ -40,11 +40,11 @@ public class playerLocation : MonoBehaviour {
 		// Checks at most every 0.1 seconds, and only while alive, to limit raycasts and prefs
 		// writes.
 		if(counter > 0.1f && isDead == false	) {
-			if(Physics.Raycast(transform.position, -transform.up, out ray)) {
+			if(Physics.Raycast(transform.position, -transform.up, out hit)) {
 				// Only blocks that sit under a parent are checked; the position is stored only
 				// while standing on such a block.
-				if(ray.transform.parent != null) {
-					ray.transform.parent.SendMessage("checkId", SendMessageOptions.DontRequireReceiver);
+				if(hit.transform.parent != null) {
+					hit.transform.parent.SendMessage("checkId", SendMessageOptions.DontRequireReceiver);
 				
 				
 					PlayerPrefs.SetFloat("playerX" + saveNum, transform.position.x);

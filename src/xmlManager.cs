@@ -81,14 +81,14 @@ public class xmlManager : MonoBehaviour {
 		
         StreamWriter w = null;  
         string _filePath = _FileLocation + "/" + _FileName;
-        FileInfo _info2 = new FileInfo(_filePath);
+        FileInfo _fileInfo = new FileInfo(_filePath);
 		
-        if (!_info2.Exists){  
-			w = _info2.CreateText();  
+        if (!_fileInfo.Exists){  
+			w = _fileInfo.CreateText();  
 		}
 		else {
-			_info2.Delete();
-			w = _info2.CreateText();
+			_fileInfo.Delete();
+			w = _fileInfo.CreateText();
 		}
 		
 		w.Write(_info);
