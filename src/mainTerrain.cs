@@ -29,7 +29,7 @@ public class mainTerrain : MonoBehaviour
 	public GameObject terrain;
 	private int curBlock;
 	private bool canCheck = true;
-	private string theString;
+	private string blockRecord;
 	private Vector3 lastEndPosition;
 	
 	private Array usedObjects;
@@ -688,8 +688,8 @@ public class mainTerrain : MonoBehaviour
 				string blockType = newObject.transform.name;
 				// This record is parsed by loadBlock by tag position. The id must be the first
 				// tag, and the type keeps Unity's "(Clone)" suffix.
-				theString = "<" + withId + "><type>" + blockType + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
-				BroadcastMessage("CreateXML", theString, SendMessageOptions.DontRequireReceiver);
+				blockRecord = "<" + withId + "><type>" + blockType + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
+				BroadcastMessage("CreateXML", blockRecord, SendMessageOptions.DontRequireReceiver);
 			} else {
 				// Nothing spawned, for example a dash block picked without dash power, an empty
 				// pick list, or a biome with no entrance or exit block. After a failed normal pick
@@ -728,8 +728,8 @@ public class mainTerrain : MonoBehaviour
 			
 			//Save the block in XML
 			string blockType = newObject.transform.name;
-			theString = "<" + withId + "><type>" + blockType + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
-			BroadcastMessage("CreateXML", theString, SendMessageOptions.DontRequireReceiver);		
+			blockRecord = "<" + withId + "><type>" + blockType + "</type><x>" + newObject.transform.position.x + "</x><y>" + newObject.transform.position.y + "</y><z>" + newObject.transform.position.z + "</z></" + withId + ">";
+			BroadcastMessage("CreateXML", blockRecord, SendMessageOptions.DontRequireReceiver);		
 		}
 	}
 	

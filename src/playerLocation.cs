@@ -16,21 +16,21 @@ public class playerLocation : MonoBehaviour {
 		generator = GameObject.Find("Generators/MainTerrain");
 		terrain = GameObject.Find("Terrain");
 		int gameMode = PlayerPrefs.GetInt("gameMode" + saveNum);
-		float getX = 0.0f;
-		float getY = 0.0f;
+		float savedX = 0.0f;
+		float savedY = 0.0f;
 		if(gameMode == 1) {
-			getX = PlayerPrefs.GetFloat("saveX" + saveNum);
-			getY = PlayerPrefs.GetFloat("saveY" + saveNum);	
+			savedX = PlayerPrefs.GetFloat("saveX" + saveNum);
+			savedY = PlayerPrefs.GetFloat("saveY" + saveNum);	
 		}
 		else {
-			getX = PlayerPrefs.GetFloat("playerX" + saveNum);
-			getY = PlayerPrefs.GetFloat("playerY" + saveNum);
+			savedX = PlayerPrefs.GetFloat("playerX" + saveNum);
+			savedY = PlayerPrefs.GetFloat("playerY" + saveNum);
 		}
 		// An X of exactly zero is treated as "no saved position", so the spawn point placed in the
 		// scene is kept.
-		if(getX != 0) {
+		if(savedX != 0) {
 			// One unit of lift keeps the player from starting inside the ground it stood on.
-			transform.position = new Vector3(getX, getY + 1, 0.5f);
+			transform.position = new Vector3(savedX, savedY + 1, 0.5f);
 		}
 	}
 	
