@@ -9,7 +9,7 @@ using UnityScript.Lang;
 public class femaleDeer : MonoBehaviour
 {
 
-	public femaleDeer() //Constructor 
+	public femaleDeer()
 	{
 		this.walkSpeed = 3f;
 		this.onPatrol = true;
@@ -34,7 +34,7 @@ public class femaleDeer : MonoBehaviour
 	private Vector3 oldVel;
 	private Vector3 vel;
 	private Vector3 origPos;
-	private bool lavender;
+	private bool goingLeft;
 	private bool canLove;
 	private int saveNum;
 	/// <summary>
@@ -45,71 +45,60 @@ public class femaleDeer : MonoBehaviour
 	{
 		this.saveNum = PlayerPrefs.GetInt("saveNum");
 		this.target = GameObject.FindGameObjectWithTag("Player");
-		this.controller = ((UnityEngine.CharacterController)(this.GetComponent(typeof(UnityEngine.CharacterController))));
-		this.origPos = ((UnityEngine.Component)(this)).transform.position;
+		this.controller = (CharacterController)this.GetComponent(typeof(CharacterController));
+		this.origPos = transform.position;
 		
 		if(this.startingDeer)
 		{
-			Physics.IgnoreCollision(((UnityEngine.Component)(this.target.transform)).collider, ((UnityEngine.Component)(this)).collider);
+			Physics.IgnoreCollision(this.target.transform.collider, collider);
 			
-			if((PlayerPrefs.GetInt(RuntimeServices.op_Addition("isBeginning", RuntimeServices.Coerce(this.saveNum, typeof(object)))) == 1))
+			if((PlayerPrefs.GetInt("isBeginning" + this.saveNum) == 1))
 			{
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(((UnityEngine.Component)(this)).gameObject)));
+				Destroy(gameObject);
 			}
 			else
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition("isBeginning", RuntimeServices.Coerce(this.saveNum, typeof(object))), 1);
+				PlayerPrefs.SetInt("isBeginning" + this.saveNum, 1);
 			}
 		}
 	}
 	public virtual void Update()
 	{
-		float num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		float num4 = 0;
-		Vector3 vector = Vector3.zero;
-		float num5 = 0;
-		Vector3 vector2 = Vector3.zero;
-		float num6 = 0;
-		Vector3 vector3 = Vector3.zero;
-		float num7 = 0;
-		Vector3 vector4 = Vector3.zero;
+		float dist = 0;
+		int patrolMove = 0;
+		int deerType = 0;
 		
 		// Facing follows the sign of the horizontal velocity. At zero velocity the previous facing
 		// is kept.
 		if((this.controller.velocity.x >= 0) == false)
 		{
-			if((((UnityEngine.Component)(this)).transform.localScale.x != -2.5f))
+			if((transform.localScale.x != -2.5f))
 			{
-				num4 = -2.5f;
-				vector = ((UnityEngine.Component)(this)).transform.localScale;
-				vector.x = num4;
-				((UnityEngine.Component)(this)).transform.localScale = vector;
+				Vector3 scale = transform.localScale;
+				scale.x = -2.5f;
+				transform.localScale = scale;
 			}
 		}
 		if((this.controller.velocity.x <= 0) == false)
 		{
-			if((((UnityEngine.Component)(this)).transform.localScale.x != 2.5f))
+			if((transform.localScale.x != 2.5f))
 			{
-				num5 = 2.5f;
-				vector2 = ((UnityEngine.Component)(this)).transform.localScale;
-				vector2.x = num5;
-				((UnityEngine.Component)(this)).transform.localScale = vector2;
+				Vector3 scale = transform.localScale;
+				scale.x = 2.5f;
+				transform.localScale = scale;
 			}
 		}
 		// While goLeft runs, wandering, the proximity stop and love are all suspended, but gravity
 		// and movement still apply.
-		if((this.lavender == false))
+		if((this.goingLeft == false))
 		{
-			if((this.target != ((UnityEngine.Object)(null))))
+			if((this.target != null))
 			{
-				num = Vector3.Distance(this.target.transform.position, ((UnityEngine.Component)(this)).transform.position);
+				dist = Vector3.Distance(this.target.transform.position, transform.position);
 			}
-			num6 = 0.5f;
-			Vector3 vector7 = ((UnityEngine.Component)(this)).transform.position;
-			vector7.z = num6;
-			((UnityEngine.Component)(this)).transform.position = vector7;
+			Vector3 pos = transform.position;
+			pos.z = 0.5f;
+			transform.position = pos;
 			
 			if(this.onPatrol)
 			{
@@ -119,22 +108,22 @@ public class femaleDeer : MonoBehaviour
 				{
 					// Integer Range excludes its maximum, so the roll is 0 to 3. A 0 walks left, a
 					// 1 walks right, and a 2 or 3 idles for a longer pause.
-					num2 = UnityEngine.Random.Range(0, 4);
+					patrolMove = UnityEngine.Random.Range(0, 4);
 					this.patrolCounter = UnityEngine.Random.Range(1f, 2f);
 					
 					// Past 10 units either side of the spawn point, she is forced to turn back
 					// toward it.
-					if(((((UnityEngine.Component)(this)).transform.position.x - this.origPos.x) <= 10) == false)
+					if(((transform.position.x - this.origPos.x) <= 10) == false)
 					{
-						num2 = 0;
+						patrolMove = 0;
 					}
 					
-					if(((((UnityEngine.Component)(this)).transform.position.x - this.origPos.x) >= -10) == false)
+					if(((transform.position.x - this.origPos.x) >= -10) == false)
 					{
-						num2 = 1;
+						patrolMove = 1;
 					}
 					
-					if((num2 == 0))
+					if((patrolMove == 0))
 					{
 						this.dir = false;
 						this.oldVel = this.controller.velocity;
@@ -142,7 +131,7 @@ public class femaleDeer : MonoBehaviour
 						this.goTime = 0;
 					}
 					
-					if((num2 == 1))
+					if((patrolMove == 1))
 					{
 						this.dir = true;
 						this.oldVel = this.controller.velocity;
@@ -150,7 +139,7 @@ public class femaleDeer : MonoBehaviour
 						this.goTime = 0;
 					}
 					
-					if((num2 >= 2))
+					if((patrolMove >= 2))
 					{
 						this.patrolCounter = UnityEngine.Random.Range(1.5f, 4f);
 						this.oldVel = this.controller.velocity;
@@ -160,11 +149,11 @@ public class femaleDeer : MonoBehaviour
 				}
 			}
 			
-			if((this.target != ((UnityEngine.Object)(null))))
+			if((this.target != null))
 			{
 				// Closer than 3 units she stops patrolling. Farther than 3 she resumes. At exactly
 				// 3 the current state is kept.
-				if((num >= 3f) == false)
+				if((dist >= 3f) == false)
 				{
 					if(this.onPatrol == true)
 					{
@@ -175,7 +164,7 @@ public class femaleDeer : MonoBehaviour
 					}
 				}
 				
-				if((num <= 3f) == false)
+				if((dist <= 3f) == false)
 				{
 					if(this.onPatrol == false)
 					{
@@ -183,38 +172,36 @@ public class femaleDeer : MonoBehaviour
 					}
 				}
 			}
-			if(((this.canLove != false) && (this.target != ((UnityEngine.Object)(null))) && (this.target.tag != "invisible")))
+			if(((this.canLove != false) && (this.target != null) && (this.target.tag != "invisible")))
 			{
 				
 				// Within 2 units she halts and faces the player. After 0.1 s of accumulated time,
 				// she sends increase once, and only when this slot's deerType is nonzero.
-				if((num >= 2f) == false)
+				if((dist >= 2f) == false)
 				{
 					this.oldVel = this.controller.velocity;
 					this.vel = new Vector3(0f, 0f, 0f);
 					
-					if((((UnityEngine.Component)(this)).transform.position.x <= this.target.transform.position.x) == false)
+					if((transform.position.x <= this.target.transform.position.x) == false)
 					{
-						num7 = -2.5f;
-						vector3 = ((UnityEngine.Component)(this)).transform.localScale;
-						vector3.x = num7;
-						((UnityEngine.Component)(this)).transform.localScale = vector3;
+						Vector3 scale = transform.localScale;
+						scale.x = -2.5f;
+						transform.localScale = scale;
 					}
 					
-					if((((UnityEngine.Component)(this)).transform.position.x >= this.target.transform.position.x) == false)
+					if((transform.position.x >= this.target.transform.position.x) == false)
 					{
-						num7 = 2.5f;
-						vector4 = ((UnityEngine.Component)(this)).transform.localScale;
-						vector4.x = num7;
-						((UnityEngine.Component)(this)).transform.localScale = vector4;
+						Vector3 scale = transform.localScale;
+						scale.x = 2.5f;
+						transform.localScale = scale;
 					}
 					this.loveCounter += Time.deltaTime;
 					
 					if(((this.loveCounter <= 0.1f) == false) && (this.love == false))
 					{
-						num3 = PlayerPrefs.GetInt(RuntimeServices.op_Addition("deerType", RuntimeServices.Coerce(this.saveNum, typeof(object))));
+						deerType = PlayerPrefs.GetInt("deerType" + this.saveNum);
 						
-						if((num3 != 0))
+						if((deerType != 0))
 						{
 							this.love = true;
 							this.heart.SendMessage("increase", SendMessageOptions.DontRequireReceiver);
@@ -264,7 +251,7 @@ public class femaleDeer : MonoBehaviour
 	}
 	public virtual IEnumerator goLeft()
 	{
-		this.lavender = true;
+		this.goingLeft = true;
 		this.oldVel = this.controller.velocity;
 		this.vel = new Vector3(-4f, 0f, 0f);
 		this.goTime = 0;
@@ -272,7 +259,7 @@ public class femaleDeer : MonoBehaviour
 		this.oldVel = this.controller.velocity;
 		this.vel = new Vector3(0f, 0f, 0f);
 		this.goTime = 0;
-		this.lavender = false;
+		this.goingLeft = false;
 	}
 	/// <summary>
 	/// Once this is called, the love block is skipped. An increase already sent is not withdrawn.
