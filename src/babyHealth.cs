@@ -7,7 +7,7 @@ using UnityScript.Lang;
 public class babyHealth : MonoBehaviour
 {
 
-	public babyHealth() //Constructor 
+	public babyHealth()
 	{
 		this.health = 5;
 	}
@@ -31,11 +31,11 @@ public class babyHealth : MonoBehaviour
 		
 		if((this.health <= 0)) 
 		{
-			if((this.deathAnimation != ((UnityEngine.Object)(null))))
+			if((this.deathAnimation != null))
 			{
-				UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.deathAnimation)), ((UnityEngine.Component)(this)).transform.position, Quaternion.Euler(0f, 0f, 0f));
+				Instantiate(this.deathAnimation, transform.position, Quaternion.Euler(0f, 0f, 0f));
 			}
-			UnityEngine.Object.Destroy(((UnityEngine.Object)(((UnityEngine.Component)(this)).gameObject)));
+			Destroy(gameObject);
 		}
 	}
 	/// <summary>
@@ -55,11 +55,11 @@ public class babyHealth : MonoBehaviour
 	/// </summary>
 	public virtual void spikeHit()
 	{
-		if((this.deathAnimation != ((UnityEngine.Object)(null))))
+		if((this.deathAnimation != null))
 		{
-			UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.deathAnimation)), ((UnityEngine.Component)(this)).transform.position, Quaternion.Euler(0f, 0f, 0f));
+			Instantiate(this.deathAnimation, transform.position, Quaternion.Euler(0f, 0f, 0f));
 		}
-		UnityEngine.Object.Destroy(((UnityEngine.Object)(((UnityEngine.Component)(this)).gameObject)));
+		Destroy(gameObject);
 	}
 	public virtual void Main()
 	{
