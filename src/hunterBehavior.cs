@@ -210,7 +210,7 @@ public class hunterBehavior : MonoBehaviour
 						canAtkCounter += Time.deltaTime;
 						if (!(canAtkCounter <= 2f))
 						{
-							if ((bool)attackSound)
+							if (attackSound)
 							{
 								audio.PlayOneShot(attackSound);
 							}
@@ -285,11 +285,11 @@ public class hunterBehavior : MonoBehaviour
 		canAtkCounter = 0;
 		BroadcastMessage("groundAttack", SendMessageOptions.DontRequireReceiver);
 		yield return new WaitForSeconds(0.5f);
-		if ((bool)target)
+		if (target)
 		{
 			// The shot leaves after a 0.5 second wind-up, matching the animator's attack frames,
 			// at 40 units per second toward the target.
-			GameObject bulletPrefab = (GameObject)UnityEngine.Object.Instantiate(bullet, firePosition.transform.position, Quaternion.Euler(0, 0, 0));
+			GameObject newBullet = (GameObject)UnityEngine.Object.Instantiate(bullet, firePosition.transform.position, Quaternion.Euler(0, 0, 0));
 			float xVel;
 			if (!(target.transform.position.x <= transform.position.x))
 			{
@@ -299,14 +299,14 @@ public class hunterBehavior : MonoBehaviour
 			{
 				xVel = -40f;
 			}
-			bulletPrefab.transform.rigidbody.velocity = new Vector3(xVel, 0f, 0f);
+			newBullet.transform.rigidbody.velocity = new Vector3(xVel, 0f, 0f);
 		}
 	}
 
 	public virtual void doIdleSound()
 	{
 		idleCounter = Random.Range(5f, 10f);
-		if ((bool)idleSound)
+		if (idleSound)
 		{
 			audio.PlayOneShot(idleSound);
 		}

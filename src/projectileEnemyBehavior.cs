@@ -343,9 +343,9 @@ public class projectileEnemyBehavior : MonoBehaviour {
 
 		canAtkCounter = 0;
 		BroadcastMessage ("doAttackAnim", SendMessageOptions.DontRequireReceiver);
-		GameObject projPrefab = (GameObject) Instantiate(projectile, projectilePosition.transform.position, Quaternion.Euler(0,0,0));
-		projPrefab.transform.parent = transform;
-		projPrefab.SendMessage ("getTarget", target, SendMessageOptions.DontRequireReceiver);
+		GameObject proj = (GameObject) Instantiate(projectile, projectilePosition.transform.position, Quaternion.Euler(0,0,0));
+		proj.transform.parent = transform;
+		proj.SendMessage ("getTarget", target, SendMessageOptions.DontRequireReceiver);
 		yield return new WaitForSeconds(projectileDelay);
 
 		float yVel = 0;
@@ -363,15 +363,15 @@ public class projectileEnemyBehavior : MonoBehaviour {
 		yVel = yVelocity;
 		
 		if (xVel != 0){
-			Vector3 projVel = projPrefab.transform.rigidbody.velocity;
+			Vector3 projVel = proj.transform.rigidbody.velocity;
 			projVel.x = xVel;
-			projPrefab.transform.rigidbody.velocity = projVel;
+			proj.transform.rigidbody.velocity = projVel;
 		}
 
 		if (yVel != 0){
-			Vector3 projVel = projPrefab.transform.rigidbody.velocity;
+			Vector3 projVel = proj.transform.rigidbody.velocity;
 			projVel.y = yVel;
-			projPrefab.transform.rigidbody.velocity = projVel;
+			proj.transform.rigidbody.velocity = projVel;
 		}
 
 		onPatrol = true;

@@ -323,7 +323,7 @@ public class spiderBehavior : MonoBehaviour {
 		canAtkCounter = 0;
 		BroadcastMessage ("spitAttack", SendMessageOptions.DontRequireReceiver);
 		yield return new WaitForSeconds (0.5f);
-		GameObject spitPrefab = (GameObject)Instantiate(spiderSpit, transform.position+new Vector3(transform.localScale.x/4,0.25f,0), Quaternion.Euler (0,0,0));
+		GameObject spit = (GameObject)Instantiate(spiderSpit, transform.position+new Vector3(transform.localScale.x/4,0.25f,0), Quaternion.Euler (0,0,0));
 		float yVel = 0;
 		float xVel = 0;
 		
@@ -356,7 +356,7 @@ public class spiderBehavior : MonoBehaviour {
 		
 		
 		
-		spitPrefab.transform.rigidbody.velocity = new Vector3 (xVel, yVel, 0);
+		spit.transform.rigidbody.velocity = new Vector3 (xVel, yVel, 0);
 	
 	
 	}
