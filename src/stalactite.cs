@@ -27,11 +27,11 @@ public class stalactite : MonoBehaviour {
 			transform.position = posY;
 		}
 		if (shaking==true) {
-			int magnitude = 30;
-			float amplitude = 10;
+			int frequency = 30;
+			float divisor = 10;
 			// Sine of 30 times the time, divided by 10, gives a side-to-side wobble of ±0.1 around
 			// the spawn x.
-			float offset = Mathf.Sin(magnitude*Time.time)/amplitude;
+			float offset = Mathf.Sin(frequency*Time.time)/divisor;
 			float tempX = origX+offset;
 			Vector3 posX = transform.position;
 			posX.x = tempX;
