@@ -32,7 +32,7 @@ public class owlBehavior : MonoBehaviour
     private float turnSpeed = 1f;
 
     private float randTime;
-    private int randDur;
+    private int randDir;
     private float counter;
     private int attackCounter;
     private float goHomeCounter;
@@ -208,9 +208,9 @@ public class owlBehavior : MonoBehaviour
 
                         counter += Time.deltaTime;
 
-                        // randDur of 0 wanders right and 1 wanders left, for randTime seconds,
+                        // randDir of 0 wanders right and 1 wanders left, for randTime seconds,
                         // after which the owl starts hunting again.
-                        if (randDur == 0 && newMove != new Vector3(flightSpeed * 1.5f, 0, 0))
+                        if (randDir == 0 && newMove != new Vector3(flightSpeed * 1.5f, 0, 0))
                         {
                             oldMove = controller.velocity;
                             newMove = new Vector3(flightSpeed * 1.5f, 0, 0);
@@ -218,7 +218,7 @@ public class owlBehavior : MonoBehaviour
 
                         }
 
-                        if (randDur == 1 && newMove != new Vector3(-flightSpeed * 1.5f, 0, 0))
+                        if (randDir == 1 && newMove != new Vector3(-flightSpeed * 1.5f, 0, 0))
                         {
                             oldMove = controller.velocity;
                             newMove = new Vector3(-flightSpeed * 1.5f, 0, 0);
@@ -261,7 +261,7 @@ public class owlBehavior : MonoBehaviour
                     isAttacking = false;
                     wander = false;
                     randTime = Random.Range(1f, 3f);
-                    randDur = Random.Range(0, 2);
+                    randDir = Random.Range(0, 2);
                     counter = 0;
                 }
         }
@@ -273,12 +273,12 @@ public class owlBehavior : MonoBehaviour
             //get a new movement variable to go back to the original position
             if (goHome == daysEql)
             {
-                float dis2 = Vector3.Distance(transform.position, origPos);
+                float homeDist = Vector3.Distance(transform.position, origPos);
                 dir = (origPos - transform.position).normalized;
                 newMove = dir * flightSpeed;
 
                 //if the owl gets close to the spot or has spent too long going home, stop there
-                if (dis2 < .1f || goHomeCounter > 8f)
+                if (homeDist < .1f || goHomeCounter > 8f)
                 {
                     isAggro = false;
                     newMove = new Vector3(0, 0, 0);
@@ -354,7 +354,7 @@ public class owlBehavior : MonoBehaviour
             Instantiate(bloodAnimation, transform.position, Quaternion.Euler(0, 0, 0));
             //get a random time and direction for the owl to wander afterwards
             randTime = Random.Range(1f, 3f);
-            randDur = Random.Range(0, 2);
+            randDir = Random.Range(0, 2);
             counter = 0;
             controller.Move(new Vector3(0, 0, 0));
             //fly the owl back away from the player at a certain speed and go back up afterwards
