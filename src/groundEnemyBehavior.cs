@@ -42,7 +42,7 @@ public	class groundEnemyBehavior : MonoBehaviour
 	private float goTime;
 	
 	private float patrolCounter = 0.5f;
-	private float jumpCounter;
+	private float attackTimer;
 	private float attackCounter;
 	private float idleCounter;
 	
@@ -66,7 +66,7 @@ public	class groundEnemyBehavior : MonoBehaviour
 	private GameObject ridingObject;
 	private bool rideDir;
 	
-	private float jump2Counter;
+	private float jumpCooldown;
 	
 	private RaycastHit rayRight;
 	private RaycastHit rayLeft;
@@ -240,9 +240,9 @@ public	class groundEnemyBehavior : MonoBehaviour
 						transform.localScale = new Vector3(-origX, transform.localScale.y, transform.localScale.z);
 				}
 						
-				// jumpCounter works as the attack cooldown here. An attack needs more than 2 s
+				// attackTimer runs from the last attack. An attack needs more than 2 s
 				// since the last one.
-				jumpCounter += Time.deltaTime;
+				attackTimer += Time.deltaTime;
 				
 				// Velocity is only reset when the direction changes, so the speed blend is not
 				// restarted every frame.
@@ -270,10 +270,10 @@ public	class groundEnemyBehavior : MonoBehaviour
 				
 				if(controller.isGrounded)
 				if(targetDist < attackDist)
-				if(jumpCounter > 2)
+				if(attackTimer > 2)
 				if(groundAttack)
 				{
-					jumpCounter = 0;
+					attackTimer = 0;
 					doGroundAttack();
 				
 					if(attackSound != null)
@@ -312,7 +312,7 @@ public	class groundEnemyBehavior : MonoBehaviour
 						transform.localScale = new Vector3(-origX, transform.localScale.y, transform.localScale.z);
 				}
 			
-				jumpCounter += Time.deltaTime;
+				attackTimer += Time.deltaTime;
 				
 				if(target.transform.position.x < transform.position.x)
 				if(goingLeft == false)
@@ -341,7 +341,7 @@ public	class groundEnemyBehavior : MonoBehaviour
 				if(targetDist > 6)
 				if(isClose == true)
 				{
-					jumpCounter = 0;
+					attackTimer = 0;
 					isClose = false;
 					goTime = 0;
 					oldVel = new Vector3(0, vel.y, 0);
@@ -350,7 +350,7 @@ public	class groundEnemyBehavior : MonoBehaviour
 				if(targetDist < 5)
 				if(isClose == false)
 				{
-					jumpCounter = 0;
+					attackTimer = 0;
 					isClose = true;
 					oldVel = controller.velocity;
 					vel = new Vector3(0, vel.y, 0);
@@ -442,7 +442,7 @@ public	class groundEnemyBehavior : MonoBehaviour
 	
 		raycastCounter += Time.deltaTime;
 		
-		jump2Counter -= Time.deltaTime;
+		jumpCooldown -= Time.deltaTime;
 		
 		if(Physics.Raycast(transform.position, -transform.up,  out rayDown))
 		{
@@ -486,25 +486,25 @@ public	class groundEnemyBehavior : MonoBehaviour
 				if(Physics.Raycast(transform.position, transform.right, out rayRight))
 				{
 					// A solid obstacle within 6 units that has slowed the enemy to 60% of runSpeed
-					// triggers a jump. jump2Counter then blocks another jump for 1.5 s.
+					// triggers a jump. jumpCooldown then blocks another jump for 1.5 s.
 					if(rayRight.distance < 6)
 					if((controller.velocity.x <= runSpeed*0.6f))
 					if((rayRight.transform.tag != "Player") && (rayRight.transform.tag != "invisible") && (rayRight.transform.tag != "Food") && (rayRight.transform.tag != "ignorejump") && (rayRight.collider.isTrigger == false))
 					if(controller.isGrounded)
-					if(jump2Counter <= 0)
+					if(jumpCooldown <= 0)
 					{
 						vel.y = jumpHeight;
-						jump2Counter = 1.5f;
+						jumpCooldown = 1.5f;
 					}
 					
 					if(rayRight.distance < 1.5f)
 					if(targetDist > 5)
 					if((rayRight.transform.tag != "Player") && (rayRight.transform.tag != "invisible") && (rayRight.transform.tag != "Food") && (rayRight.transform.tag != "ignorejump") && (rayRight.collider.isTrigger == false))
 					if(controller.isGrounded)
-					if(jump2Counter <= 0)
+					if(jumpCooldown <= 0)
 					{
 						vel.y = jumpHeight;
-						jump2Counter = 1.5f;
+						jumpCooldown = 1.5f;
 					}
 					
 					// The enemy halts immediately in front of fire.
@@ -525,20 +525,20 @@ public	class groundEnemyBehavior : MonoBehaviour
 					if((controller.velocity.x >= -runSpeed*0.6f))
 					if((rayLeft.transform.tag != "Player") && (rayLeft.transform.tag != "invisible") && (rayLeft.transform.tag != "Food") && (rayLeft.transform.tag != "ignorejump") && (rayLeft.collider.isTrigger == false))
 					if(controller.isGrounded)
-					if(jump2Counter <= 0)
+					if(jumpCooldown <= 0)
 					{
 						vel.y = jumpHeight;
-						jump2Counter = 1.5f;
+						jumpCooldown = 1.5f;
 					}
 					
 					if(rayLeft.distance < 1.5f)
 					if(targetDist > 5)
 					if((rayLeft.transform.tag != "Player") && (rayLeft.transform.tag != "invisible") && (rayLeft.transform.tag != "Food") && (rayLeft.transform.tag != "ignorejump") && (rayLeft.collider.isTrigger == false))
 					if(controller.isGrounded)
-					if(jump2Counter <= 0)
+					if(jumpCooldown <= 0)
 					{
 						vel.y = jumpHeight;
-						jump2Counter = 1.5f;
+						jumpCooldown = 1.5f;
 					}
 					
 					if(rayLeft.distance < 7)
