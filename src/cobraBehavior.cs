@@ -198,8 +198,8 @@ public class cobraBehavior : MonoBehaviour {
 					int i;
 					for (i=0; i < reward.Length; i++) {
 						Vector3 randomVel = new Vector3(Random.Range(-14f,14f),Random.Range(10f,22f),0);
-						GameObject obj = (GameObject)Instantiate(reward[i],transform.position,Quaternion.Euler(0,0,0));
-						obj.transform.GetComponent<Rigidbody>().velocity = randomVel;
+						GameObject rewardObj = (GameObject)Instantiate(reward[i],transform.position,Quaternion.Euler(0,0,0));
+						rewardObj.transform.GetComponent<Rigidbody>().velocity = randomVel;
 					}
 				}
 				bossBar.BroadcastMessage("deleteBar",SendMessageOptions.DontRequireReceiver);
@@ -227,8 +227,7 @@ public class cobraBehavior : MonoBehaviour {
 		if (other != target) {
 			if (other.tag == "Player" || other.tag == "invisible") {
 				if (bossBar == null) {
-					GameObject healthBarObj = (GameObject)Instantiate(healthBar,new Vector3(0.5f,0.95f,0),Quaternion.Euler(0,0,0));
-					bossBar = healthBarObj;
+					bossBar = (GameObject)Instantiate(healthBar,new Vector3(0.5f,0.95f,0),Quaternion.Euler(0,0,0));
 					bossBar.BroadcastMessage("getBossHealth",health,SendMessageOptions.DontRequireReceiver);
 					music.SendMessage("startBossSong", SendMessageOptions.DontRequireReceiver);
 				}

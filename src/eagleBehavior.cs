@@ -112,7 +112,7 @@ public class eagleBehavior : MonoBehaviour {
 					vel = (target.transform.position - transform.position).normalized;
 				} else {
 					vel = (attackPoint - transform.position).normalized;
-					attackCounter += Time.deltaTime;;
+					attackCounter += Time.deltaTime;
 					if (attackCounter > 3.5f) {
 						if (!switchDir) {
 							switchDir = true;
@@ -256,8 +256,7 @@ public class eagleBehavior : MonoBehaviour {
 			target = other;
 			if (bossBar == null) {
 				// Created only once; later newTarget calls just retarget.
-				GameObject thisBar = (GameObject)Instantiate(healthBar, new Vector3(0.5f,0.95f,0), Quaternion.Euler(0,0,0));
-				bossBar = thisBar;
+				bossBar = (GameObject)Instantiate(healthBar, new Vector3(0.5f,0.95f,0), Quaternion.Euler(0,0,0));
 				bossBar.BroadcastMessage("getBossHealth", health, SendMessageOptions.DontRequireReceiver);
 				music.SendMessage("startBossSong", SendMessageOptions.DontRequireReceiver);
 			}

@@ -252,9 +252,9 @@ public class wolverineBehavior : MonoBehaviour
 			vel = new Vector3(0,vel.y,0);
 			goTime = 0.5f;
 		}
-		Vector3 col;
-		col = (transform.position+other.transform.position)/2;
-		Instantiate(blood,col,Quaternion.Euler(0,0,0));
+		Vector3 bloodPos;
+		bloodPos = (transform.position+other.transform.position)/2;
+		Instantiate(blood,bloodPos,Quaternion.Euler(0,0,0));
 		StartCoroutine(this.resetDamage());
 		}
 	}
@@ -289,9 +289,9 @@ public class wolverineBehavior : MonoBehaviour
 	for (int i = 0; i<reward.Length;i++)
 	{
 	// Rewards burst upward with a random spread: x in [-14, 14], y in [10, 22].
-	Vector3 v = new Vector3(Random.Range(-14f,14f),Random.Range(10f,22f),0);
-	GameObject go = (GameObject)Instantiate(reward[i],transform.position,Quaternion.Euler(0,0,0));
-	go.transform.rigidbody.velocity = v;
+	Vector3 randomVel = new Vector3(Random.Range(-14f,14f),Random.Range(10f,22f),0);
+	GameObject rewardObj = (GameObject)Instantiate(reward[i],transform.position,Quaternion.Euler(0,0,0));
+	rewardObj.transform.rigidbody.velocity = randomVel;
 	}
 	}
 	bossBar.BroadcastMessage("deleteBar",SendMessageOptions.DontRequireReceiver);
@@ -319,9 +319,9 @@ public class wolverineBehavior : MonoBehaviour
 	{
 	for (int i = 0; i<reward.Length;i++)
 	{
-	Vector3 v = new Vector3(Random.Range(-14f,14f),Random.Range(10f,22f),0);
-	GameObject go = (GameObject)Instantiate(reward[i],transform.position,Quaternion.Euler(0,0,0));
-	go.transform.rigidbody.velocity = v;
+	Vector3 randomVel = new Vector3(Random.Range(-14f,14f),Random.Range(10f,22f),0);
+	GameObject rewardObj = (GameObject)Instantiate(reward[i],transform.position,Quaternion.Euler(0,0,0));
+	rewardObj.transform.rigidbody.velocity = randomVel;
 	}
 	}
 	bossBar.BroadcastMessage("deleteBar",SendMessageOptions.DontRequireReceiver);
@@ -360,8 +360,7 @@ public class wolverineBehavior : MonoBehaviour
 	{
 	if (bossBar == null)
 	{
-	GameObject go = (GameObject)Instantiate(healthBar,new Vector3(0.5f,0.95f,0),Quaternion.Euler(0,0,0));
-	bossBar = go;
+	bossBar = (GameObject)Instantiate(healthBar,new Vector3(0.5f,0.95f,0),Quaternion.Euler(0,0,0));
 	bossBar.BroadcastMessage("getBossHealth",health,SendMessageOptions.DontRequireReceiver);
 	music.SendMessage("startBossSong",SendMessageOptions.DontRequireReceiver);
 	}
