@@ -128,7 +128,7 @@ public	class groundEnemyAnimator : MonoBehaviour
 			
 			if(!controller.isGrounded)
 			{
-				int pJumpCount;
+				int jumpFrame;
 			
 				if(!groundAtk)
 				if(!idleMove)
@@ -142,8 +142,8 @@ public	class groundEnemyAnimator : MonoBehaviour
 						
 						if(!(jumpCounter >= jumpTextures.Length/2))
 						{
-							pJumpCount = Mathf.FloorToInt(jumpCounter);
-							renderer.material.mainTexture = jumpTextures[pJumpCount];
+							jumpFrame = Mathf.FloorToInt(jumpCounter);
+							renderer.material.mainTexture = jumpTextures[jumpFrame];
 						}
 					}
 					
@@ -153,8 +153,8 @@ public	class groundEnemyAnimator : MonoBehaviour
 						
 						if(!(fallCounter >= jumpTextures.Length/2))
 						{
-							pJumpCount = Mathf.FloorToInt(fallCounter);
-							renderer.material.mainTexture = jumpTextures[pJumpCount + jumpTextures.Length/2];
+							jumpFrame = Mathf.FloorToInt(fallCounter);
+							renderer.material.mainTexture = jumpTextures[jumpFrame + jumpTextures.Length/2];
 						}
 					}
 				}

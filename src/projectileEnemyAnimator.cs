@@ -135,8 +135,8 @@ public class projectileEnemyAnimator : MonoBehaviour
 
                 if (jumpCounter < jumpTextures.Length / 2)
                 {
-                    int jumpInt = Mathf.FloorToInt(jumpCounter);
-                    renderer.material.mainTexture = jumpTextures[jumpInt];
+                    int jumpFrame = Mathf.FloorToInt(jumpCounter);
+                    renderer.material.mainTexture = jumpTextures[jumpFrame];
                 }
             }
 
@@ -147,8 +147,8 @@ public class projectileEnemyAnimator : MonoBehaviour
 
                 if (fallCounter < jumpTextures.Length / 2)
                 {
-                    int jumpInt = Mathf.FloorToInt(fallCounter);
-                    renderer.material.mainTexture = jumpTextures[jumpInt + jumpTextures.Length / 2];
+                    int jumpFrame = Mathf.FloorToInt(fallCounter);
+                    renderer.material.mainTexture = jumpTextures[jumpFrame + jumpTextures.Length / 2];
                 }
             }
 

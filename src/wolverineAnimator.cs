@@ -89,8 +89,8 @@ public class wolverineAnimator : MonoBehaviour
 					// 4 to 7, at 12 frames per second.
 					if(jumpCounter < jumpTextures.Length / 2)
 					{
-						int jumpHelper = Mathf.FloorToInt(jumpCounter);
-						renderer.material.mainTexture = jumpTextures[jumpHelper];
+						int jumpFrame = Mathf.FloorToInt(jumpCounter);
+						renderer.material.mainTexture = jumpTextures[jumpFrame];
 					}
 				}
 				if(controller.velocity.y < 2)
@@ -99,8 +99,8 @@ public class wolverineAnimator : MonoBehaviour
 				
 					if(fallCounter < jumpTextures.Length / 2)
 					{
-						int fallHelper = Mathf.FloorToInt(fallCounter);
-						renderer.material.mainTexture = jumpTextures[fallHelper + jumpTextures.Length / 2];
+						int fallFrame = Mathf.FloorToInt(fallCounter);
+						renderer.material.mainTexture = jumpTextures[fallFrame + jumpTextures.Length / 2];
 					}
 				}
 				// Checked after the fall frames so that a fast fall of more than 10 down overrides
