@@ -22,9 +22,9 @@ public class catfishBehavior : MonoBehaviour
         // direction.
         speed = UnityEngine.Random.Range(1.75f, 3f);
 
-        int num = UnityEngine.Random.Range(0, 2);
+        int startDir = UnityEngine.Random.Range(0, 2);
 
-        if (num == 0)
+        if (startDir == 0)
             goingLeft = true;
         else
             goingLeft = false;

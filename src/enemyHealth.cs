@@ -149,10 +149,10 @@ public class enemyHealth : MonoBehaviour
 		if (healthAmount > 0 && healthBar != null) {
 			// Picks a bar texture in proportion to remaining health, e.g. 3 of 10 health with 5
 			// textures gives floor(1.5)=1, so index 0; full health gives index Length-1.
-			int num = Mathf.FloorToInt(healthAmount / origHealth * barTextures.Length);
+			int barNum = Mathf.FloorToInt(healthAmount / origHealth * barTextures.Length);
 			// Low health rounds to 0 and is clamped up to the first texture.
-			if (num <= 0) num = 1;
-			healthBar.renderer.material.mainTexture = barTextures[num-1];
+			if (barNum <= 0) barNum = 1;
+			healthBar.renderer.material.mainTexture = barTextures[barNum-1];
 			showBar();
 		}
 	}
