@@ -38,11 +38,11 @@ public class turtleBite : MonoBehaviour {
 			Instantiate(bloodAnimation, pos, Quaternion.Euler (0,0,0));
 		}
 		
-		StartCoroutine(canAttack());
+		StartCoroutine(resetAttack());
 		
 	}
 	
-	public IEnumerator canAttack () {
+	public IEnumerator resetAttack () {
 		yield return new WaitForSeconds(0.5f);
 		collider.enabled = true;
 	}
