@@ -70,7 +70,7 @@ public class hunterBehavior : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float dToTarget = default(float);
+		float dToTarget = 0;
 		if (!isAggro)
 		{
 			// When not in aggro, the hunter faces the direction it is moving; the 0.25 dead zone
