@@ -61,19 +61,19 @@ public class batBehavior : MonoBehaviour
 				if (attackCounter > 2.5f && isAttacking == false)
 				{
 					// Swoop speed is distance capped at 6, plus 3; a target 4 units away gives 7.
-					float tempSpeed = dist;
-					if (tempSpeed > 6) tempSpeed = 6;
+					float swoopSpeed = dist;
+					if (swoopSpeed > 6) swoopSpeed = 6;
 					attackCounter = 0;
 					if (target.transform.position.x < transform.position.x)
 					{
 						oldVel = controller.velocity;
-						vel = new Vector3(-tempSpeed - 3, Random.Range(-4f, -7.5f), 0);
+						vel = new Vector3(-swoopSpeed - 3, Random.Range(-4f, -7.5f), 0);
 						goTime = 1;
 					}
 					else
 					{
 						oldVel = controller.velocity;
-						vel = new Vector3(tempSpeed + 3, Random.Range(-4f, -7.5f), 0);
+						vel = new Vector3(swoopSpeed + 3, Random.Range(-4f, -7.5f), 0);
 						goTime = 1;
 					}
 				}

@@ -146,11 +146,10 @@ public class piranhaBehavior : MonoBehaviour
     public IEnumerator doAttack()
     {
         //calculate the direction to the target and create a chomping attack in the characters movement
-            Vector3 dir = (target.transform.position - transform.position).normalized * (speed * 4.5f);
             // The lunge is put into oldVel with vel at zero, so the fish starts at 4.5 times its
             // speed and slows to a stop as goTime reaches 1; a third of the usual blend rate makes
             // this take about 3 times longer.
-            oldVel = dir;
+            oldVel = (target.transform.position - transform.position).normalized * (speed * 4.5f);
             vel = new Vector3(0, 0, 0);
             goingLeft = goingRight = goingUp = goingDown = false;
             goTime = 0;
