@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class femaleDeer : MonoBehaviour

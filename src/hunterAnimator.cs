@@ -130,7 +130,7 @@ public class hunterAnimator : MonoBehaviour
 					groundEnding = true;
 					// groundEnding stops Update from starting a second coroutine each frame while
 					// the first one is still waiting.
-					StartCoroutine_Auto(endGroundAttack());
+					StartCoroutine(endGroundAttack());
 				}
 			}
 			// idleMove is only ever cleared in this file, so the one-shot idle sequence below

@@ -216,7 +216,7 @@ public class hunterBehavior : MonoBehaviour
 							}
 							// doAttack resets canAtkCounter at its start, so only one attack
 							// starts per 2 second interval.
-							StartCoroutine_Auto(doAttack());
+							StartCoroutine(doAttack());
 						}
 					}
 				}

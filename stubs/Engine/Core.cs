@@ -179,7 +179,6 @@ namespace UnityEngine
 	{
 		public static void print(object message) { Debug.Log(message); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
 		public Coroutine StartCoroutine(string method, object value)
 		{

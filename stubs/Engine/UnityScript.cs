@@ -1,17 +1,7 @@
 // Stand-in for the UnityScript runtime pieces that the game's converted scripts call (not the real runtime).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string a, object b) { return a + b; }
-		public static object Coerce(object value, Type type) { return type == typeof(object) || type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type, CultureInfo.InvariantCulture); }
-	}
-}
 
 namespace UnityScript.Lang
 {
